@@ -1,0 +1,6763 @@
+/// <summary>
+/// Level-four data for the objects fixed to the scrolling ground. It holds only static tables and
+/// no methods, so every rule noted here is a rule about the data's shape: field order, the
+/// terminators, and the positions of entries within the tables.
+/// </summary>
+public class CGroundDataStg4Attach
+{
+	/// <summary>
+	/// This is a public mutable static, so any code can reassign it at run time. It is shown set to
+	/// 2, and nothing in this class reads it.
+	/// </summary>
+	public static int st_DefaultVRAM = 2;
+	/// <summary>
+	/// Each row holds seven values in constructor order. The last two are the offsets. Rows run in
+	/// non-decreasing order of the first value (1, 8, 8, ... 785), and rows that share a first
+	/// value sit together. Keep that order when inserting rows. The final row fills every field
+	/// with its type's maximum and marks the end of the table, so it must stay last, and no real
+	/// row may match it. Offsets near 65535 show the 16-bit wrap of a small negative number when
+	/// read as a signed 16-bit value: 65444 is 65444 - 65536 = -92, and 65534 is -2. Write a new
+	/// negative offset the same way, as 65536 plus the value.
+	/// </summary>
+	public static ATTACH_DATA[] st_ATD = new ATTACH_DATA[]
+	{
+		new ATTACH_DATA(1, 119, 0, 3, 0, 272, 154),
+		new ATTACH_DATA(8, 17, 302, 0, 0, 4, 11),
+		new ATTACH_DATA(8, 17, 302, 0, 0, 44, 65444),
+		new ATTACH_DATA(8, 17, 302, 0, 0, 34, 65503),
+		new ATTACH_DATA(8, 17, 302, 0, 0, 38, 40),
+		new ATTACH_DATA(9, 17, 302, 0, 0, 57, 65443),
+		new ATTACH_DATA(9, 17, 302, 0, 0, 18, 65408),
+		new ATTACH_DATA(9, 17, 302, 0, 0, 21, 5),
+		new ATTACH_DATA(9, 17, 302, 0, 0, 11, 65477),
+		new ATTACH_DATA(9, 17, 302, 0, 0, 47, 65504),
+		new ATTACH_DATA(10, 17, 302, 0, 0, 28, 65366),
+		new ATTACH_DATA(10, 17, 302, 0, 0, 30, 65484),
+		new ATTACH_DATA(10, 17, 302, 0, 0, 42, 65418),
+		new ATTACH_DATA(10, 17, 302, 0, 0, 11, 65405),
+		new ATTACH_DATA(11, 17, 302, 0, 0, 24, 65392),
+		new ATTACH_DATA(11, 17, 302, 0, 0, 3, 65457),
+		new ATTACH_DATA(13, 19, 302, 0, 0, 13, 98),
+		new ATTACH_DATA(13, 19, 302, 0, 0, 0, 24),
+		new ATTACH_DATA(14, 19, 302, 0, 0, 30, 73),
+		new ATTACH_DATA(14, 19, 302, 0, 0, 23, 11),
+		new ATTACH_DATA(14, 19, 302, 0, 0, 52, 113),
+		new ATTACH_DATA(14, 19, 302, 0, 0, 0, 56),
+		new ATTACH_DATA(15, 19, 302, 0, 0, 42, 126),
+		new ATTACH_DATA(15, 19, 302, 0, 0, 65, 43),
+		new ATTACH_DATA(15, 19, 302, 0, 0, 11, 62),
+		new ATTACH_DATA(15, 19, 302, 0, 0, 23, 25),
+		new ATTACH_DATA(16, 19, 302, 0, 0, 0, 89),
+		new ATTACH_DATA(16, 19, 302, 0, 0, 41, 73),
+		new ATTACH_DATA(17, 19, 302, 0, 0, 15, 112),
+		new ATTACH_DATA(19, 31, 304, 0, 1, 0, 175),
+		new ATTACH_DATA(20, 31, 304, 0, 1, 0, 86),
+		new ATTACH_DATA(22, 31, 304, 0, 1, 0, 152),
+		new ATTACH_DATA(23, 31, 304, 0, 1, 0, 46),
+		new ATTACH_DATA(24, 31, 304, 0, 1, 6, 112),
+		new ATTACH_DATA(25, 31, 304, 0, 1, 0, 195),
+		new ATTACH_DATA(27, 31, 304, 0, 1, 0, 137),
+		new ATTACH_DATA(28, 31, 304, 0, 1, 0, 68),
+		new ATTACH_DATA(31, 22, 308, 0, 0, 65509, 0),
+		new ATTACH_DATA(31, 22, 310, 0, 0, 65517, 20),
+		new ATTACH_DATA(31, 22, 310, 0, 0, 65484, 32),
+		new ATTACH_DATA(32, 22, 308, 0, 0, 65521, 65534),
+		new ATTACH_DATA(32, 22, 310, 0, 0, 65497, 32),
+		new ATTACH_DATA(32, 22, 308, 0, 0, 65491, 14),
+		new ATTACH_DATA(33, 22, 308, 0, 0, 65513, 18),
+		new ATTACH_DATA(33, 22, 310, 0, 0, 65482, 65534),
+		new ATTACH_DATA(33, 22, 308, 0, 0, 65485, 31),
+		new ATTACH_DATA(34, 22, 310, 0, 0, 65468, 38),
+		new ATTACH_DATA(34, 31, 304, 0, 1, 0, 173),
+		new ATTACH_DATA(34, 22, 310, 0, 0, 65491, 15),
+		new ATTACH_DATA(34, 22, 310, 0, 0, 65455, 21),
+		new ATTACH_DATA(34, 22, 308, 0, 0, 65481, 29),
+		new ATTACH_DATA(35, 22, 310, 0, 0, 65446, 31),
+		new ATTACH_DATA(35, 22, 308, 0, 0, 65520, 11),
+		new ATTACH_DATA(35, 31, 304, 0, 1, 0, 238),
+		new ATTACH_DATA(36, 31, 304, 0, 1, 0, 122),
+		new ATTACH_DATA(36, 22, 308, 0, 0, 65468, 0),
+		new ATTACH_DATA(36, 22, 310, 0, 0, 65438, 9),
+		new ATTACH_DATA(37, 93, 1, 2, 0, 65527, 65431),
+		new ATTACH_DATA(37, 22, 310, 0, 0, 65462, 65532),
+		new ATTACH_DATA(37, 22, 308, 0, 0, 65472, 0),
+		new ATTACH_DATA(37, 22, 308, 0, 0, 65504, 24),
+		new ATTACH_DATA(37, 22, 310, 0, 0, 65437, 38),
+		new ATTACH_DATA(38, 22, 310, 0, 0, 65429, 13),
+		new ATTACH_DATA(38, 31, 304, 0, 1, 0, 184),
+		new ATTACH_DATA(38, 22, 308, 0, 0, 65507, 9),
+		new ATTACH_DATA(38, 76, 2, 2, 0, 7, 65422),
+		new ATTACH_DATA(39, 22, 310, 0, 0, 65440, 0),
+		new ATTACH_DATA(39, 31, 304, 0, 1, 0, 249),
+		new ATTACH_DATA(40, 31, 304, 0, 1, 0, 138),
+		new ATTACH_DATA(40, 93, 1, 2, 0, 65534, 65383),
+		new ATTACH_DATA(41, 31, 304, 0, 1, 0, 206),
+		new ATTACH_DATA(41, 93, 1, 2, 0, 5, 65390),
+		new ATTACH_DATA(42, 93, 13, 3, 0, 65431, 204),
+		new ATTACH_DATA(42, 93, 1, 2, 0, 0, 65364),
+		new ATTACH_DATA(42, 93, 12, 3, 0, 65458, 271),
+		new ATTACH_DATA(45, 76, 15, 3, 0, 65365, 299),
+		new ATTACH_DATA(45, 93, 8, 3, 0, 65504, 152),
+		new ATTACH_DATA(45, 93, 14, 3, 0, 65420, 266),
+		new ATTACH_DATA(46, 93, 3, 2, 0, 65499, 172),
+		new ATTACH_DATA(46, 22, 309, 0, 0, 0, 0),
+		new ATTACH_DATA(46, 93, 8, 3, 0, 65521, 137),
+		new ATTACH_DATA(47, 22, 309, 0, 0, 65515, 65521),
+		new ATTACH_DATA(47, 22, 311, 0, 0, 0, 12),
+		new ATTACH_DATA(47, 93, 4, 2, 0, 6, 45),
+		new ATTACH_DATA(48, 93, 6, 3, 0, 14, 62),
+		new ATTACH_DATA(48, 22, 311, 0, 0, 65520, 65505),
+		new ATTACH_DATA(48, 22, 309, 0, 0, 65525, 10),
+		new ATTACH_DATA(48, 93, 5, 2, 0, 2, 135),
+		new ATTACH_DATA(49, 22, 311, 0, 0, 65527, 21),
+		new ATTACH_DATA(49, 22, 309, 0, 0, 9, 65526),
+		new ATTACH_DATA(49, 22, 309, 0, 0, 65506, 0),
+		new ATTACH_DATA(49, 76, 10, 2, 0, 8, 101),
+		new ATTACH_DATA(50, 93, 9, 3, 0, 65531, 73),
+		new ATTACH_DATA(50, 22, 309, 0, 0, 65500, 0),
+		new ATTACH_DATA(50, 93, 7, 3, 0, 0, 70),
+		new ATTACH_DATA(50, 22, 311, 0, 0, 65476, 0),
+		new ATTACH_DATA(50, 22, 311, 0, 0, 0, 65521),
+		new ATTACH_DATA(51, 22, 309, 0, 0, 0, 5),
+		new ATTACH_DATA(51, 93, 11, 3, 0, 3, 116),
+		new ATTACH_DATA(51, 22, 311, 0, 0, 65522, 0),
+		new ATTACH_DATA(51, 22, 311, 0, 0, 65499, 65509),
+		new ATTACH_DATA(51, 22, 309, 0, 0, 65533, 65500),
+		new ATTACH_DATA(52, 22, 309, 0, 0, 65475, 0),
+		new ATTACH_DATA(52, 22, 309, 0, 0, 65507, 65509),
+		new ATTACH_DATA(52, 22, 311, 0, 0, 0, 65518),
+		new ATTACH_DATA(53, 22, 311, 0, 0, 0, 65478),
+		new ATTACH_DATA(53, 22, 309, 0, 0, 65533, 65527),
+		new ATTACH_DATA(53, 17, 302, 0, 0, 0, 54),
+		new ATTACH_DATA(53, 17, 302, 0, 0, 40, 96),
+		new ATTACH_DATA(53, 17, 302, 0, 0, 32, 28),
+		new ATTACH_DATA(53, 93, 16, 3, 0, 65420, 224),
+		new ATTACH_DATA(53, 22, 311, 0, 0, 65506, 65512),
+		new ATTACH_DATA(54, 32, 262, 2, 0, 24, 123),
+		new ATTACH_DATA(54, 17, 302, 0, 0, 9, 61),
+		new ATTACH_DATA(54, 17, 302, 0, 0, 34, 88),
+		new ATTACH_DATA(54, 17, 302, 0, 0, 36, 28),
+		new ATTACH_DATA(54, 76, 17, 3, 0, 65395, 241),
+		new ATTACH_DATA(54, 22, 309, 0, 0, 65487, 65529),
+		new ATTACH_DATA(54, 22, 309, 0, 0, 0, 0),
+		new ATTACH_DATA(54, 93, 18, 3, 0, 65385, 213),
+		new ATTACH_DATA(54, 17, 302, 0, 0, 12, 118),
+		new ATTACH_DATA(55, 17, 302, 0, 0, 29, 120),
+		new ATTACH_DATA(55, 22, 309, 0, 0, 65498, 0),
+		new ATTACH_DATA(55, 17, 302, 0, 0, 20, 28),
+		new ATTACH_DATA(55, 17, 302, 0, 0, 43, 87),
+		new ATTACH_DATA(55, 17, 302, 0, 0, 14, 68),
+		new ATTACH_DATA(55, 17, 302, 0, 0, 65533, 65528),
+		new ATTACH_DATA(55, 17, 302, 0, 0, 0, 134),
+		new ATTACH_DATA(55, 32, 263, 2, 0, 2, 170),
+		new ATTACH_DATA(55, 22, 309, 0, 0, 65480, 65514),
+		new ATTACH_DATA(56, 22, 311, 0, 0, 65486, 0),
+		new ATTACH_DATA(56, 17, 302, 0, 0, 13, 116),
+		new ATTACH_DATA(56, 17, 302, 0, 0, 0, 41),
+		new ATTACH_DATA(56, 17, 302, 0, 0, 43, 45),
+		new ATTACH_DATA(56, 17, 302, 0, 0, 0, 155),
+		new ATTACH_DATA(56, 17, 302, 0, 0, 21, 73),
+		new ATTACH_DATA(56, 17, 302, 0, 0, 56, 99),
+		new ATTACH_DATA(56, 17, 302, 0, 0, 46, 132),
+		new ATTACH_DATA(57, 17, 302, 0, 0, 44, 100),
+		new ATTACH_DATA(57, 17, 302, 0, 0, 31, 137),
+		new ATTACH_DATA(57, 17, 302, 0, 0, 20, 170),
+		new ATTACH_DATA(57, 17, 302, 0, 0, 21, 68),
+		new ATTACH_DATA(58, 31, 304, 0, 1, 0, 224),
+		new ATTACH_DATA(58, 31, 304, 0, 1, 83, 162),
+		new ATTACH_DATA(58, 17, 302, 0, 0, 19, 131),
+		new ATTACH_DATA(59, 31, 304, 0, 1, 9, 158),
+		new ATTACH_DATA(60, 32, 264, 2, 0, 65531, 197),
+		new ATTACH_DATA(60, 31, 304, 0, 1, 16, 112),
+		new ATTACH_DATA(61, 28, 0, 2, 1, 356, 128),
+		new ATTACH_DATA(61, 31, 304, 0, 1, 11, 50),
+		new ATTACH_DATA(61, 31, 304, 0, 1, 12, 229),
+		new ATTACH_DATA(61, 32, 265, 2, 0, 65534, 37),
+		new ATTACH_DATA(62, 93, 19, 3, 0, 65451, 65328),
+		new ATTACH_DATA(63, 32, 266, 2, 0, 65532, 140),
+		new ATTACH_DATA(63, 93, 22, 2, 0, 65419, 65343),
+		new ATTACH_DATA(64, 32, 271, 2, 0, 20, 130),
+		new ATTACH_DATA(64, 31, 304, 0, 1, 0, 88),
+		new ATTACH_DATA(66, 93, 23, 2, 0, 65390, 65316),
+		new ATTACH_DATA(69, 19, 302, 0, 0, 30, 33),
+		new ATTACH_DATA(69, 19, 302, 0, 0, 24, 65521),
+		new ATTACH_DATA(69, 19, 302, 0, 0, 0, 21),
+		new ATTACH_DATA(69, 19, 302, 0, 0, 47, 78),
+		new ATTACH_DATA(69, 19, 302, 0, 0, 13, 69),
+		new ATTACH_DATA(70, 19, 302, 0, 0, 20, 65506),
+		new ATTACH_DATA(70, 19, 302, 0, 0, 43, 38),
+		new ATTACH_DATA(70, 19, 302, 0, 0, 28, 67),
+		new ATTACH_DATA(70, 19, 302, 0, 0, 0, 8),
+		new ATTACH_DATA(71, 62, 24, 2, 0, 65533, 336),
+		new ATTACH_DATA(71, 19, 302, 0, 0, 0, 65530),
+		new ATTACH_DATA(86, 93, 29, 2, 0, 207, 65465),
+		new ATTACH_DATA(86, 93, 28, 2, 0, 65520, 92),
+		new ATTACH_DATA(87, 93, 30, 2, 0, 65517, 62),
+		new ATTACH_DATA(88, 76, 31, 2, 0, 65533, 65287),
+		new ATTACH_DATA(89, 93, 32, 2, 0, 12, 73),
+		new ATTACH_DATA(93, 93, 267, 2, 0, 0, 65497),
+		new ATTACH_DATA(94, 20, 33, 0, 0, 64, 264),
+		new ATTACH_DATA(94, 20, 33, 0, 0, 96, 224),
+		new ATTACH_DATA(94, 93, 268, 2, 0, 0, 65462),
+		new ATTACH_DATA(94, 76, 269, 2, 0, 15, 65490),
+		new ATTACH_DATA(95, 20, 33, 0, 0, 40, 288),
+		new ATTACH_DATA(95, 20, 33, 0, 0, 72, 248),
+		new ATTACH_DATA(95, 20, 33, 0, 0, 96, 144),
+		new ATTACH_DATA(95, 20, 33, 0, 0, 64, 184),
+		new ATTACH_DATA(96, 20, 33, 0, 0, 96, 64),
+		new ATTACH_DATA(96, 20, 33, 0, 0, 40, 208),
+		new ATTACH_DATA(96, 20, 33, 0, 0, 72, 168),
+		new ATTACH_DATA(97, 20, 33, 0, 0, 0, 104),
+		new ATTACH_DATA(97, 20, 33, 0, 0, 40, 128),
+		new ATTACH_DATA(97, 20, 33, 0, 0, 72, 88),
+		new ATTACH_DATA(108, 17, 33, 0, 0, 21, 263),
+		new ATTACH_DATA(108, 17, 33, 0, 0, 39, 212),
+		new ATTACH_DATA(108, 107, 0, 2, 0, 256, 207),
+		new ATTACH_DATA(108, 17, 33, 0, 0, 65533, 176),
+		new ATTACH_DATA(108, 17, 33, 0, 0, 17, 317),
+		new ATTACH_DATA(109, 17, 33, 0, 0, 21, 235),
+		new ATTACH_DATA(109, 17, 33, 0, 0, 0, 305),
+		new ATTACH_DATA(109, 17, 33, 0, 0, 50, 286),
+		new ATTACH_DATA(109, 107, 0, 2, 0, 216, 203),
+		new ATTACH_DATA(109, 17, 33, 0, 0, 0, 166),
+		new ATTACH_DATA(110, 17, 33, 0, 0, 0, 190),
+		new ATTACH_DATA(110, 17, 33, 0, 0, 18, 248),
+		new ATTACH_DATA(110, 107, 0, 2, 0, 224, 148),
+		new ATTACH_DATA(111, 19, 33, 0, 0, 0, 228),
+		new ATTACH_DATA(111, 19, 33, 0, 0, 11, 182),
+		new ATTACH_DATA(111, 19, 33, 0, 0, 38, 247),
+		new ATTACH_DATA(111, 19, 33, 0, 0, 25, 135),
+		new ATTACH_DATA(111, 62, 25, 4, 1, 65376, 65494),
+		new ATTACH_DATA(112, 19, 33, 0, 0, 9, 210),
+		new ATTACH_DATA(112, 19, 33, 0, 0, 40, 187),
+		new ATTACH_DATA(112, 19, 33, 0, 0, 0, 157),
+		new ATTACH_DATA(113, 19, 33, 0, 0, 0, 115),
+		new ATTACH_DATA(113, 19, 33, 0, 0, 0, 237),
+		new ATTACH_DATA(113, 19, 33, 0, 0, 17, 160),
+		new ATTACH_DATA(113, 19, 33, 0, 0, 40, 195),
+		new ATTACH_DATA(114, 19, 33, 0, 0, 26, 193),
+		new ATTACH_DATA(114, 19, 33, 0, 0, 25, 135),
+		new ATTACH_DATA(114, 19, 33, 0, 0, 0, 85),
+		new ATTACH_DATA(115, 19, 33, 0, 0, 33, 114),
+		new ATTACH_DATA(115, 19, 33, 0, 0, 0, 85),
+		new ATTACH_DATA(115, 19, 33, 0, 0, 12, 152),
+		new ATTACH_DATA(116, 19, 33, 0, 0, 0, 44),
+		new ATTACH_DATA(116, 19, 33, 0, 0, 51, 59),
+		new ATTACH_DATA(116, 19, 33, 0, 0, 17, 140),
+		new ATTACH_DATA(116, 19, 33, 0, 0, 24, 94),
+		new ATTACH_DATA(117, 19, 33, 0, 0, 3, 116),
+		new ATTACH_DATA(117, 19, 33, 0, 0, 31, 30),
+		new ATTACH_DATA(117, 19, 33, 0, 0, 45, 87),
+		new ATTACH_DATA(118, 19, 33, 0, 0, 8, 50),
+		new ATTACH_DATA(121, 107, 0, 2, 0, 239, 192),
+		new ATTACH_DATA(123, 107, 0, 2, 0, 233, 223),
+		new ATTACH_DATA(126, 93, 34, 2, 0, 274, 258),
+		new ATTACH_DATA(130, 19, 33, 0, 0, 0, 176),
+		new ATTACH_DATA(130, 93, 43, 2, 0, 14, 231),
+		new ATTACH_DATA(130, 93, 35, 2, 0, 65414, 336),
+		new ATTACH_DATA(131, 93, 44, 2, 0, 22, 190),
+		new ATTACH_DATA(131, 19, 33, 0, 0, 0, 215),
+		new ATTACH_DATA(132, 19, 33, 0, 0, 9, 274),
+		new ATTACH_DATA(132, 19, 33, 0, 0, 65534, 194),
+		new ATTACH_DATA(133, 93, 36, 2, 0, 65430, 57),
+		new ATTACH_DATA(133, 19, 33, 0, 0, 0, 237),
+		new ATTACH_DATA(134, 76, 45, 2, 0, 0, 196),
+		new ATTACH_DATA(136, 93, 39, 2, 0, 0, 39),
+		new ATTACH_DATA(136, 93, 37, 2, 0, 65363, 341),
+		new ATTACH_DATA(137, 62, 38, 2, 0, 65416, 195),
+		new ATTACH_DATA(137, 93, 40, 2, 0, 65528, 58),
+		new ATTACH_DATA(137, 93, 41, 2, 0, 8, 68),
+		new ATTACH_DATA(138, 76, 42, 2, 0, 21, 3),
+		new ATTACH_DATA(139, 19, 33, 0, 0, 65508, 201),
+		new ATTACH_DATA(140, 19, 33, 0, 0, 65507, 225),
+		new ATTACH_DATA(140, 17, 21, 0, 0, 24, 115),
+		new ATTACH_DATA(141, 19, 33, 0, 0, 0, 163),
+		new ATTACH_DATA(141, 19, 33, 0, 0, 0, 275),
+		new ATTACH_DATA(141, 19, 33, 0, 0, 65506, 249),
+		new ATTACH_DATA(142, 19, 33, 0, 0, 0, 118),
+		new ATTACH_DATA(143, 19, 33, 0, 0, 65531, 77),
+		new ATTACH_DATA(143, 48, 27, 0, 0, 14, 140),
+		new ATTACH_DATA(144, 19, 33, 0, 0, 24, 137),
+		new ATTACH_DATA(144, 19, 33, 0, 0, 0, 58),
+		new ATTACH_DATA(145, 19, 33, 0, 0, 0, 88),
+		new ATTACH_DATA(146, 19, 33, 0, 0, 18, 139),
+		new ATTACH_DATA(146, 19, 33, 0, 0, 0, 82),
+		new ATTACH_DATA(147, 19, 33, 0, 0, 0, 113),
+		new ATTACH_DATA(152, 32, 46, 2, 0, 13, 58),
+		new ATTACH_DATA(154, 32, 46, 2, 0, 0, 111),
+		new ATTACH_DATA(154, 28, 0, 3, 0, 362, 41),
+		new ATTACH_DATA(156, 32, 46, 2, 0, 5, 70),
+		new ATTACH_DATA(159, 19, 33, 0, 0, 0, 53),
+		new ATTACH_DATA(160, 19, 33, 0, 0, 0, 97),
+		new ATTACH_DATA(161, 19, 33, 0, 0, 0, 131),
+		new ATTACH_DATA(162, 32, 46, 2, 0, 6, 109),
+		new ATTACH_DATA(164, 32, 46, 2, 0, 0, 45),
+		new ATTACH_DATA(164, 19, 33, 0, 0, 0, 92),
+		new ATTACH_DATA(164, 19, 33, 0, 0, 26, 139),
+		new ATTACH_DATA(164, 30, 312, 2, 0, 88, 65531),
+		new ATTACH_DATA(165, 19, 33, 0, 0, 29, 174),
+		new ATTACH_DATA(165, 19, 33, 0, 0, 43, 131),
+		new ATTACH_DATA(165, 19, 33, 0, 0, 0, 103),
+		new ATTACH_DATA(166, 32, 46, 2, 0, 1, 102),
+		new ATTACH_DATA(166, 19, 33, 0, 0, 41, 156),
+		new ATTACH_DATA(166, 19, 33, 0, 0, 0, 253),
+		new ATTACH_DATA(166, 19, 33, 0, 0, 14, 207),
+		new ATTACH_DATA(167, 19, 33, 0, 0, 0, 212),
+		new ATTACH_DATA(167, 19, 33, 0, 0, 33, 240),
+		new ATTACH_DATA(167, 32, 46, 2, 0, 9, 128),
+		new ATTACH_DATA(167, 19, 33, 0, 0, 19, 140),
+		new ATTACH_DATA(167, 19, 33, 0, 0, 45, 170),
+		new ATTACH_DATA(167, 19, 33, 0, 0, 0, 269),
+		new ATTACH_DATA(168, 19, 33, 0, 0, 13, 208),
+		new ATTACH_DATA(168, 32, 46, 2, 0, 7, 68),
+		new ATTACH_DATA(168, 19, 33, 0, 0, 23, 263),
+		new ATTACH_DATA(169, 19, 33, 0, 0, 0, 175),
+		new ATTACH_DATA(175, 30, 270, 2, 0, 37, 182),
+		new ATTACH_DATA(182, 20, 33, 0, 0, 41, 153),
+		new ATTACH_DATA(182, 20, 33, 0, 0, 0, 131),
+		new ATTACH_DATA(183, 20, 33, 0, 0, 25, 193),
+		new ATTACH_DATA(184, 20, 33, 0, 0, 0, 211),
+		new ATTACH_DATA(184, 20, 33, 0, 0, 20, 158),
+		new ATTACH_DATA(185, 27, 48, 0, 0, 65464, 65243),
+		new ATTACH_DATA(185, 27, 48, 0, 0, 65458, 65258),
+		new ATTACH_DATA(185, 27, 48, 0, 0, 65452, 65280),
+		new ATTACH_DATA(185, 27, 48, 0, 0, 65439, 65299),
+		new ATTACH_DATA(185, 20, 33, 0, 0, 0, 196),
+		new ATTACH_DATA(185, 20, 33, 0, 0, 23, 146),
+		new ATTACH_DATA(185, 27, 48, 0, 0, 65431, 65315),
+		new ATTACH_DATA(185, 27, 48, 0, 0, 65474, 65227),
+		new ATTACH_DATA(186, 27, 48, 0, 0, 65436, 65289),
+		new ATTACH_DATA(186, 27, 48, 0, 0, 65432, 65300),
+		new ATTACH_DATA(186, 27, 48, 0, 0, 65427, 65313),
+		new ATTACH_DATA(186, 27, 48, 0, 0, 65464, 65235),
+		new ATTACH_DATA(186, 20, 33, 0, 0, 0, 184),
+		new ATTACH_DATA(186, 27, 48, 0, 0, 65452, 65255),
+		new ATTACH_DATA(186, 20, 33, 0, 0, 30, 230),
+		new ATTACH_DATA(186, 27, 48, 0, 0, 65444, 65271),
+		new ATTACH_DATA(188, 27, 47, 0, 0, 65526, 65485),
+		new ATTACH_DATA(188, 27, 47, 0, 0, 65513, 65470),
+		new ATTACH_DATA(188, 27, 47, 0, 0, 65507, 65458),
+		new ATTACH_DATA(188, 27, 47, 0, 0, 65493, 65449),
+		new ATTACH_DATA(188, 27, 47, 0, 0, 65478, 65432),
+		new ATTACH_DATA(188, 27, 47, 0, 0, 65468, 65418),
+		new ATTACH_DATA(190, 27, 47, 0, 0, 65531, 65481),
+		new ATTACH_DATA(190, 27, 47, 0, 0, 65517, 65463),
+		new ATTACH_DATA(190, 27, 47, 0, 0, 65499, 65451),
+		new ATTACH_DATA(190, 27, 47, 0, 0, 65489, 65443),
+		new ATTACH_DATA(190, 27, 47, 0, 0, 65479, 65430),
+		new ATTACH_DATA(190, 27, 47, 0, 0, 65467, 65424),
+		new ATTACH_DATA(191, 20, 303, 0, 0, 24, 81),
+		new ATTACH_DATA(191, 20, 303, 0, 0, 48, 163),
+		new ATTACH_DATA(191, 20, 303, 0, 0, 0, 128),
+		new ATTACH_DATA(192, 20, 303, 0, 0, 0, 108),
+		new ATTACH_DATA(192, 20, 303, 0, 0, 17, 66),
+		new ATTACH_DATA(192, 20, 303, 0, 0, 54, 173),
+		new ATTACH_DATA(192, 20, 303, 0, 0, 27, 141),
+		new ATTACH_DATA(193, 20, 303, 0, 0, 0, 118),
+		new ATTACH_DATA(193, 20, 303, 0, 0, 41, 137),
+		new ATTACH_DATA(193, 20, 303, 0, 0, 21, 74),
+		new ATTACH_DATA(194, 110, 313, 0, 0, 65450, 65378),
+		new ATTACH_DATA(216, 93, 49, 3, 0, 229, 241),
+		new ATTACH_DATA(219, 76, 50, 3, 0, 221, 233),
+		new ATTACH_DATA(221, 93, 52, 3, 0, 199, 312),
+		new ATTACH_DATA(222, 93, 51, 3, 0, 272, 274),
+		new ATTACH_DATA(223, 93, 53, 3, 0, 290, 347),
+		new ATTACH_DATA(225, 76, 54, 3, 0, 334, 169),
+		new ATTACH_DATA(227, 93, 55, 3, 0, 332, 332),
+		new ATTACH_DATA(227, 19, 33, 0, 0, 0, 191),
+		new ATTACH_DATA(227, 19, 33, 0, 0, 72, 100),
+		new ATTACH_DATA(227, 19, 33, 0, 0, 32, 138),
+		new ATTACH_DATA(228, 19, 33, 0, 0, 27, 159),
+		new ATTACH_DATA(229, 93, 56, 3, 0, 288, 317),
+		new ATTACH_DATA(229, 19, 33, 0, 0, 17, 58),
+		new ATTACH_DATA(229, 19, 33, 0, 0, 10, 181),
+		new ATTACH_DATA(229, 19, 33, 0, 0, 0, 115),
+		new ATTACH_DATA(230, 19, 33, 0, 0, 15, 70),
+		new ATTACH_DATA(230, 19, 33, 0, 0, 12, 112),
+		new ATTACH_DATA(230, 19, 33, 0, 0, 65521, 145),
+		new ATTACH_DATA(233, 107, 61, 3, 0, 307, 158),
+		new ATTACH_DATA(235, 20, 305, 0, 0, 35, 197),
+		new ATTACH_DATA(235, 20, 305, 0, 0, 46, 140),
+		new ATTACH_DATA(235, 20, 305, 0, 0, 0, 176),
+		new ATTACH_DATA(235, 107, 61, 3, 0, 278, 139),
+		new ATTACH_DATA(236, 20, 305, 0, 0, 33, 246),
+		new ATTACH_DATA(236, 107, 61, 3, 0, 289, 118),
+		new ATTACH_DATA(236, 20, 305, 0, 0, 20, 180),
+		new ATTACH_DATA(236, 20, 305, 0, 0, 65510, 259),
+		new ATTACH_DATA(236, 20, 305, 0, 0, 0, 224),
+		new ATTACH_DATA(237, 20, 305, 0, 0, 0, 277),
+		new ATTACH_DATA(237, 107, 61, 3, 0, 230, 119),
+		new ATTACH_DATA(237, 20, 305, 0, 0, 0, 171),
+		new ATTACH_DATA(237, 20, 305, 0, 0, 24, 228),
+		new ATTACH_DATA(237, 107, 61, 3, 0, 287, 91),
+		new ATTACH_DATA(238, 93, 57, 3, 0, 226, 333),
+		new ATTACH_DATA(238, 107, 61, 3, 0, 245, 86),
+		new ATTACH_DATA(239, 93, 58, 3, 0, 240, 334),
+		new ATTACH_DATA(239, 107, 61, 3, 0, 205, 86),
+		new ATTACH_DATA(239, 22, 314, 0, 0, 0, 0),
+		new ATTACH_DATA(240, 107, 61, 3, 0, 267, 66),
+		new ATTACH_DATA(240, 22, 314, 0, 0, 0, 0),
+		new ATTACH_DATA(240, 22, 316, 0, 0, 0, 0),
+		new ATTACH_DATA(241, 20, 305, 0, 0, 0, 190),
+		new ATTACH_DATA(241, 20, 305, 0, 0, 34, 230),
+		new ATTACH_DATA(241, 20, 305, 0, 0, 18, 126),
+		new ATTACH_DATA(241, 22, 314, 0, 0, 0, 0),
+		new ATTACH_DATA(241, 93, 59, 3, 0, 199, 332),
+		new ATTACH_DATA(241, 22, 316, 0, 0, 0, 0),
+		new ATTACH_DATA(242, 20, 305, 0, 0, 0, 158),
+		new ATTACH_DATA(242, 22, 314, 0, 0, 0, 0),
+		new ATTACH_DATA(242, 93, 60, 3, 0, 65485, 339),
+		new ATTACH_DATA(242, 20, 305, 0, 0, 23, 218),
+		new ATTACH_DATA(242, 22, 316, 0, 0, 0, 0),
+		new ATTACH_DATA(243, 22, 314, 0, 0, 0, 0),
+		new ATTACH_DATA(243, 20, 305, 0, 0, 0, 183),
+		new ATTACH_DATA(243, 22, 316, 0, 0, 0, 0),
+		new ATTACH_DATA(244, 107, 61, 3, 0, 217, 132),
+		new ATTACH_DATA(244, 22, 314, 0, 0, 0, 0),
+		new ATTACH_DATA(244, 22, 316, 0, 0, 0, 0),
+		new ATTACH_DATA(245, 22, 314, 0, 0, 0, 0),
+		new ATTACH_DATA(245, 30, 26, 3, 0, 18, 275),
+		new ATTACH_DATA(245, 107, 61, 3, 0, 190, 155),
+		new ATTACH_DATA(245, 22, 316, 0, 0, 0, 0),
+		new ATTACH_DATA(246, 107, 61, 3, 0, 236, 214),
+		new ATTACH_DATA(246, 107, 61, 3, 0, 178, 180),
+		new ATTACH_DATA(246, 22, 314, 0, 0, 0, 0),
+		new ATTACH_DATA(246, 22, 316, 0, 0, 0, 0),
+		new ATTACH_DATA(247, 17, 21, 0, 0, 1, 65485),
+		new ATTACH_DATA(247, 107, 61, 3, 0, 210, 249),
+		new ATTACH_DATA(247, 22, 314, 0, 0, 0, 0),
+		new ATTACH_DATA(247, 20, 305, 0, 0, 0, 138),
+		new ATTACH_DATA(247, 20, 305, 0, 0, 30, 88),
+		new ATTACH_DATA(247, 22, 316, 0, 0, 0, 0),
+		new ATTACH_DATA(248, 107, 61, 3, 0, 253, 246),
+		new ATTACH_DATA(248, 20, 305, 0, 0, 22, 164),
+		new ATTACH_DATA(248, 20, 305, 0, 0, 0, 120),
+		new ATTACH_DATA(248, 20, 305, 0, 0, 0, 43),
+		new ATTACH_DATA(248, 20, 305, 0, 0, 39, 97),
+		new ATTACH_DATA(249, 20, 305, 0, 0, 0, 55),
+		new ATTACH_DATA(249, 107, 61, 3, 0, 222, 284),
+		new ATTACH_DATA(251, 17, 21, 0, 0, 35, 65462),
+		new ATTACH_DATA(251, 22, 315, 0, 0, 0, 0),
+		new ATTACH_DATA(252, 22, 315, 0, 0, 0, 0),
+		new ATTACH_DATA(252, 20, 305, 0, 0, 36, 144),
+		new ATTACH_DATA(252, 20, 305, 0, 0, 16, 183),
+		new ATTACH_DATA(252, 22, 317, 0, 0, 0, 0),
+		new ATTACH_DATA(253, 20, 305, 0, 0, 51, 74),
+		new ATTACH_DATA(253, 20, 305, 0, 0, 20, 110),
+		new ATTACH_DATA(253, 20, 305, 0, 0, 0, 211),
+		new ATTACH_DATA(253, 22, 315, 0, 0, 0, 0),
+		new ATTACH_DATA(253, 20, 305, 0, 0, 34, 176),
+		new ATTACH_DATA(253, 22, 317, 0, 0, 0, 0),
+		new ATTACH_DATA(254, 22, 315, 0, 0, 0, 0),
+		new ATTACH_DATA(254, 20, 305, 0, 0, 0, 132),
+		new ATTACH_DATA(254, 22, 317, 0, 0, 0, 0),
+		new ATTACH_DATA(255, 30, 26, 3, 0, 63, 81),
+		new ATTACH_DATA(255, 22, 315, 0, 0, 0, 0),
+		new ATTACH_DATA(255, 22, 317, 0, 0, 0, 0),
+		new ATTACH_DATA(256, 22, 315, 0, 0, 0, 0),
+		new ATTACH_DATA(256, 22, 317, 0, 0, 0, 0),
+		new ATTACH_DATA(257, 22, 315, 0, 0, 0, 0),
+		new ATTACH_DATA(257, 107, 61, 3, 0, 244, 125),
+		new ATTACH_DATA(257, 22, 317, 0, 0, 0, 0),
+		new ATTACH_DATA(258, 20, 305, 0, 0, 22, 265),
+		new ATTACH_DATA(258, 20, 305, 0, 0, 44, 152),
+		new ATTACH_DATA(258, 107, 61, 3, 0, 254, 90),
+		new ATTACH_DATA(258, 22, 315, 0, 0, 0, 0),
+		new ATTACH_DATA(258, 20, 305, 0, 0, 0, 194),
+		new ATTACH_DATA(258, 22, 317, 0, 0, 0, 0),
+		new ATTACH_DATA(259, 22, 315, 0, 0, 0, 0),
+		new ATTACH_DATA(259, 20, 305, 0, 0, 55, 218),
+		new ATTACH_DATA(259, 20, 305, 0, 0, 14, 186),
+		new ATTACH_DATA(259, 107, 61, 3, 0, 246, 50),
+		new ATTACH_DATA(259, 20, 305, 0, 0, 19, 279),
+		new ATTACH_DATA(259, 20, 305, 0, 0, 0, 235),
+		new ATTACH_DATA(259, 22, 317, 0, 0, 0, 0),
+		new ATTACH_DATA(260, 20, 305, 0, 0, 28, 250),
+		new ATTACH_DATA(261, 107, 61, 3, 0, 188, 67),
+		new ATTACH_DATA(263, 107, 61, 3, 0, 259, 151),
+		new ATTACH_DATA(264, 107, 61, 3, 0, 278, 163),
+		new ATTACH_DATA(265, 20, 305, 0, 0, 52, 165),
+		new ATTACH_DATA(265, 20, 305, 0, 0, 39, 252),
+		new ATTACH_DATA(265, 20, 305, 0, 0, 18, 209),
+		new ATTACH_DATA(266, 107, 61, 3, 0, 273, 133),
+		new ATTACH_DATA(266, 20, 305, 0, 0, 14, 221),
+		new ATTACH_DATA(266, 20, 305, 0, 0, 39, 177),
+		new ATTACH_DATA(267, 20, 305, 0, 0, 0, 132),
+		new ATTACH_DATA(267, 107, 61, 3, 0, 239, 228),
+		new ATTACH_DATA(268, 30, 26, 3, 0, 29, 251),
+		new ATTACH_DATA(268, 107, 61, 3, 0, 201, 244),
+		new ATTACH_DATA(269, 107, 61, 3, 0, 224, 261),
+		new ATTACH_DATA(271, 20, 305, 0, 0, 41, 71),
+		new ATTACH_DATA(271, 20, 305, 0, 0, 0, 163),
+		new ATTACH_DATA(271, 20, 305, 0, 0, 25, 125),
+		new ATTACH_DATA(271, 107, 61, 3, 0, 190, 288),
+		new ATTACH_DATA(272, 107, 61, 3, 0, 215, 298),
+		new ATTACH_DATA(272, 20, 305, 0, 0, 0, 32),
+		new ATTACH_DATA(272, 20, 305, 0, 0, 13, 102),
+		new ATTACH_DATA(272, 20, 305, 0, 0, 9, 158),
+		new ATTACH_DATA(272, 20, 305, 0, 0, 38, 66),
+		new ATTACH_DATA(276, 22, 318, 0, 0, 0, 0),
+		new ATTACH_DATA(277, 20, 305, 0, 0, 40, 214),
+		new ATTACH_DATA(277, 20, 305, 0, 0, 18, 163),
+		new ATTACH_DATA(277, 30, 26, 3, 0, 41, 47),
+		new ATTACH_DATA(277, 22, 318, 0, 0, 0, 0),
+		new ATTACH_DATA(277, 22, 319, 0, 0, 0, 0),
+		new ATTACH_DATA(278, 107, 61, 3, 0, 261, 112),
+		new ATTACH_DATA(278, 20, 305, 0, 0, 0, 135),
+		new ATTACH_DATA(278, 20, 305, 0, 0, 22, 197),
+		new ATTACH_DATA(278, 20, 305, 0, 0, 13, 252),
+		new ATTACH_DATA(278, 22, 318, 0, 0, 0, 0),
+		new ATTACH_DATA(278, 20, 305, 0, 0, 48, 155),
+		new ATTACH_DATA(278, 22, 319, 0, 0, 0, 0),
+		new ATTACH_DATA(279, 22, 318, 0, 0, 0, 0),
+		new ATTACH_DATA(279, 20, 305, 0, 0, 5, 224),
+		new ATTACH_DATA(279, 107, 61, 3, 0, 263, 92),
+		new ATTACH_DATA(279, 22, 319, 0, 0, 0, 0),
+		new ATTACH_DATA(280, 107, 61, 3, 0, 260, 60),
+		new ATTACH_DATA(280, 107, 61, 3, 0, 284, 78),
+		new ATTACH_DATA(280, 22, 318, 0, 0, 0, 0),
+		new ATTACH_DATA(280, 22, 319, 0, 0, 0, 0),
+		new ATTACH_DATA(281, 107, 61, 3, 0, 262, 31),
+		new ATTACH_DATA(281, 93, 62, 3, 0, 65530, 191),
+		new ATTACH_DATA(281, 93, 63, 3, 0, 65487, 212),
+		new ATTACH_DATA(281, 22, 318, 0, 0, 0, 0),
+		new ATTACH_DATA(281, 22, 319, 0, 0, 0, 0),
+		new ATTACH_DATA(282, 22, 318, 0, 0, 0, 0),
+		new ATTACH_DATA(282, 22, 319, 0, 0, 0, 0),
+		new ATTACH_DATA(283, 93, 65, 3, 0, 82, 129),
+		new ATTACH_DATA(283, 22, 318, 0, 0, 0, 0),
+		new ATTACH_DATA(283, 93, 66, 3, 0, 82, 99),
+		new ATTACH_DATA(283, 93, 64, 3, 0, 74, 156),
+		new ATTACH_DATA(283, 22, 319, 0, 0, 0, 0),
+		new ATTACH_DATA(284, 20, 305, 0, 0, 0, 118),
+		new ATTACH_DATA(284, 20, 305, 0, 0, 34, 65),
+		new ATTACH_DATA(284, 20, 305, 0, 0, 41, 163),
+		new ATTACH_DATA(284, 93, 67, 3, 0, 65507, 65390),
+		new ATTACH_DATA(284, 22, 318, 0, 0, 0, 0),
+		new ATTACH_DATA(284, 93, 68, 3, 0, 65523, 65389),
+		new ATTACH_DATA(284, 22, 319, 0, 0, 0, 0),
+		new ATTACH_DATA(285, 20, 305, 0, 0, 58, 90),
+		new ATTACH_DATA(285, 20, 305, 0, 0, 27, 51),
+		new ATTACH_DATA(285, 20, 305, 0, 0, 0, 98),
+		new ATTACH_DATA(285, 22, 318, 0, 0, 0, 0),
+		new ATTACH_DATA(285, 20, 305, 0, 0, 20, 139),
+		new ATTACH_DATA(285, 93, 69, 3, 0, 65524, 65407),
+		new ATTACH_DATA(285, 22, 319, 0, 0, 0, 0),
+		new ATTACH_DATA(286, 93, 70, 3, 0, 2, 65332),
+		new ATTACH_DATA(286, 20, 305, 0, 0, 16, 45),
+		new ATTACH_DATA(287, 93, 71, 3, 0, 65516, 65311),
+		new ATTACH_DATA(288, 93, 72, 3, 0, 65534, 65185),
+		new ATTACH_DATA(289, 22, 320, 0, 0, 0, 0),
+		new ATTACH_DATA(290, 93, 73, 3, 0, 65521, 65179),
+		new ATTACH_DATA(290, 22, 320, 0, 0, 0, 0),
+		new ATTACH_DATA(290, 22, 321, 0, 0, 0, 0),
+		new ATTACH_DATA(291, 20, 305, 0, 0, 48, 181),
+		new ATTACH_DATA(291, 20, 305, 0, 0, 0, 152),
+		new ATTACH_DATA(291, 22, 320, 0, 0, 0, 0),
+		new ATTACH_DATA(291, 20, 305, 0, 0, 32, 114),
+		new ATTACH_DATA(291, 22, 321, 0, 0, 0, 0),
+		new ATTACH_DATA(292, 20, 305, 0, 0, 0, 230),
+		new ATTACH_DATA(292, 20, 305, 0, 0, 63, 206),
+		new ATTACH_DATA(292, 20, 305, 0, 0, 44, 262),
+		new ATTACH_DATA(292, 22, 320, 0, 0, 0, 0),
+		new ATTACH_DATA(292, 20, 305, 0, 0, 29, 171),
+		new ATTACH_DATA(292, 20, 305, 0, 0, 11, 127),
+		new ATTACH_DATA(292, 22, 321, 0, 0, 0, 0),
+		new ATTACH_DATA(293, 20, 305, 0, 0, 23, 245),
+		new ATTACH_DATA(293, 93, 74, 3, 0, 65490, 65297),
+		new ATTACH_DATA(293, 22, 320, 0, 0, 0, 0),
+		new ATTACH_DATA(293, 22, 321, 0, 0, 0, 0),
+		new ATTACH_DATA(294, 22, 320, 0, 0, 0, 0),
+		new ATTACH_DATA(294, 22, 321, 0, 0, 0, 0),
+		new ATTACH_DATA(295, 22, 320, 0, 0, 0, 0),
+		new ATTACH_DATA(295, 22, 321, 0, 0, 0, 0),
+		new ATTACH_DATA(296, 17, 33, 0, 0, 32, 194),
+		new ATTACH_DATA(296, 17, 33, 0, 0, 0, 131),
+		new ATTACH_DATA(296, 17, 33, 0, 0, 0, 259),
+		new ATTACH_DATA(296, 17, 33, 0, 0, 65515, 34),
+		new ATTACH_DATA(296, 93, 75, 3, 0, 65465, 65311),
+		new ATTACH_DATA(296, 22, 320, 0, 0, 0, 0),
+		new ATTACH_DATA(296, 22, 321, 0, 0, 0, 0),
+		new ATTACH_DATA(297, 22, 320, 0, 0, 0, 0),
+		new ATTACH_DATA(297, 17, 33, 0, 0, 0, 83),
+		new ATTACH_DATA(297, 22, 321, 0, 0, 0, 0),
+		new ATTACH_DATA(298, 22, 320, 0, 0, 0, 0),
+		new ATTACH_DATA(298, 17, 33, 0, 0, 0, 128),
+		new ATTACH_DATA(298, 17, 33, 0, 0, 25, 266),
+		new ATTACH_DATA(298, 22, 321, 0, 0, 0, 0),
+		new ATTACH_DATA(299, 17, 33, 0, 0, 0, 184),
+		new ATTACH_DATA(299, 17, 33, 0, 0, 0, 36),
+		new ATTACH_DATA(299, 93, 76, 3, 0, 65457, 65458),
+		new ATTACH_DATA(299, 17, 33, 0, 0, 26, 283),
+		new ATTACH_DATA(300, 17, 33, 0, 0, 0, 228),
+		new ATTACH_DATA(300, 17, 33, 0, 0, 0, 89),
+		new ATTACH_DATA(301, 17, 33, 0, 0, 0, 91),
+		new ATTACH_DATA(301, 17, 303, 0, 0, 17, 160),
+		new ATTACH_DATA(302, 17, 303, 0, 0, 0, 191),
+		new ATTACH_DATA(302, 17, 303, 0, 0, 23, 122),
+		new ATTACH_DATA(302, 93, 77, 3, 0, 65416, 65495),
+		new ATTACH_DATA(302, 17, 303, 0, 0, 31, 243),
+		new ATTACH_DATA(303, 17, 303, 0, 0, 13, 102),
+		new ATTACH_DATA(303, 17, 303, 0, 0, 0, 60),
+		new ATTACH_DATA(303, 17, 303, 0, 0, 41, 173),
+		new ATTACH_DATA(303, 17, 303, 0, 0, 48, 128),
+		new ATTACH_DATA(303, 17, 303, 0, 0, 33, 33),
+		new ATTACH_DATA(303, 17, 303, 0, 0, 0, 151),
+		new ATTACH_DATA(303, 17, 303, 0, 0, 25, 279),
+		new ATTACH_DATA(303, 17, 303, 0, 0, 0, 209),
+		new ATTACH_DATA(303, 17, 303, 0, 0, 36, 236),
+		new ATTACH_DATA(304, 17, 303, 0, 0, 22, 114),
+		new ATTACH_DATA(304, 17, 303, 0, 0, 14, 5),
+		new ATTACH_DATA(304, 17, 303, 0, 0, 39, 45),
+		new ATTACH_DATA(304, 17, 303, 0, 0, 0, 310),
+		new ATTACH_DATA(304, 17, 303, 0, 0, 45, 288),
+		new ATTACH_DATA(304, 17, 303, 0, 0, 34, 164),
+		new ATTACH_DATA(304, 17, 303, 0, 0, 0, 205),
+		new ATTACH_DATA(304, 17, 303, 0, 0, 20, 240),
+		new ATTACH_DATA(304, 17, 303, 0, 0, 0, 72),
+		new ATTACH_DATA(305, 93, 78, 3, 0, 65387, 65523),
+		new ATTACH_DATA(305, 17, 303, 0, 0, 52, 240),
+		new ATTACH_DATA(305, 17, 303, 0, 0, 11, 31),
+		new ATTACH_DATA(305, 17, 303, 0, 0, 0, 89),
+		new ATTACH_DATA(305, 17, 303, 0, 0, 16, 277),
+		new ATTACH_DATA(305, 17, 303, 0, 0, 29, 127),
+		new ATTACH_DATA(305, 17, 303, 0, 0, 15, 176),
+		new ATTACH_DATA(305, 17, 303, 0, 0, 0, 223),
+		new ATTACH_DATA(306, 17, 303, 0, 0, 17, 286),
+		new ATTACH_DATA(306, 17, 303, 0, 0, 26, 10),
+		new ATTACH_DATA(306, 17, 303, 0, 0, 0, 161),
+		new ATTACH_DATA(306, 17, 303, 0, 0, 29, 212),
+		new ATTACH_DATA(306, 17, 303, 0, 0, 14, 104),
+		new ATTACH_DATA(306, 17, 303, 0, 0, 43, 64),
+		new ATTACH_DATA(306, 17, 303, 0, 0, 0, 55),
+		new ATTACH_DATA(307, 17, 303, 0, 0, 0, 28),
+		new ATTACH_DATA(307, 17, 303, 0, 0, 26, 78),
+		new ATTACH_DATA(307, 17, 303, 0, 0, 54, 5),
+		new ATTACH_DATA(307, 17, 303, 0, 0, 60, 250),
+		new ATTACH_DATA(307, 17, 303, 0, 0, 0, 184),
+		new ATTACH_DATA(307, 17, 303, 0, 0, 15, 138),
+		new ATTACH_DATA(307, 17, 303, 0, 0, 31, 213),
+		new ATTACH_DATA(307, 17, 303, 0, 0, 49, 118),
+		new ATTACH_DATA(307, 17, 303, 0, 0, 0, 256),
+		new ATTACH_DATA(307, 17, 303, 0, 0, 38, 309),
+		new ATTACH_DATA(308, 17, 303, 0, 0, 22, 94),
+		new ATTACH_DATA(308, 17, 303, 0, 0, 46, 136),
+		new ATTACH_DATA(308, 17, 303, 0, 0, 33, 222),
+		new ATTACH_DATA(308, 17, 303, 0, 0, 13, 294),
+		new ATTACH_DATA(308, 17, 303, 0, 0, 57, 285),
+		new ATTACH_DATA(308, 17, 303, 0, 0, 25, 26),
+		new ATTACH_DATA(308, 17, 303, 0, 0, 0, 196),
+		new ATTACH_DATA(308, 17, 303, 0, 0, 0, 55),
+		new ATTACH_DATA(308, 17, 303, 0, 0, 9, 156),
+		new ATTACH_DATA(309, 17, 303, 0, 0, 51, 67),
+		new ATTACH_DATA(309, 17, 303, 0, 0, 42, 216),
+		new ATTACH_DATA(309, 17, 303, 0, 0, 24, 30),
+		new ATTACH_DATA(309, 17, 303, 0, 0, 0, 197),
+		new ATTACH_DATA(309, 17, 303, 0, 0, 34, 300),
+		new ATTACH_DATA(309, 17, 303, 0, 0, 11, 243),
+		new ATTACH_DATA(309, 17, 303, 0, 0, 0, 72),
+		new ATTACH_DATA(309, 17, 303, 0, 0, 18, 114),
+		new ATTACH_DATA(309, 17, 303, 0, 0, 26, 169),
+		new ATTACH_DATA(310, 17, 303, 0, 0, 46, 237),
+		new ATTACH_DATA(310, 17, 303, 0, 0, 46, 115),
+		new ATTACH_DATA(310, 17, 303, 0, 0, 34, 73),
+		new ATTACH_DATA(310, 17, 303, 0, 0, 13, 152),
+		new ATTACH_DATA(310, 17, 303, 0, 0, 24, 201),
+		new ATTACH_DATA(310, 17, 303, 0, 0, 0, 0),
+		new ATTACH_DATA(310, 17, 303, 0, 0, 17, 38),
+		new ATTACH_DATA(310, 17, 303, 0, 0, 0, 108),
+		new ATTACH_DATA(310, 17, 303, 0, 0, 56, 18),
+		new ATTACH_DATA(310, 17, 303, 0, 0, 49, 172),
+		new ATTACH_DATA(310, 17, 303, 0, 0, 16, 267),
+		new ATTACH_DATA(311, 17, 303, 0, 0, 8, 214),
+		new ATTACH_DATA(311, 17, 303, 0, 0, 21, 155),
+		new ATTACH_DATA(311, 17, 303, 0, 0, 46, 203),
+		new ATTACH_DATA(311, 17, 303, 0, 0, 52, 309),
+		new ATTACH_DATA(311, 17, 303, 0, 0, 27, 257),
+		new ATTACH_DATA(311, 17, 303, 0, 0, 32, 112),
+		new ATTACH_DATA(311, 17, 303, 0, 0, 44, 21),
+		new ATTACH_DATA(311, 17, 303, 0, 0, 0, 68),
+		new ATTACH_DATA(311, 17, 303, 0, 0, 11, 292),
+		new ATTACH_DATA(312, 17, 303, 0, 0, 26, 95),
+		new ATTACH_DATA(312, 17, 303, 0, 0, 0, 252),
+		new ATTACH_DATA(312, 17, 303, 0, 0, 35, 220),
+		new ATTACH_DATA(312, 17, 303, 0, 0, 40, 150),
+		new ATTACH_DATA(312, 17, 303, 0, 0, 0, 58),
+		new ATTACH_DATA(312, 17, 303, 0, 0, 0, 138),
+		new ATTACH_DATA(312, 17, 303, 0, 0, 47, 17),
+		new ATTACH_DATA(312, 17, 303, 0, 0, 49, 278),
+		new ATTACH_DATA(312, 17, 303, 0, 0, 14, 184),
+		new ATTACH_DATA(312, 17, 303, 0, 0, 27, 321),
+		new ATTACH_DATA(313, 17, 303, 0, 0, 9, 127),
+		new ATTACH_DATA(313, 17, 303, 0, 0, 0, 75),
+		new ATTACH_DATA(313, 17, 303, 0, 0, 29, 31),
+		new ATTACH_DATA(313, 17, 303, 0, 0, 52, 228),
+		new ATTACH_DATA(313, 17, 303, 0, 0, 20, 193),
+		new ATTACH_DATA(313, 17, 303, 0, 0, 0, 242),
+		new ATTACH_DATA(313, 17, 303, 0, 0, 57, 142),
+		new ATTACH_DATA(313, 17, 303, 0, 0, 17, 290),
+		new ATTACH_DATA(313, 17, 303, 0, 0, 44, 101),
+		new ATTACH_DATA(314, 17, 303, 0, 0, 65, 118),
+		new ATTACH_DATA(314, 17, 303, 0, 0, 26, 0),
+		new ATTACH_DATA(314, 17, 303, 0, 0, 49, 38),
+		new ATTACH_DATA(314, 17, 303, 0, 0, 33, 309),
+		new ATTACH_DATA(314, 17, 303, 0, 0, 0, 276),
+		new ATTACH_DATA(314, 17, 303, 0, 0, 0, 183),
+		new ATTACH_DATA(314, 17, 303, 0, 0, 27, 237),
+		new ATTACH_DATA(314, 17, 303, 0, 0, 40, 165),
+		new ATTACH_DATA(314, 17, 303, 0, 0, 23, 87),
+		new ATTACH_DATA(314, 17, 303, 0, 0, 0, 48),
+		new ATTACH_DATA(315, 17, 303, 0, 0, 8, 77),
+		new ATTACH_DATA(315, 17, 303, 0, 0, 0, 266),
+		new ATTACH_DATA(315, 17, 303, 0, 0, 5, 207),
+		new ATTACH_DATA(317, 144, 0, 3, 0, 419, 162),
+		new ATTACH_DATA(384, 17, 303, 0, 0, 53, 125),
+		new ATTACH_DATA(384, 17, 303, 0, 0, 29, 216),
+		new ATTACH_DATA(384, 17, 303, 0, 0, 0, 86),
+		new ATTACH_DATA(385, 17, 303, 0, 0, 18, 175),
+		new ATTACH_DATA(385, 17, 303, 0, 0, 4, 59),
+		new ATTACH_DATA(385, 17, 303, 0, 0, 31, 248),
+		new ATTACH_DATA(385, 17, 303, 0, 0, 70, 206),
+		new ATTACH_DATA(385, 17, 303, 0, 0, 69, 98),
+		new ATTACH_DATA(386, 17, 303, 0, 0, 0, 26),
+		new ATTACH_DATA(386, 17, 303, 0, 0, 18, 279),
+		new ATTACH_DATA(386, 17, 303, 0, 0, 41, 144),
+		new ATTACH_DATA(387, 17, 303, 0, 0, 31, 101),
+		new ATTACH_DATA(387, 17, 303, 0, 0, 0, 47),
+		new ATTACH_DATA(387, 17, 303, 0, 0, 0, 238),
+		new ATTACH_DATA(387, 17, 303, 0, 0, 17, 171),
+		new ATTACH_DATA(388, 17, 303, 0, 0, 18, 48),
+		new ATTACH_DATA(388, 17, 303, 0, 0, 22, 207),
+		new ATTACH_DATA(388, 17, 303, 0, 0, 0, 272),
+		new ATTACH_DATA(388, 17, 303, 0, 0, 0, 143),
+		new ATTACH_DATA(389, 17, 303, 0, 0, 0, 293),
+		new ATTACH_DATA(389, 17, 303, 0, 0, 0, 128),
+		new ATTACH_DATA(389, 17, 303, 0, 0, 16, 234),
+		new ATTACH_DATA(389, 17, 303, 0, 0, 29, 72),
+		new ATTACH_DATA(389, 17, 303, 0, 0, 44, 185),
+		new ATTACH_DATA(390, 17, 303, 0, 0, 29, 232),
+		new ATTACH_DATA(390, 17, 303, 0, 0, 11, 146),
+		new ATTACH_DATA(390, 17, 303, 0, 0, 0, 309),
+		new ATTACH_DATA(391, 17, 303, 0, 0, 31, 172),
+		new ATTACH_DATA(391, 17, 303, 0, 0, 17, 267),
+		new ATTACH_DATA(391, 17, 303, 0, 0, 0, 88),
+		new ATTACH_DATA(392, 17, 303, 0, 0, 1, 294),
+		new ATTACH_DATA(392, 17, 303, 0, 0, 0, 129),
+		new ATTACH_DATA(392, 17, 303, 0, 0, 27, 226),
+		new ATTACH_DATA(392, 17, 303, 0, 0, 16, 58),
+		new ATTACH_DATA(393, 17, 303, 0, 0, 34, 98),
+		new ATTACH_DATA(393, 17, 303, 0, 0, 25, 256),
+		new ATTACH_DATA(393, 17, 303, 0, 0, 0, 177),
+		new ATTACH_DATA(394, 17, 303, 0, 0, 40, 271),
+		new ATTACH_DATA(394, 17, 303, 0, 0, 0, 216),
+		new ATTACH_DATA(394, 17, 303, 0, 0, 33, 146),
+		new ATTACH_DATA(394, 17, 303, 0, 0, 0, 40),
+		new ATTACH_DATA(395, 17, 303, 0, 0, 22, 128),
+		new ATTACH_DATA(395, 17, 303, 0, 0, 0, 64),
+		new ATTACH_DATA(395, 17, 303, 0, 0, 47, 249),
+		new ATTACH_DATA(395, 17, 303, 0, 0, 3, 195),
+		new ATTACH_DATA(396, 17, 303, 0, 0, 13, 26),
+		new ATTACH_DATA(396, 17, 303, 0, 0, 20, 192),
+		new ATTACH_DATA(396, 17, 303, 0, 0, 0, 94),
+		new ATTACH_DATA(397, 17, 303, 0, 0, 0, 224),
+		new ATTACH_DATA(397, 17, 303, 0, 0, 0, 54),
+		new ATTACH_DATA(397, 17, 303, 0, 0, 24, 136),
+		new ATTACH_DATA(398, 17, 303, 0, 0, 20, 164),
+		new ATTACH_DATA(398, 17, 303, 0, 0, 0, 256),
+		new ATTACH_DATA(398, 17, 303, 0, 0, 0, 83),
+		new ATTACH_DATA(399, 17, 303, 0, 0, 0, 288),
+		new ATTACH_DATA(399, 17, 303, 0, 0, 25, 128),
+		new ATTACH_DATA(399, 17, 303, 0, 0, 0, 202),
+		new ATTACH_DATA(399, 17, 303, 0, 0, 0, 36),
+		new ATTACH_DATA(400, 17, 303, 0, 0, 8, 226),
+		new ATTACH_DATA(400, 17, 303, 0, 0, 25, 296),
+		new ATTACH_DATA(400, 17, 303, 0, 0, 0, 80),
+		new ATTACH_DATA(400, 17, 303, 0, 0, 25, 151),
+		new ATTACH_DATA(401, 17, 303, 0, 0, 9, 265),
+		new ATTACH_DATA(401, 17, 303, 0, 0, 24, 108),
+		new ATTACH_DATA(401, 17, 303, 0, 0, 7, 190),
+		new ATTACH_DATA(401, 17, 303, 0, 0, 0, 37),
+		new ATTACH_DATA(402, 17, 303, 0, 0, 2, 238),
+		new ATTACH_DATA(402, 17, 303, 0, 0, 23, 78),
+		new ATTACH_DATA(402, 17, 303, 0, 0, 0, 140),
+		new ATTACH_DATA(402, 17, 303, 0, 0, 39, 194),
+		new ATTACH_DATA(403, 93, 86, 3, 0, 65505, 270),
+		new ATTACH_DATA(404, 20, 303, 0, 0, 24, 176),
+		new ATTACH_DATA(404, 20, 303, 0, 0, 0, 104),
+		new ATTACH_DATA(405, 93, 87, 3, 0, 65485, 277),
+		new ATTACH_DATA(405, 20, 303, 0, 0, 17, 219),
+		new ATTACH_DATA(405, 20, 303, 0, 0, 0, 127),
+		new ATTACH_DATA(406, 20, 303, 0, 0, 23, 276),
+		new ATTACH_DATA(406, 20, 303, 0, 0, 0, 176),
+		new ATTACH_DATA(407, 20, 303, 0, 0, 0, 250),
+		new ATTACH_DATA(407, 20, 303, 0, 0, 13, 187),
+		new ATTACH_DATA(408, 20, 303, 0, 0, 0, 217),
+		new ATTACH_DATA(409, 17, 21, 0, 0, 59, 65408),
+		new ATTACH_DATA(410, 17, 21, 0, 0, 25, 65455),
+		new ATTACH_DATA(411, 17, 33, 0, 0, 38, 11),
+		new ATTACH_DATA(411, 17, 21, 0, 0, 17, 65410),
+		new ATTACH_DATA(411, 17, 33, 0, 0, 10, 93),
+		new ATTACH_DATA(412, 17, 33, 0, 0, 0, 115),
+		new ATTACH_DATA(412, 93, 79, 3, 0, 34, 109),
+		new ATTACH_DATA(413, 17, 33, 0, 0, 0, 91),
+		new ATTACH_DATA(413, 17, 21, 0, 0, 5, 65406),
+		new ATTACH_DATA(413, 17, 21, 0, 0, 0, 65355),
+		new ATTACH_DATA(414, 17, 33, 0, 0, 21, 108),
+		new ATTACH_DATA(414, 93, 102, 3, 0, 65478, 220),
+		new ATTACH_DATA(414, 17, 21, 0, 0, 19, 65435),
+		new ATTACH_DATA(414, 93, 81, 3, 0, 19, 153),
+		new ATTACH_DATA(414, 17, 21, 0, 0, 0, 65393),
+		new ATTACH_DATA(414, 93, 101, 3, 0, 65446, 207),
+		new ATTACH_DATA(415, 17, 33, 0, 0, 0, 247),
+		new ATTACH_DATA(415, 93, 80, 3, 0, 16, 59),
+		new ATTACH_DATA(415, 17, 33, 0, 0, 0, 73),
+		new ATTACH_DATA(416, 76, 83, 3, 0, 35, 11),
+		new ATTACH_DATA(416, 93, 84, 3, 0, 191, 146),
+		new ATTACH_DATA(416, 17, 33, 0, 0, 0, 283),
+		new ATTACH_DATA(416, 93, 82, 3, 0, 15, 120),
+		new ATTACH_DATA(416, 17, 21, 0, 0, 0, 28),
+		new ATTACH_DATA(417, 17, 21, 0, 0, 21, 119),
+		new ATTACH_DATA(417, 17, 21, 0, 0, 0, 49),
+		new ATTACH_DATA(418, 17, 21, 0, 0, 0, 141),
+		new ATTACH_DATA(418, 17, 21, 0, 0, 9, 75),
+		new ATTACH_DATA(418, 93, 89, 3, 0, 65512, 340),
+		new ATTACH_DATA(418, 93, 85, 3, 0, 25, 111),
+		new ATTACH_DATA(418, 93, 104, 3, 0, 65367, 209),
+		new ATTACH_DATA(420, 93, 88, 3, 0, 65396, 326),
+		new ATTACH_DATA(420, 76, 103, 3, 0, 65457, 208),
+		new ATTACH_DATA(421, 20, 21, 0, 0, 9, 65425),
+		new ATTACH_DATA(422, 20, 21, 0, 0, 13, 8),
+		new ATTACH_DATA(422, 20, 21, 0, 0, 0, 65466),
+		new ATTACH_DATA(423, 20, 21, 0, 0, 0, 65496),
+		new ATTACH_DATA(423, 20, 21, 0, 0, 41, 25),
+		new ATTACH_DATA(423, 20, 21, 0, 0, 16, 65426),
+		new ATTACH_DATA(424, 20, 21, 0, 0, 22, 65479),
+		new ATTACH_DATA(424, 30, 272, 3, 0, 29, 63),
+		new ATTACH_DATA(425, 20, 21, 0, 0, 0, 65531),
+		new ATTACH_DATA(425, 93, 96, 4, 0, 65524, 335),
+		new ATTACH_DATA(425, 20, 21, 0, 0, 20, 65432),
+		new ATTACH_DATA(428, 93, 97, 3, 0, 65338, 342),
+		new ATTACH_DATA(430, 93, 90, 3, 0, 14, 305),
+		new ATTACH_DATA(433, 31, 304, 0, 1, 0, 81),
+		new ATTACH_DATA(433, 93, 91, 3, 0, 65520, 332),
+		new ATTACH_DATA(433, 93, 92, 3, 0, 65533, 305),
+		new ATTACH_DATA(434, 76, 108, 3, 0, 24, 10),
+		new ATTACH_DATA(434, 31, 304, 0, 1, 4, 180),
+		new ATTACH_DATA(435, 31, 304, 0, 1, 0, 120),
+		new ATTACH_DATA(436, 93, 93, 3, 0, 62, 328),
+		new ATTACH_DATA(436, 31, 304, 0, 1, 0, 47),
+		new ATTACH_DATA(436, 93, 105, 3, 0, 11, 79),
+		new ATTACH_DATA(436, 31, 304, 0, 1, 0, 218),
+		new ATTACH_DATA(436, 93, 106, 3, 0, 65535, 180),
+		new ATTACH_DATA(437, 93, 94, 3, 0, 168, 346),
+		new ATTACH_DATA(437, 93, 107, 3, 0, 6, 65450),
+		new ATTACH_DATA(437, 31, 304, 0, 1, 13, 161),
+		new ATTACH_DATA(438, 31, 304, 0, 1, 9, 99),
+		new ATTACH_DATA(438, 30, 95, 3, 0, 23, 104),
+		new ATTACH_DATA(439, 93, 93, 3, 0, 44, 334),
+		new ATTACH_DATA(442, 93, 93, 3, 0, 19, 334),
+		new ATTACH_DATA(443, 20, 21, 0, 0, 65531, 65),
+		new ATTACH_DATA(443, 20, 21, 0, 0, 29, 34),
+		new ATTACH_DATA(443, 20, 21, 0, 0, 34, 90),
+		new ATTACH_DATA(444, 93, 98, 3, 0, 4, 65520),
+		new ATTACH_DATA(444, 20, 21, 0, 0, 33, 36),
+		new ATTACH_DATA(444, 20, 21, 0, 0, 0, 6),
+		new ATTACH_DATA(444, 20, 21, 0, 0, 11, 81),
+		new ATTACH_DATA(445, 93, 99, 3, 0, 0, 65491),
+		new ATTACH_DATA(448, 76, 100, 3, 0, 65531, 65489),
+		new ATTACH_DATA(448, 30, 95, 3, 0, 49, 20),
+		new ATTACH_DATA(450, 20, 21, 0, 0, 30, 65510),
+		new ATTACH_DATA(450, 20, 21, 0, 0, 12, 65444),
+		new ATTACH_DATA(450, 20, 21, 0, 0, 0, 65494),
+		new ATTACH_DATA(450, 20, 21, 0, 0, 87, 65478),
+		new ATTACH_DATA(450, 20, 21, 0, 0, 43, 65452),
+		new ATTACH_DATA(450, 20, 21, 0, 0, 75, 65433),
+		new ATTACH_DATA(451, 20, 21, 0, 0, 54, 65501),
+		new ATTACH_DATA(451, 20, 21, 0, 0, 0, 65493),
+		new ATTACH_DATA(451, 20, 21, 0, 0, 29, 0),
+		new ATTACH_DATA(451, 20, 21, 0, 0, 0, 19),
+		new ATTACH_DATA(451, 20, 21, 0, 0, 39, 48),
+		new ATTACH_DATA(452, 20, 21, 0, 0, 7, 71),
+		new ATTACH_DATA(452, 20, 21, 0, 0, 39, 43),
+		new ATTACH_DATA(452, 20, 21, 0, 0, 72, 74),
+		new ATTACH_DATA(452, 20, 21, 0, 0, 32, 100),
+		new ATTACH_DATA(452, 20, 21, 0, 0, 65, 13),
+		new ATTACH_DATA(452, 20, 21, 0, 0, 13, 7),
+		new ATTACH_DATA(457, 28, 0, 2, 1, 355, 234),
+		new ATTACH_DATA(460, 31, 304, 0, 1, 0, 99),
+		new ATTACH_DATA(460, 31, 304, 0, 1, 34, 244),
+		new ATTACH_DATA(461, 31, 304, 0, 1, 0, 183),
+		new ATTACH_DATA(462, 31, 304, 0, 1, 0, 130),
+		new ATTACH_DATA(462, 20, 21, 0, 0, 33, 30),
+		new ATTACH_DATA(463, 20, 21, 0, 0, 32, 40),
+		new ATTACH_DATA(463, 20, 21, 0, 0, 0, 76),
+		new ATTACH_DATA(463, 20, 21, 0, 0, 5, 4),
+		new ATTACH_DATA(463, 31, 304, 0, 1, 0, 72),
+		new ATTACH_DATA(464, 20, 21, 0, 0, 5, 1),
+		new ATTACH_DATA(464, 20, 21, 0, 0, 7, 85),
+		new ATTACH_DATA(464, 20, 21, 0, 0, 27, 45),
+		new ATTACH_DATA(464, 20, 21, 0, 0, 44, 65522),
+		new ATTACH_DATA(466, 93, 110, 3, 0, 65446, 65267),
+		new ATTACH_DATA(466, 93, 109, 3, 0, 65473, 65273),
+		new ATTACH_DATA(468, 93, 111, 3, 0, 65464, 65263),
+		new ATTACH_DATA(468, 93, 112, 3, 0, 65443, 65383),
+		new ATTACH_DATA(469, 93, 113, 2, 0, 65535, 18),
+		new ATTACH_DATA(469, 93, 115, 2, 0, 0, 65352),
+		new ATTACH_DATA(470, 93, 116, 2, 0, 196, 68),
+		new ATTACH_DATA(470, 17, 21, 0, 0, 5, 65437),
+		new ATTACH_DATA(470, 17, 21, 0, 0, 52, 65460),
+		new ATTACH_DATA(470, 17, 21, 0, 0, 15, 65483),
+		new ATTACH_DATA(470, 17, 21, 0, 0, 41, 65412),
+		new ATTACH_DATA(471, 17, 21, 0, 0, 4, 65369),
+		new ATTACH_DATA(471, 17, 21, 0, 0, 34, 65468),
+		new ATTACH_DATA(471, 17, 21, 0, 0, 28, 65404),
+		new ATTACH_DATA(471, 93, 114, 2, 0, 0, 60),
+		new ATTACH_DATA(471, 17, 21, 0, 0, 49, 65355),
+		new ATTACH_DATA(471, 93, 117, 3, 0, 8, 65487),
+		new ATTACH_DATA(472, 17, 21, 0, 0, 36, 65404),
+		new ATTACH_DATA(472, 17, 21, 0, 0, 0, 65434),
+		new ATTACH_DATA(472, 93, 118, 2, 0, 223, 65520),
+		new ATTACH_DATA(472, 17, 21, 0, 0, 27, 65462),
+		new ATTACH_DATA(473, 17, 21, 0, 0, 10, 65377),
+		new ATTACH_DATA(473, 93, 120, 2, 0, 215, 250),
+		new ATTACH_DATA(475, 93, 119, 2, 0, 2, 83),
+		new ATTACH_DATA(476, 93, 121, 2, 0, 187, 245),
+		new ATTACH_DATA(476, 76, 125, 2, 0, 65517, 121),
+		new ATTACH_DATA(478, 20, 303, 0, 0, 53, 171),
+		new ATTACH_DATA(478, 93, 122, 2, 0, 181, 248),
+		new ATTACH_DATA(478, 76, 126, 2, 0, 65520, 79),
+		new ATTACH_DATA(478, 93, 127, 2, 0, 65517, 51),
+		new ATTACH_DATA(478, 93, 128, 2, 0, 65520, 34),
+		new ATTACH_DATA(478, 20, 303, 0, 0, 0, 123),
+		new ATTACH_DATA(478, 20, 303, 0, 0, 25, 81),
+		new ATTACH_DATA(478, 20, 303, 0, 0, 34, 131),
+		new ATTACH_DATA(479, 20, 303, 0, 0, 28, 150),
+		new ATTACH_DATA(479, 20, 303, 0, 0, 4, 61),
+		new ATTACH_DATA(479, 13, 0, 2, 0, 383, 98),
+		new ATTACH_DATA(479, 20, 303, 0, 0, 14, 107),
+		new ATTACH_DATA(480, 20, 303, 0, 0, 0, 130),
+		new ATTACH_DATA(480, 93, 273, 2, 0, 0, 86),
+		new ATTACH_DATA(480, 20, 303, 0, 0, 65529, 74),
+		new ATTACH_DATA(480, 93, 129, 2, 0, 65516, 50),
+		new ATTACH_DATA(480, 20, 303, 0, 0, 27, 99),
+		new ATTACH_DATA(481, 20, 303, 0, 0, 0, 70),
+		new ATTACH_DATA(481, 76, 274, 2, 0, 28, 59),
+		new ATTACH_DATA(481, 93, 123, 2, 0, 154, 246),
+		new ATTACH_DATA(483, 93, 124, 2, 0, 144, 251),
+		new ATTACH_DATA(484, 20, 303, 0, 0, 31, 250),
+		new ATTACH_DATA(484, 20, 303, 0, 0, 10, 207),
+		new ATTACH_DATA(484, 20, 303, 0, 0, 36, 174),
+		new ATTACH_DATA(485, 20, 303, 0, 0, 45, 262),
+		new ATTACH_DATA(485, 20, 303, 0, 0, 18, 216),
+		new ATTACH_DATA(485, 20, 303, 0, 0, 2, 151),
+		new ATTACH_DATA(485, 20, 303, 0, 0, 4, 256),
+		new ATTACH_DATA(485, 20, 303, 0, 0, 40, 178),
+		new ATTACH_DATA(486, 20, 303, 0, 0, 21, 198),
+		new ATTACH_DATA(486, 20, 303, 0, 0, 62, 202),
+		new ATTACH_DATA(486, 20, 303, 0, 0, 0, 229),
+		new ATTACH_DATA(486, 20, 303, 0, 0, 38, 250),
+		new ATTACH_DATA(486, 20, 303, 0, 0, 39, 156),
+		new ATTACH_DATA(488, 111, 0, 3, 0, 319, 264),
+		new ATTACH_DATA(496, 20, 303, 0, 0, 46, 230),
+		new ATTACH_DATA(496, 20, 303, 0, 0, 20, 279),
+		new ATTACH_DATA(496, 20, 303, 0, 0, 34, 190),
+		new ATTACH_DATA(496, 20, 303, 0, 0, 0, 233),
+		new ATTACH_DATA(497, 20, 303, 0, 0, 40, 228),
+		new ATTACH_DATA(497, 20, 303, 0, 0, 14, 198),
+		new ATTACH_DATA(497, 20, 303, 0, 0, 24, 266),
+		new ATTACH_DATA(498, 20, 303, 0, 0, 9, 261),
+		new ATTACH_DATA(498, 20, 303, 0, 0, 31, 233),
+		new ATTACH_DATA(498, 20, 303, 0, 0, 0, 206),
+		new ATTACH_DATA(502, 20, 303, 0, 0, 11, 121),
+		new ATTACH_DATA(502, 20, 303, 0, 0, 20, 48),
+		new ATTACH_DATA(502, 20, 303, 0, 0, 44, 98),
+		new ATTACH_DATA(503, 20, 303, 0, 0, 7, 136),
+		new ATTACH_DATA(503, 20, 303, 0, 0, 53, 142),
+		new ATTACH_DATA(503, 20, 303, 0, 0, 0, 66),
+		new ATTACH_DATA(503, 20, 303, 0, 0, 30, 92),
+		new ATTACH_DATA(503, 20, 303, 0, 0, 46, 45),
+		new ATTACH_DATA(504, 20, 303, 0, 0, 17, 113),
+		new ATTACH_DATA(504, 20, 303, 0, 0, 0, 69),
+		new ATTACH_DATA(506, 31, 304, 0, 1, 0, 144),
+		new ATTACH_DATA(508, 31, 304, 0, 1, 0, 188),
+		new ATTACH_DATA(510, 76, 130, 2, 0, 65523, 65533),
+		new ATTACH_DATA(510, 93, 131, 2, 0, 65518, 37),
+		new ATTACH_DATA(510, 31, 304, 0, 1, 0, 242),
+		new ATTACH_DATA(510, 31, 304, 0, 1, 0, 175),
+		new ATTACH_DATA(511, 31, 304, 0, 1, 0, 120),
+		new ATTACH_DATA(512, 93, 132, 2, 0, 4, 65519),
+		new ATTACH_DATA(513, 93, 133, 2, 0, 65527, 36),
+		new ATTACH_DATA(513, 31, 304, 0, 1, 0, 168),
+		new ATTACH_DATA(514, 93, 137, 2, 0, 398, 5),
+		new ATTACH_DATA(514, 93, 138, 2, 0, 165, 138),
+		new ATTACH_DATA(514, 93, 134, 2, 0, 341, 26),
+		new ATTACH_DATA(514, 93, 135, 2, 0, 349, 50),
+		new ATTACH_DATA(515, 93, 139, 2, 0, 141, 172),
+		new ATTACH_DATA(515, 93, 142, 2, 0, 87, 114),
+		new ATTACH_DATA(515, 76, 136, 2, 0, 403, 65299),
+		new ATTACH_DATA(515, 31, 304, 0, 1, 0, 216),
+		new ATTACH_DATA(516, 76, 143, 2, 0, 322, 151),
+		new ATTACH_DATA(516, 31, 304, 0, 1, 27, 188),
+		new ATTACH_DATA(517, 31, 304, 0, 1, 0, 256),
+		new ATTACH_DATA(517, 93, 140, 2, 0, 126, 178),
+		new ATTACH_DATA(517, 31, 304, 0, 1, 25, 125),
+		new ATTACH_DATA(518, 31, 304, 0, 1, 18, 69),
+		new ATTACH_DATA(520, 30, 153, 2, 0, 35, 209),
+		new ATTACH_DATA(522, 20, 303, 0, 0, 58, 65),
+		new ATTACH_DATA(522, 20, 303, 0, 0, 37, 144),
+		new ATTACH_DATA(522, 20, 303, 0, 0, 17, 93),
+		new ATTACH_DATA(523, 93, 150, 2, 0, 71, 65468),
+		new ATTACH_DATA(523, 20, 303, 0, 0, 38, 129),
+		new ATTACH_DATA(523, 20, 303, 0, 0, 24, 42),
+		new ATTACH_DATA(523, 20, 303, 0, 0, 2, 110),
+		new ATTACH_DATA(523, 93, 141, 3, 0, 82, 178),
+		new ATTACH_DATA(524, 20, 303, 0, 0, 65529, 87),
+		new ATTACH_DATA(524, 20, 303, 0, 0, 18, 47),
+		new ATTACH_DATA(524, 20, 303, 0, 0, 33, 130),
+		new ATTACH_DATA(524, 20, 303, 0, 0, 53, 81),
+		new ATTACH_DATA(525, 20, 303, 0, 0, 0, 137),
+		new ATTACH_DATA(525, 20, 303, 0, 0, 20, 86),
+		new ATTACH_DATA(525, 93, 146, 2, 0, 65479, 337),
+		new ATTACH_DATA(526, 93, 144, 2, 0, 57, 81),
+		new ATTACH_DATA(527, 93, 151, 2, 0, 38, 65490),
+		new ATTACH_DATA(527, 93, 152, 2, 0, 389, 65485),
+		new ATTACH_DATA(528, 93, 147, 2, 13, 65420, 274),
+		new ATTACH_DATA(529, 93, 145, 2, 0, 190, 80),
+		new ATTACH_DATA(529, 28, 0, 2, 0, 360, 152),
+		new ATTACH_DATA(530, 93, 154, 2, 0, 5, 65419),
+		new ATTACH_DATA(531, 93, 155, 2, 0, 3, 65401),
+		new ATTACH_DATA(533, 93, 156, 2, 0, 1, 65392),
+		new ATTACH_DATA(535, 31, 304, 0, 1, 0, 116),
+		new ATTACH_DATA(536, 93, 157, 2, 0, 65510, 65392),
+		new ATTACH_DATA(536, 31, 304, 0, 1, 0, 68),
+		new ATTACH_DATA(537, 31, 304, 0, 1, 0, 20),
+		new ATTACH_DATA(537, 93, 160, 2, 0, 0, 65521),
+		new ATTACH_DATA(538, 76, 161, 2, 0, 83, 65493),
+		new ATTACH_DATA(538, 31, 304, 0, 1, 0, 52),
+		new ATTACH_DATA(539, 76, 158, 2, 0, 65483, 65452),
+		new ATTACH_DATA(539, 93, 162, 2, 0, 0, 115),
+		new ATTACH_DATA(539, 31, 304, 0, 1, 0, 103),
+		new ATTACH_DATA(542, 93, 149, 2, 0, 5, 169),
+		new ATTACH_DATA(542, 76, 159, 2, 0, 65466, 65264),
+		new ATTACH_DATA(543, 30, 26, 2, 0, 57, 217),
+		new ATTACH_DATA(543, 93, 148, 2, 0, 0, 194),
+		new ATTACH_DATA(546, 31, 304, 0, 1, 0, 176),
+		new ATTACH_DATA(547, 31, 304, 0, 1, 0, 218),
+		new ATTACH_DATA(548, 31, 304, 0, 1, 0, 260),
+		new ATTACH_DATA(549, 31, 304, 0, 1, 0, 210),
+		new ATTACH_DATA(550, 31, 304, 0, 1, 0, 158),
+		new ATTACH_DATA(553, 76, 165, 2, 0, 75, 97),
+		new ATTACH_DATA(553, 93, 163, 2, 0, 49, 118),
+		new ATTACH_DATA(553, 93, 164, 2, 0, 26, 126),
+		new ATTACH_DATA(558, 17, 303, 0, 0, 20, 98),
+		new ATTACH_DATA(558, 17, 303, 0, 0, 51, 119),
+		new ATTACH_DATA(558, 17, 303, 0, 0, 36, 47),
+		new ATTACH_DATA(558, 76, 166, 2, 0, 65519, 65376),
+		new ATTACH_DATA(558, 17, 303, 0, 0, 0, 144),
+		new ATTACH_DATA(559, 17, 303, 0, 0, 21, 125),
+		new ATTACH_DATA(559, 17, 303, 0, 0, 58, 99),
+		new ATTACH_DATA(559, 17, 303, 0, 0, 0, 77),
+		new ATTACH_DATA(559, 17, 303, 0, 0, 36, 41),
+		new ATTACH_DATA(560, 17, 303, 0, 0, 29, 116),
+		new ATTACH_DATA(560, 17, 303, 0, 0, 0, 146),
+		new ATTACH_DATA(560, 17, 303, 0, 0, 18, 64),
+		new ATTACH_DATA(560, 17, 303, 0, 0, 61, 78),
+		new ATTACH_DATA(560, 22, 315, 0, 0, 0, 0),
+		new ATTACH_DATA(561, 17, 303, 0, 0, 32, 149),
+		new ATTACH_DATA(561, 17, 303, 0, 0, 0, 127),
+		new ATTACH_DATA(561, 17, 303, 0, 0, 40, 89),
+		new ATTACH_DATA(561, 22, 315, 0, 0, 0, 0),
+		new ATTACH_DATA(561, 22, 317, 0, 0, 0, 0),
+		new ATTACH_DATA(562, 17, 303, 0, 0, 0, 117),
+		new ATTACH_DATA(562, 22, 315, 0, 0, 0, 0),
+		new ATTACH_DATA(562, 76, 167, 2, 0, 65493, 65382),
+		new ATTACH_DATA(562, 22, 317, 0, 0, 0, 0),
+		new ATTACH_DATA(563, 17, 303, 0, 0, 6, 185),
+		new ATTACH_DATA(563, 17, 303, 0, 0, 0, 226),
+		new ATTACH_DATA(563, 17, 303, 0, 0, 27, 256),
+		new ATTACH_DATA(563, 17, 303, 0, 0, 30, 207),
+		new ATTACH_DATA(563, 22, 315, 0, 0, 0, 0),
+		new ATTACH_DATA(563, 17, 303, 0, 0, 61, 271),
+		new ATTACH_DATA(563, 17, 303, 0, 0, 55, 170),
+		new ATTACH_DATA(563, 22, 317, 0, 0, 0, 0),
+		new ATTACH_DATA(564, 17, 303, 0, 0, 37, 256),
+		new ATTACH_DATA(564, 22, 315, 0, 0, 0, 0),
+		new ATTACH_DATA(564, 111, 0, 3, 1, 307, 54),
+		new ATTACH_DATA(564, 17, 303, 0, 0, 0, 214),
+		new ATTACH_DATA(564, 17, 303, 0, 0, 22, 167),
+		new ATTACH_DATA(564, 22, 317, 0, 0, 0, 0),
+		new ATTACH_DATA(565, 22, 315, 0, 0, 0, 0),
+		new ATTACH_DATA(565, 17, 303, 0, 0, 20, 248),
+		new ATTACH_DATA(565, 17, 303, 0, 0, 0, 283),
+		new ATTACH_DATA(565, 17, 303, 0, 0, 50, 271),
+		new ATTACH_DATA(565, 17, 303, 0, 0, 0, 203),
+		new ATTACH_DATA(565, 22, 317, 0, 0, 0, 0),
+		new ATTACH_DATA(566, 93, 168, 2, 0, 0, 28),
+		new ATTACH_DATA(566, 17, 303, 0, 0, 0, 206),
+		new ATTACH_DATA(566, 22, 315, 0, 0, 0, 0),
+		new ATTACH_DATA(566, 93, 169, 2, 0, 0, 65533),
+		new ATTACH_DATA(566, 22, 317, 0, 0, 0, 0),
+		new ATTACH_DATA(567, 93, 170, 2, 0, 48, 143),
+		new ATTACH_DATA(567, 22, 315, 0, 0, 0, 0),
+		new ATTACH_DATA(567, 22, 317, 0, 0, 0, 0),
+		new ATTACH_DATA(568, 76, 172, 2, 0, 65507, 101),
+		new ATTACH_DATA(570, 76, 171, 2, 0, 65508, 161),
+		new ATTACH_DATA(571, 17, 306, 0, 0, 68, 114),
+		new ATTACH_DATA(571, 93, 174, 2, 0, 65503, 107),
+		new ATTACH_DATA(571, 93, 173, 2, 0, 65509, 136),
+		new ATTACH_DATA(571, 17, 306, 0, 0, 40, 82),
+		new ATTACH_DATA(572, 17, 306, 0, 0, 51, 68),
+		new ATTACH_DATA(572, 17, 306, 0, 0, 25, 29),
+		new ATTACH_DATA(572, 17, 306, 0, 0, 5, 60),
+		new ATTACH_DATA(573, 93, 176, 2, 0, 65512, 122),
+		new ATTACH_DATA(573, 17, 306, 0, 0, 52, 26),
+		new ATTACH_DATA(573, 17, 306, 0, 0, 13, 15),
+		new ATTACH_DATA(573, 76, 175, 2, 0, 65509, 81),
+		new ATTACH_DATA(573, 17, 306, 0, 0, 36, 65500),
+		new ATTACH_DATA(574, 17, 306, 0, 0, 45, 65466),
+		new ATTACH_DATA(574, 31, 304, 0, 1, 0, 55),
+		new ATTACH_DATA(574, 17, 306, 0, 0, 32, 65524),
+		new ATTACH_DATA(574, 17, 306, 0, 0, 0, 65511),
+		new ATTACH_DATA(575, 17, 306, 0, 0, 0, 65496),
+		new ATTACH_DATA(575, 17, 306, 0, 0, 30, 65430),
+		new ATTACH_DATA(576, 93, 177, 2, 0, 65505, 133),
+		new ATTACH_DATA(576, 31, 304, 0, 1, 0, 81),
+		new ATTACH_DATA(576, 93, 178, 2, 0, 65507, 103),
+		new ATTACH_DATA(576, 62, 24, 3, 0, 40, 344),
+		new ATTACH_DATA(577, 93, 179, 2, 0, 65510, 125),
+		new ATTACH_DATA(578, 93, 180, 2, 0, 65503, 71),
+		new ATTACH_DATA(578, 31, 304, 0, 1, 0, 126),
+		new ATTACH_DATA(579, 93, 181, 2, 0, 65510, 92),
+		new ATTACH_DATA(579, 93, 182, 2, 0, 65507, 64),
+		new ATTACH_DATA(580, 31, 304, 0, 1, 0, 174),
+		new ATTACH_DATA(581, 76, 184, 2, 0, 65508, 36),
+		new ATTACH_DATA(582, 76, 183, 2, 0, 65509, 78),
+		new ATTACH_DATA(589, 93, 188, 2, 0, 185, 65390),
+		new ATTACH_DATA(590, 93, 187, 2, 0, 188, 65341),
+		new ATTACH_DATA(590, 93, 185, 2, 0, 171, 65316),
+		new ATTACH_DATA(590, 93, 189, 2, 0, 230, 65404),
+		new ATTACH_DATA(590, 93, 186, 2, 0, 167, 65343),
+		new ATTACH_DATA(593, 76, 190, 2, 0, 165, 65415),
+		new ATTACH_DATA(596, 93, 201, 2, 0, 65483, 255),
+		new ATTACH_DATA(596, 76, 191, 2, 0, 193, 65426),
+		new ATTACH_DATA(597, 111, 0, 3, 0, 333, 299),
+		new ATTACH_DATA(598, 93, 192, 2, 0, 65520, 195),
+		new ATTACH_DATA(599, 93, 193, 2, 0, 65505, 222),
+		new ATTACH_DATA(599, 93, 202, 2, 0, 65466, 251),
+		new ATTACH_DATA(600, 93, 195, 2, 0, 65504, 236),
+		new ATTACH_DATA(601, 93, 194, 2, 0, 65503, 205),
+		new ATTACH_DATA(601, 76, 196, 2, 0, 65523, 244),
+		new ATTACH_DATA(602, 76, 203, 2, 0, 65441, 262),
+		new ATTACH_DATA(605, 93, 198, 2, 0, 65508, 258),
+		new ATTACH_DATA(605, 93, 197, 2, 0, 65507, 224),
+		new ATTACH_DATA(606, 76, 199, 2, 0, 65519, 236),
+		new ATTACH_DATA(606, 76, 203, 2, 0, 65375, 274),
+		new ATTACH_DATA(615, 93, 281, 2, 0, 65532, 156),
+		new ATTACH_DATA(616, 93, 282, 2, 0, 334, 305),
+		new ATTACH_DATA(616, 93, 283, 2, 0, 342, 275),
+		new ATTACH_DATA(618, 93, 284, 2, 0, 336, 310),
+		new ATTACH_DATA(619, 93, 285, 2, 0, 336, 282),
+		new ATTACH_DATA(620, 93, 286, 2, 0, 334, 299),
+		new ATTACH_DATA(621, 17, 303, 0, 0, 32, 74),
+		new ATTACH_DATA(621, 17, 303, 0, 0, 57, 27),
+		new ATTACH_DATA(622, 17, 303, 0, 0, 24, 60),
+		new ATTACH_DATA(622, 17, 303, 0, 0, 49, 0),
+		new ATTACH_DATA(622, 17, 303, 0, 0, 52, 114),
+		new ATTACH_DATA(622, 17, 303, 0, 0, 0, 113),
+		new ATTACH_DATA(622, 22, 314, 0, 0, 0, 0),
+		new ATTACH_DATA(623, 17, 303, 0, 0, 81, 65518),
+		new ATTACH_DATA(623, 17, 306, 0, 0, 32, 65470),
+		new ATTACH_DATA(623, 17, 303, 0, 0, 0, 57),
+		new ATTACH_DATA(623, 93, 287, 2, 0, 335, 302),
+		new ATTACH_DATA(623, 17, 303, 0, 0, 25, 24),
+		new ATTACH_DATA(623, 93, 288, 2, 0, 333, 329),
+		new ATTACH_DATA(623, 22, 314, 0, 0, 0, 0),
+		new ATTACH_DATA(623, 22, 316, 0, 0, 0, 0),
+		new ATTACH_DATA(624, 17, 306, 0, 0, 0, 65446),
+		new ATTACH_DATA(624, 17, 303, 0, 0, 46, 109),
+		new ATTACH_DATA(624, 17, 303, 0, 0, 93, 0),
+		new ATTACH_DATA(624, 17, 303, 0, 0, 29, 40),
+		new ATTACH_DATA(624, 93, 290, 2, 0, 340, 333),
+		new ATTACH_DATA(624, 22, 314, 0, 0, 0, 0),
+		new ATTACH_DATA(624, 93, 289, 2, 0, 343, 312),
+		new ATTACH_DATA(624, 22, 316, 0, 0, 0, 0),
+		new ATTACH_DATA(625, 17, 306, 0, 0, 0, 65420),
+		new ATTACH_DATA(625, 22, 314, 0, 0, 0, 0),
+		new ATTACH_DATA(625, 17, 303, 0, 0, 13, 138),
+		new ATTACH_DATA(625, 17, 303, 0, 0, 47, 75),
+		new ATTACH_DATA(625, 22, 316, 0, 0, 0, 0),
+		new ATTACH_DATA(626, 22, 314, 0, 0, 0, 0),
+		new ATTACH_DATA(626, 17, 303, 0, 0, 48, 80),
+		new ATTACH_DATA(626, 17, 303, 0, 0, 0, 27),
+		new ATTACH_DATA(626, 17, 303, 0, 0, 0, 127),
+		new ATTACH_DATA(626, 22, 316, 0, 0, 0, 0),
+		new ATTACH_DATA(627, 31, 304, 0, 1, 0, 64),
+		new ATTACH_DATA(627, 17, 303, 0, 0, 0, 38),
+		new ATTACH_DATA(627, 62, 218, 2, 1, 65429, 65439),
+		new ATTACH_DATA(627, 22, 314, 0, 0, 0, 0),
+		new ATTACH_DATA(627, 22, 316, 0, 0, 0, 0),
+		new ATTACH_DATA(628, 22, 314, 0, 0, 0, 0),
+		new ATTACH_DATA(628, 22, 316, 0, 0, 0, 0),
+		new ATTACH_DATA(629, 31, 304, 0, 1, 0, 128),
+		new ATTACH_DATA(629, 22, 314, 0, 0, 0, 0),
+		new ATTACH_DATA(629, 22, 316, 0, 0, 0, 0),
+		new ATTACH_DATA(633, 17, 306, 0, 0, 47, 81),
+		new ATTACH_DATA(633, 17, 303, 0, 0, 36, 195),
+		new ATTACH_DATA(633, 17, 303, 0, 0, 0, 229),
+		new ATTACH_DATA(634, 17, 306, 0, 0, 26, 45),
+		new ATTACH_DATA(634, 17, 303, 0, 0, 52, 311),
+		new ATTACH_DATA(634, 17, 306, 0, 0, 16, 92),
+		new ATTACH_DATA(634, 17, 306, 0, 0, 3, 65525),
+		new ATTACH_DATA(635, 17, 303, 0, 0, 63, 311),
+		new ATTACH_DATA(635, 17, 306, 0, 0, 14, 20),
+		new ATTACH_DATA(635, 17, 306, 0, 0, 22, 109),
+		new ATTACH_DATA(635, 17, 306, 0, 0, 0, 74),
+		new ATTACH_DATA(635, 17, 306, 0, 0, 43, 64),
+		new ATTACH_DATA(636, 17, 303, 0, 0, 53, 232),
+		new ATTACH_DATA(636, 17, 306, 0, 0, 13, 86),
+		new ATTACH_DATA(636, 17, 306, 0, 0, 0, 24),
+		new ATTACH_DATA(636, 17, 303, 0, 0, 46, 291),
+		new ATTACH_DATA(637, 31, 304, 0, 1, 0, 224),
+		new ATTACH_DATA(638, 31, 304, 0, 1, 0, 160),
+		new ATTACH_DATA(645, 20, 306, 0, 0, 16, 65509),
+		new ATTACH_DATA(645, 20, 306, 0, 0, 0, 27),
+		new ATTACH_DATA(646, 32, 275, 2, 0, 28, 95),
+		new ATTACH_DATA(646, 20, 306, 0, 0, 0, 65533),
+		new ATTACH_DATA(646, 20, 306, 0, 0, 41, 51),
+		new ATTACH_DATA(647, 32, 276, 2, 0, 0, 119),
+		new ATTACH_DATA(647, 20, 306, 0, 0, 41, 45),
+		new ATTACH_DATA(647, 20, 306, 0, 0, 7, 5),
+		new ATTACH_DATA(648, 20, 306, 0, 0, 27, 85),
+		new ATTACH_DATA(648, 20, 306, 0, 0, 13, 5),
+		new ATTACH_DATA(649, 32, 278, 2, 0, 0, 18),
+		new ATTACH_DATA(649, 62, 200, 2, 2, 115, 429),
+		new ATTACH_DATA(649, 20, 306, 0, 0, 0, 37),
+		new ATTACH_DATA(650, 32, 277, 2, 0, 0, 97),
+		new ATTACH_DATA(651, 32, 280, 2, 0, 0, 163),
+		new ATTACH_DATA(652, 32, 279, 2, 0, 0, 112),
+		new ATTACH_DATA(655, 20, 306, 0, 0, 17, 65520),
+		new ATTACH_DATA(655, 20, 306, 0, 0, 0, 65472),
+		new ATTACH_DATA(655, 20, 306, 0, 0, 52, 65499),
+		new ATTACH_DATA(656, 20, 306, 0, 0, 0, 14),
+		new ATTACH_DATA(656, 20, 306, 0, 0, 14, 65464),
+		new ATTACH_DATA(656, 20, 306, 0, 0, 50, 65502),
+		new ATTACH_DATA(657, 20, 306, 0, 0, 0, 65429),
+		new ATTACH_DATA(660, 20, 306, 0, 0, 18, 65514),
+		new ATTACH_DATA(660, 20, 306, 0, 0, 52, 67),
+		new ATTACH_DATA(660, 20, 306, 0, 0, 45, 13),
+		new ATTACH_DATA(660, 20, 306, 0, 0, 0, 40),
+		new ATTACH_DATA(661, 93, 205, 2, 0, 65532, 115),
+		new ATTACH_DATA(661, 93, 207, 2, 0, 65520, 77),
+		new ATTACH_DATA(661, 20, 306, 0, 0, 0, 65508),
+		new ATTACH_DATA(661, 20, 306, 0, 0, 20, 40),
+		new ATTACH_DATA(661, 20, 306, 0, 0, 36, 0),
+		new ATTACH_DATA(662, 20, 306, 0, 0, 32, 29),
+		new ATTACH_DATA(662, 20, 306, 0, 0, 0, 69),
+		new ATTACH_DATA(663, 93, 208, 2, 0, 65512, 70),
+		new ATTACH_DATA(663, 93, 204, 2, 0, 65508, 157),
+		new ATTACH_DATA(664, 76, 298, 2, 0, 350, 103),
+		new ATTACH_DATA(664, 93, 206, 2, 0, 65511, 143),
+		new ATTACH_DATA(665, 20, 306, 0, 0, 0, 65487),
+		new ATTACH_DATA(665, 20, 306, 0, 0, 17, 65433),
+		new ATTACH_DATA(665, 20, 306, 0, 0, 36, 65514),
+		new ATTACH_DATA(665, 20, 306, 0, 0, 56, 65470),
+		new ATTACH_DATA(666, 20, 306, 0, 0, 22, 65503),
+		new ATTACH_DATA(666, 20, 306, 0, 0, 0, 65429),
+		new ATTACH_DATA(666, 93, 209, 2, 0, 65512, 85),
+		new ATTACH_DATA(666, 93, 210, 2, 0, 65514, 53),
+		new ATTACH_DATA(666, 20, 306, 0, 0, 36, 65452),
+		new ATTACH_DATA(667, 20, 306, 0, 0, 0, 65489),
+		new ATTACH_DATA(668, 93, 211, 2, 0, 65507, 57),
+		new ATTACH_DATA(668, 76, 299, 2, 0, 341, 88),
+		new ATTACH_DATA(670, 20, 306, 0, 0, 0, 65421),
+		new ATTACH_DATA(670, 20, 306, 0, 0, 17, 65494),
+		new ATTACH_DATA(670, 20, 306, 0, 0, 50, 65453),
+		new ATTACH_DATA(671, 93, 215, 2, 0, 65500, 6),
+		new ATTACH_DATA(671, 20, 306, 0, 0, 0, 65518),
+		new ATTACH_DATA(671, 20, 306, 0, 0, 32, 65422),
+		new ATTACH_DATA(671, 20, 306, 0, 0, 25, 65477),
+		new ATTACH_DATA(671, 93, 212, 2, 0, 65505, 96),
+		new ATTACH_DATA(671, 93, 213, 2, 0, 65510, 65),
+		new ATTACH_DATA(671, 93, 214, 2, 0, 65500, 39),
+		new ATTACH_DATA(672, 20, 306, 0, 0, 0, 65459),
+		new ATTACH_DATA(672, 20, 306, 0, 0, 16, 65514),
+		new ATTACH_DATA(673, 76, 300, 2, 0, 336, 33),
+		new ATTACH_DATA(674, 93, 219, 2, 13, 65513, 65529),
+		new ATTACH_DATA(675, 76, 301, 2, 0, 324, 65524),
+		new ATTACH_DATA(675, 93, 220, 2, 0, 65507, 65489),
+		new ATTACH_DATA(676, 93, 221, 2, 0, 65509, 65516),
+		new ATTACH_DATA(676, 20, 306, 0, 0, 0, 39),
+		new ATTACH_DATA(676, 20, 306, 0, 0, 22, 0),
+		new ATTACH_DATA(676, 20, 306, 0, 0, 39, 75),
+		new ATTACH_DATA(677, 20, 306, 0, 0, 41, 55),
+		new ATTACH_DATA(677, 20, 306, 0, 0, 27, 65516),
+		new ATTACH_DATA(677, 93, 222, 2, 0, 65506, 65430),
+		new ATTACH_DATA(677, 93, 223, 2, 0, 65503, 65461),
+		new ATTACH_DATA(677, 20, 306, 0, 0, 0, 24),
+		new ATTACH_DATA(678, 20, 306, 0, 0, 16, 18),
+		new ATTACH_DATA(678, 20, 306, 0, 0, 32, 77),
+		new ATTACH_DATA(679, 93, 224, 2, 0, 65498, 65495),
+		new ATTACH_DATA(679, 31, 304, 0, 1, 0, 176),
+		new ATTACH_DATA(680, 31, 304, 0, 1, 0, 128),
+		new ATTACH_DATA(681, 93, 226, 2, 0, 65490, 65444),
+		new ATTACH_DATA(681, 31, 304, 0, 1, 0, 80),
+		new ATTACH_DATA(682, 27, 230, 0, 0, 65477, 93),
+		new ATTACH_DATA(682, 27, 230, 0, 0, 65476, 74),
+		new ATTACH_DATA(682, 27, 230, 0, 0, 65458, 76),
+		new ATTACH_DATA(682, 27, 230, 0, 0, 65450, 72),
+		new ATTACH_DATA(682, 27, 230, 0, 0, 65484, 85),
+		new ATTACH_DATA(682, 27, 230, 0, 0, 65466, 83),
+		new ATTACH_DATA(682, 27, 230, 0, 0, 65469, 64),
+		new ATTACH_DATA(682, 27, 230, 0, 0, 65457, 58),
+		new ATTACH_DATA(682, 93, 225, 2, 0, 65492, 65473),
+		new ATTACH_DATA(682, 31, 304, 0, 1, 0, 32),
+		new ATTACH_DATA(683, 93, 227, 2, 0, 65486, 65445),
+		new ATTACH_DATA(683, 93, 228, 2, 0, 65467, 65426),
+		new ATTACH_DATA(684, 27, 230, 0, 0, 65504, 103),
+		new ATTACH_DATA(684, 27, 230, 0, 0, 65487, 90),
+		new ATTACH_DATA(684, 27, 230, 0, 0, 65497, 119),
+		new ATTACH_DATA(684, 27, 230, 0, 0, 65487, 103),
+		new ATTACH_DATA(684, 27, 230, 0, 0, 65509, 140),
+		new ATTACH_DATA(684, 27, 230, 0, 0, 65472, 93),
+		new ATTACH_DATA(684, 27, 230, 0, 0, 65526, 131),
+		new ATTACH_DATA(684, 27, 230, 0, 0, 65515, 115),
+		new ATTACH_DATA(685, 28, 0, 3, 0, 356, 87),
+		new ATTACH_DATA(686, 31, 304, 0, 1, 0, 64),
+		new ATTACH_DATA(687, 93, 229, 2, 0, 65458, 65456),
+		new ATTACH_DATA(688, 31, 304, 0, 1, 0, 96),
+		new ATTACH_DATA(690, 27, 230, 0, 0, 65467, 114),
+		new ATTACH_DATA(690, 27, 230, 0, 0, 65452, 102),
+		new ATTACH_DATA(690, 27, 230, 0, 0, 65488, 138),
+		new ATTACH_DATA(690, 27, 230, 0, 0, 65478, 128),
+		new ATTACH_DATA(690, 31, 304, 0, 1, 0, 128),
+		new ATTACH_DATA(691, 27, 230, 0, 0, 65482, 125),
+		new ATTACH_DATA(691, 27, 230, 0, 0, 65470, 112),
+		new ATTACH_DATA(691, 27, 230, 0, 0, 65461, 97),
+		new ATTACH_DATA(691, 27, 230, 0, 0, 65490, 139),
+		new ATTACH_DATA(692, 31, 304, 0, 1, 0, 160),
+		new ATTACH_DATA(694, 31, 304, 0, 1, 0, 192),
+		new ATTACH_DATA(696, 93, 231, 2, 0, 65501, 112),
+		new ATTACH_DATA(696, 31, 304, 0, 1, 0, 224),
+		new ATTACH_DATA(696, 93, 232, 2, 0, 65528, 115),
+		new ATTACH_DATA(696, 76, 233, 2, 0, 65513, 142),
+		new ATTACH_DATA(697, 93, 234, 2, 0, 65535, 168),
+		new ATTACH_DATA(698, 93, 235, 2, 0, 65504, 172),
+		new ATTACH_DATA(698, 31, 304, 0, 1, 0, 256),
+		new ATTACH_DATA(699, 93, 237, 2, 0, 65534, 223),
+		new ATTACH_DATA(699, 76, 236, 2, 0, 65517, 192),
+		new ATTACH_DATA(700, 93, 238, 2, 0, 65502, 225),
+		new ATTACH_DATA(701, 76, 239, 2, 0, 65515, 251),
+		new ATTACH_DATA(702, 93, 240, 2, 0, 65528, 261),
+		new ATTACH_DATA(705, 93, 241, 2, 0, 65488, 269),
+		new ATTACH_DATA(705, 110, 217, 0, 0, 65455, 348),
+		new ATTACH_DATA(707, 93, 242, 2, 0, 65492, 272),
+		new ATTACH_DATA(723, 17, 307, 0, 0, 0, 280),
+		new ATTACH_DATA(723, 17, 307, 0, 0, 40, 288),
+		new ATTACH_DATA(724, 17, 307, 0, 0, 0, 240),
+		new ATTACH_DATA(724, 17, 307, 0, 0, 40, 248),
+		new ATTACH_DATA(725, 17, 307, 0, 0, 0, 200),
+		new ATTACH_DATA(725, 17, 307, 0, 0, 40, 208),
+		new ATTACH_DATA(726, 17, 307, 0, 0, 0, 160),
+		new ATTACH_DATA(726, 17, 307, 0, 0, 40, 168),
+		new ATTACH_DATA(727, 17, 307, 0, 0, 0, 120),
+		new ATTACH_DATA(727, 17, 307, 0, 0, 40, 128),
+		new ATTACH_DATA(728, 17, 307, 0, 0, 0, 80),
+		new ATTACH_DATA(728, 17, 307, 0, 0, 40, 88),
+		new ATTACH_DATA(729, 17, 307, 0, 0, 0, 40),
+		new ATTACH_DATA(729, 17, 307, 0, 0, 40, 48),
+		new ATTACH_DATA(730, 32, 291, 2, 0, 334, 73),
+		new ATTACH_DATA(731, 32, 292, 2, 0, 335, 104),
+		new ATTACH_DATA(732, 32, 294, 2, 0, 352, 64),
+		new ATTACH_DATA(732, 32, 293, 2, 0, 336, 136),
+		new ATTACH_DATA(734, 32, 295, 2, 0, 339, 112),
+		new ATTACH_DATA(735, 32, 296, 2, 0, 336, 80),
+		new ATTACH_DATA(735, 30, 26, 2, 0, 53, 61),
+		new ATTACH_DATA(736, 32, 297, 2, 0, 337, 146),
+		new ATTACH_DATA(740, 20, 306, 0, 0, 64, 65431),
+		new ATTACH_DATA(740, 20, 306, 0, 0, 55, 65523),
+		new ATTACH_DATA(740, 20, 306, 0, 0, 0, 65496),
+		new ATTACH_DATA(740, 20, 306, 0, 0, 32, 65467),
+		new ATTACH_DATA(741, 20, 306, 0, 0, 57, 65458),
+		new ATTACH_DATA(741, 20, 306, 0, 0, 32, 65517),
+		new ATTACH_DATA(741, 20, 306, 0, 0, 8, 65482),
+		new ATTACH_DATA(741, 20, 306, 0, 0, 32, 65417),
+		new ATTACH_DATA(742, 30, 20, 2, 0, 12, 81),
+		new ATTACH_DATA(742, 20, 306, 0, 0, 0, 65499),
+		new ATTACH_DATA(742, 20, 306, 0, 0, 12, 65427),
+		new ATTACH_DATA(743, 31, 304, 0, 1, 0, 80),
+		new ATTACH_DATA(744, 20, 306, 0, 0, 18, 71),
+		new ATTACH_DATA(744, 20, 306, 0, 0, 59, 92),
+		new ATTACH_DATA(744, 20, 306, 0, 0, 0, 0),
+		new ATTACH_DATA(744, 20, 306, 0, 0, 32, 37),
+		new ATTACH_DATA(745, 20, 306, 0, 0, 0, 49),
+		new ATTACH_DATA(745, 20, 306, 0, 0, 32, 67),
+		new ATTACH_DATA(745, 31, 304, 0, 1, 0, 128),
+		new ATTACH_DATA(745, 20, 306, 0, 0, 18, 8),
+		new ATTACH_DATA(745, 20, 306, 0, 0, 56, 32),
+		new ATTACH_DATA(745, 20, 306, 0, 0, 71, 81),
+		new ATTACH_DATA(746, 31, 304, 0, 1, 0, 72),
+		new ATTACH_DATA(750, 93, 254, 3, 0, 65504, 197),
+		new ATTACH_DATA(750, 31, 304, 0, 1, 0, 200),
+		new ATTACH_DATA(750, 93, 255, 2, 0, 65495, 231),
+		new ATTACH_DATA(751, 93, 256, 3, 0, 65489, 228),
+		new ATTACH_DATA(751, 93, 257, 2, 0, 65492, 90),
+		new ATTACH_DATA(752, 31, 304, 0, 1, 0, 248),
+		new ATTACH_DATA(753, 76, 258, 2, 0, 12, 179),
+		new ATTACH_DATA(753, 31, 304, 0, 1, 0, 192),
+		new ATTACH_DATA(754, 110, 216, 0, 0, 65461, 65378),
+		new ATTACH_DATA(758, 93, 259, 2, 0, 14, 247),
+		new ATTACH_DATA(759, 76, 260, 2, 0, 65531, 207),
+		new ATTACH_DATA(759, 93, 248, 2, 0, 3, 65485),
+		new ATTACH_DATA(760, 93, 261, 2, 0, 8, 185),
+		new ATTACH_DATA(761, 76, 249, 2, 0, 6, 65506),
+		new ATTACH_DATA(762, 93, 244, 2, 0, 4, 50),
+		new ATTACH_DATA(763, 93, 245, 2, 0, 0, 19),
+		new ATTACH_DATA(767, 76, 250, 2, 0, 33, 65376),
+		new ATTACH_DATA(768, 93, 243, 2, 0, 81, 65481),
+		new ATTACH_DATA(768, 93, 246, 2, 0, 65532, 65436),
+		new ATTACH_DATA(769, 93, 247, 2, 0, 0, 65459),
+		new ATTACH_DATA(772, 93, 252, 2, 0, 65507, 65455),
+		new ATTACH_DATA(772, 93, 251, 2, 0, 0, 65477),
+		new ATTACH_DATA(774, 76, 253, 2, 0, 65525, 65379),
+		new ATTACH_DATA(776, 19, 21, 0, 0, 0, 65403),
+		new ATTACH_DATA(777, 19, 21, 0, 0, 0, 65442),
+		new ATTACH_DATA(778, 19, 21, 0, 0, 0, 65469),
+		new ATTACH_DATA(779, 19, 21, 0, 0, 0, 65497),
+		new ATTACH_DATA(780, 19, 21, 0, 0, 0, 65520),
+		new ATTACH_DATA(785, 48, 27, 0, 1, 0, 126),
+		new ATTACH_DATA(ushort.MaxValue, ushort.MaxValue, ushort.MaxValue, byte.MaxValue, byte.MaxValue, ushort.MaxValue, ushort.MaxValue)
+	};
+	/// <summary>
+	/// Like every script array in this class, this one ends with 4294967295u (uint.MaxValue) as its
+	/// terminator. Only that exact value marks the end. Large values such as 4293591203u in
+	/// st4_MOD_00DC are not terminators. Appending a word after the terminator would place it past
+	/// the end.
+	/// </summary>
+	private static uint[] st4_MOD_0000 = new uint[]
+	{
+		0u,
+		67108864u,
+		4294967295u
+	};
+	/// <summary>
+	/// st4_MOD_0002 sits at index 1 of st_MOD_TBL, not index 2. The table skips the absent
+	/// suffixes, so the hex number in a name is not its table position.
+	/// </summary>
+	private static uint[] st4_MOD_0002 = new uint[]
+	{
+		22020352u,
+		134217738u,
+		112459776u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array matches st4_MOD_0002 except in the third word. Both must stay separate arrays
+	/// because each holds its own slot in st_MOD_TBL.
+	/// </summary>
+	private static uint[] st4_MOD_0003 = new uint[]
+	{
+		22020352u,
+		134217738u,
+		112852992u,
+		4294967295u
+	};
+	/// <summary>
+	/// This is one of the longer scripts, with eleven data words before the terminator. Its shape
+	/// (a first word, a shared second word, then a run of steadily falling values) recurs in
+	/// st4_MOD_0005 and st4_MOD_0006 with only the first and third words changed.
+	/// </summary>
+	private static uint[] st4_MOD_0004 = new uint[]
+	{
+		24117248u,
+		134217738u,
+		121634848u,
+		120586264u,
+		119537680u,
+		118489104u,
+		117440520u,
+		116391942u,
+		115343366u,
+		114294790u,
+		113246214u,
+		112459776u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array differs from st4_MOD_0004 only in the first and third words. Changing one of the
+	/// shared tail words would change this script alone, not the others.
+	/// </summary>
+	private static uint[] st4_MOD_0005 = new uint[]
+	{
+		22020224u,
+		134217738u,
+		121634864u,
+		120586264u,
+		119537680u,
+		118489104u,
+		117440520u,
+		116391942u,
+		115343366u,
+		114294790u,
+		113246214u,
+		112459776u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array matches st4_MOD_0005 from the fourth word to the end.
+	/// </summary>
+	private static uint[] st4_MOD_0006 = new uint[]
+	{
+		22020160u,
+		134217738u,
+		121634920u,
+		120586264u,
+		119537680u,
+		118489104u,
+		117440520u,
+		116391942u,
+		115343366u,
+		114294790u,
+		113246214u,
+		112459776u,
+		4294967295u
+	};
+	/// <summary>
+	/// Here the tail values rise where st4_MOD_0004's fall. st4_MOD_0008 repeats this array apart
+	/// from its third word.
+	/// </summary>
+	private static uint[] st4_MOD_0007 = new uint[]
+	{
+		22020160u,
+		134217738u,
+		121634864u,
+		122683400u,
+		123731976u,
+		124780552u,
+		125829160u,
+		126877702u,
+		127926272u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array differs from st4_MOD_0007 only in the third word.
+	/// </summary>
+	private static uint[] st4_MOD_0008 = new uint[]
+	{
+		22020160u,
+		134217738u,
+		121634880u,
+		122683400u,
+		123731976u,
+		124780552u,
+		125829160u,
+		126877702u,
+		127926272u,
+		4294967295u
+	};
+	/// <summary>
+	/// From the third word on, the words alternate between two families, 1216348xx and 1342177xx.
+	/// The pairs repeat with shrinking second values (8, 6, 4, 3, 2) before a closing word and the
+	/// terminator. The same layout recurs through most of the arrays below, so keep the pairing
+	/// intact when editing.
+	/// </summary>
+	private static uint[] st4_MOD_0009 = new uint[]
+	{
+		24117248u,
+		134217738u,
+		121634896u,
+		134217736u,
+		121634824u,
+		134217734u,
+		121634824u,
+		134217732u,
+		121634824u,
+		134217731u,
+		121634824u,
+		134217730u,
+		88080384u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array uses the same alternating pair layout as st4_MOD_0009, with an extra word before
+	/// the first pair. The pair count is unchanged, so the array is one word longer.
+	/// </summary>
+	private static uint[] st4_MOD_000A = new uint[]
+	{
+		22020224u,
+		134217738u,
+		121634864u,
+		120586320u,
+		134217736u,
+		120586248u,
+		134217734u,
+		120586248u,
+		134217732u,
+		120586248u,
+		134217731u,
+		120586248u,
+		134217730u,
+		87031808u,
+		4294967295u
+	};
+	/// <summary>
+	/// The pair sequence here ends 2 then 10 (134217730u, then 134217738u after the last pair),
+	/// where st4_MOD_0009 ends 3 then 2. Copy the sequence with care, because these small endings
+	/// are what set the scripts apart.
+	/// </summary>
+	private static uint[] st4_MOD_000B = new uint[]
+	{
+		22020160u,
+		134217738u,
+		121634896u,
+		134217736u,
+		121634824u,
+		134217734u,
+		121634824u,
+		134217732u,
+		121634824u,
+		134217730u,
+		121634824u,
+		134217738u,
+		88080384u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array holds the alternating pair layout, led by two words before the first pair.
+	/// </summary>
+	private static uint[] st4_MOD_000C = new uint[]
+	{
+		22020128u,
+		134217738u,
+		121634864u,
+		122683424u,
+		134217736u,
+		122683400u,
+		134217734u,
+		122683400u,
+		134217732u,
+		122683400u,
+		134217731u,
+		122683400u,
+		134217730u,
+		89128960u,
+		4294967295u
+	};
+	/// <summary>
+	/// This one starts the run of arrays from st4_MOD_000F to st4_MOD_0015. They share every word
+	/// after the third apart from the first and third words. st4_MOD_000F is index 12 of
+	/// st_MOD_TBL, because suffixes 0001, 000D and 000E are absent.
+	/// </summary>
+	private static uint[] st4_MOD_000F = new uint[]
+	{
+		22020160u,
+		134217738u,
+		128975072u,
+		134217736u,
+		128974856u,
+		134217734u,
+		128974856u,
+		134217732u,
+		128974856u,
+		134217731u,
+		128974856u,
+		134217730u,
+		95420416u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array differs from st4_MOD_000F only in the first word.
+	/// </summary>
+	private static uint[] st4_MOD_0010 = new uint[]
+	{
+		22020224u,
+		134217738u,
+		128975072u,
+		134217736u,
+		128974856u,
+		134217734u,
+		128974856u,
+		134217732u,
+		128974856u,
+		134217731u,
+		128974856u,
+		134217730u,
+		95420416u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array differs from st4_MOD_000F only in the first and third words.
+	/// </summary>
+	private static uint[] st4_MOD_0011 = new uint[]
+	{
+		23068736u,
+		134217738u,
+		128975024u,
+		134217736u,
+		128974856u,
+		134217734u,
+		128974856u,
+		134217732u,
+		128974856u,
+		134217731u,
+		128974856u,
+		134217730u,
+		95420416u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array matches st4_MOD_0011 except in the first word.
+	/// </summary>
+	private static uint[] st4_MOD_0012 = new uint[]
+	{
+		25165864u,
+		134217738u,
+		128975024u,
+		134217736u,
+		128974856u,
+		134217734u,
+		128974856u,
+		134217732u,
+		128974856u,
+		134217731u,
+		128974856u,
+		134217730u,
+		95420416u,
+		4294967295u
+	};
+	/// <summary>
+	/// st4_MOD_0014 matches this array word for word. Each still holds its own slot in st_MOD_TBL,
+	/// and merging them would shift every later index.
+	/// </summary>
+	private static uint[] st4_MOD_0013 = new uint[]
+	{
+		18874496u,
+		134217738u,
+		128974976u,
+		134217736u,
+		128974856u,
+		134217734u,
+		128974856u,
+		134217732u,
+		128974856u,
+		134217731u,
+		128974856u,
+		134217730u,
+		95420416u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_0013. It must stay a separate entry because the table
+	/// positions after it count on it.
+	/// </summary>
+	private static uint[] st4_MOD_0014 = new uint[]
+	{
+		18874496u,
+		134217738u,
+		128974976u,
+		134217736u,
+		128974856u,
+		134217734u,
+		128974856u,
+		134217732u,
+		128974856u,
+		134217731u,
+		128974856u,
+		134217730u,
+		95420416u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array matches st4_MOD_0013 except in the third word.
+	/// </summary>
+	private static uint[] st4_MOD_0015 = new uint[]
+	{
+		18874496u,
+		134217738u,
+		128974960u,
+		134217736u,
+		128974856u,
+		134217734u,
+		128974856u,
+		134217732u,
+		128974856u,
+		134217731u,
+		128974856u,
+		134217730u,
+		95420416u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the same alternating pair layout but is built on the 1119354xx family.
+	/// st4_MOD_001C repeats it apart from its first word.
+	/// </summary>
+	private static uint[] st4_MOD_0016 = new uint[]
+	{
+		22216895u,
+		134217738u,
+		111935616u,
+		134217736u,
+		111935496u,
+		134217734u,
+		111935496u,
+		134217732u,
+		111935496u,
+		134217731u,
+		111935496u,
+		134217730u,
+		78381056u,
+		4294967295u
+	};
+	/// <summary>
+	/// This is the only array in this group whose second word is 134217736u rather than 134217738u.
+	/// </summary>
+	private static uint[] st4_MOD_0017 = new uint[]
+	{
+		22216866u,
+		134217736u,
+		121634912u,
+		134217736u,
+		121634824u,
+		134217734u,
+		121634824u,
+		134217732u,
+		121634824u,
+		134217731u,
+		121634824u,
+		134217730u,
+		88080384u,
+		4294967295u
+	};
+	/// <summary>
+	/// This is a short script with just three data words. The same middle and closing words appear
+	/// in st4_MOD_003A and st4_MOD_0198, each with a different first word.
+	/// </summary>
+	private static uint[] st4_MOD_0018 = new uint[]
+	{
+		22216880u,
+		134217788u,
+		117440512u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array differs from st4_MOD_0016 only in the first word.
+	/// </summary>
+	private static uint[] st4_MOD_001C = new uint[]
+	{
+		22216877u,
+		134217738u,
+		111935616u,
+		134217736u,
+		111935496u,
+		134217734u,
+		111935496u,
+		134217732u,
+		111935496u,
+		134217731u,
+		111935496u,
+		134217730u,
+		78381056u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array differs from st4_MOD_0016 in the first and third words.
+	/// </summary>
+	private static uint[] st4_MOD_001D = new uint[]
+	{
+		22479051u,
+		134217738u,
+		111935568u,
+		134217736u,
+		111935496u,
+		134217734u,
+		111935496u,
+		134217732u,
+		111935496u,
+		134217731u,
+		111935496u,
+		134217730u,
+		78381056u,
+		4294967295u
+	};
+	/// <summary>
+	/// The second word here is 134217748u, and an extra pair follows the pair run. st4_MOD_003F has
+	/// the same outline.
+	/// </summary>
+	private static uint[] st4_MOD_0022 = new uint[]
+	{
+		14549029u,
+		134217748u,
+		128975008u,
+		134217736u,
+		128974856u,
+		134217734u,
+		128974856u,
+		134217732u,
+		128974856u,
+		134217730u,
+		95420432u,
+		134217736u,
+		112197632u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the same outline as st4_MOD_0022, with an extra pair after the main run, but
+	/// is built on the 1048576xx family.
+	/// </summary>
+	private static uint[] st4_MOD_0028 = new uint[]
+	{
+		24117248u,
+		134217748u,
+		104857792u,
+		134217736u,
+		104857608u,
+		134217734u,
+		104857608u,
+		134217732u,
+		104857608u,
+		134217730u,
+		71303248u,
+		134217736u,
+		121634816u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array follows the st4_MOD_0017 pattern, with second word 134217736u, on the 1174405xx
+	/// family.
+	/// </summary>
+	private static uint[] st4_MOD_002C = new uint[]
+	{
+		24117248u,
+		134217736u,
+		117440640u,
+		134217736u,
+		117440520u,
+		134217734u,
+		117440520u,
+		134217732u,
+		117440520u,
+		134217731u,
+		117440520u,
+		134217730u,
+		83886080u,
+		4294967295u
+	};
+	/// <summary>
+	/// This is the longest script of its family, with 38 data words. The 1342177xx words climb back
+	/// down from 32 to 4 and then rise again, so keep any edit in step with the 1174405xx word
+	/// paired beside it.
+	/// </summary>
+	private static uint[] st4_MOD_002D = new uint[]
+	{
+		24969240u,
+		134217760u,
+		117440528u,
+		134217756u,
+		117440520u,
+		134217752u,
+		117440520u,
+		134217748u,
+		117440520u,
+		134217744u,
+		117440520u,
+		134217742u,
+		117440520u,
+		134217740u,
+		117440520u,
+		134217738u,
+		117440520u,
+		134217736u,
+		117440520u,
+		134217734u,
+		117440520u,
+		134217732u,
+		117440896u,
+		134217736u,
+		117440528u,
+		134217740u,
+		117440528u,
+		134217744u,
+		117440528u,
+		134217748u,
+		117440528u,
+		134217752u,
+		117440512u,
+		134217740u,
+		117440528u,
+		134217742u,
+		117440528u,
+		134217744u,
+		117440512u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array begins a group of five (st4_MOD_002E to st4_MOD_0032). Each holds a falling run
+	/// of six values, then the pair layout on 1121976xx. Only the first word and the run values
+	/// differ among them.
+	/// </summary>
+	private static uint[] st4_MOD_002E = new uint[]
+	{
+		24117248u,
+		134217738u,
+		117440624u,
+		116391960u,
+		115343384u,
+		114294808u,
+		113246232u,
+		112197728u,
+		134217736u,
+		112197640u,
+		134217734u,
+		112197640u,
+		134217732u,
+		112197640u,
+		134217731u,
+		112197640u,
+		134217730u,
+		78643200u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array matches st4_MOD_002E's layout, with a different first word and run.
+	/// </summary>
+	private static uint[] st4_MOD_002F = new uint[]
+	{
+		8388736u,
+		134217738u,
+		117440608u,
+		116391960u,
+		115343376u,
+		114294800u,
+		113246224u,
+		112197648u,
+		134217736u,
+		112197640u,
+		134217734u,
+		112197640u,
+		134217732u,
+		112197640u,
+		134217731u,
+		112197640u,
+		134217730u,
+		78643200u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array matches st4_MOD_002E's layout apart from the run values.
+	/// </summary>
+	private static uint[] st4_MOD_0030 = new uint[]
+	{
+		24117248u,
+		134217738u,
+		117440608u,
+		116391952u,
+		115343376u,
+		114294800u,
+		113246224u,
+		112197760u,
+		134217736u,
+		112197640u,
+		134217734u,
+		112197640u,
+		134217732u,
+		112197640u,
+		134217731u,
+		112197640u,
+		134217730u,
+		78643200u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array belongs to the st4_MOD_002E group, with its own first word and run.
+	/// </summary>
+	private static uint[] st4_MOD_0031 = new uint[]
+	{
+		22872400u,
+		134217738u,
+		117440592u,
+		116391952u,
+		115343376u,
+		114294800u,
+		113246224u,
+		112197728u,
+		134217736u,
+		112197640u,
+		134217734u,
+		112197640u,
+		134217732u,
+		112197640u,
+		134217731u,
+		112197640u,
+		134217730u,
+		78643200u,
+		4294967295u
+	};
+	/// <summary>
+	/// This is the last of the st4_MOD_002E group.
+	/// </summary>
+	private static uint[] st4_MOD_0032 = new uint[]
+	{
+		22085616u,
+		134217738u,
+		117440608u,
+		116391952u,
+		115343376u,
+		114294800u,
+		113246224u,
+		112197728u,
+		134217736u,
+		112197640u,
+		134217734u,
+		112197640u,
+		134217732u,
+		112197640u,
+		134217731u,
+		112197640u,
+		134217730u,
+		78643200u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array repeats st4_MOD_0018's last two data words with a different first word. It
+	/// matches st4_MOD_0198 word for word.
+	/// </summary>
+	private static uint[] st4_MOD_003A = new uint[]
+	{
+		24117248u,
+		134217788u,
+		117440512u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array begins four scripts (st4_MOD_003B to st4_MOD_003E) that share every word after
+	/// the first. st4_MOD_003C and st4_MOD_003E are fully identical, yet each keeps its own table
+	/// slot.
+	/// </summary>
+	private static uint[] st4_MOD_003B = new uint[]
+	{
+		86u,
+		134217738u,
+		125829248u,
+		124780640u,
+		123732016u,
+		122683408u,
+		121634816u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_003E. Both entries are needed to keep the st_MOD_TBL
+	/// indexes after them in place.
+	/// </summary>
+	private static uint[] st4_MOD_003C = new uint[]
+	{
+		24117248u,
+		134217738u,
+		125829248u,
+		124780640u,
+		123732016u,
+		122683408u,
+		121634816u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array matches st4_MOD_003C except in the first word.
+	/// </summary>
+	private static uint[] st4_MOD_003D = new uint[]
+	{
+		21037338u,
+		134217738u,
+		125829248u,
+		124780640u,
+		123732016u,
+		122683408u,
+		121634816u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_003C.
+	/// </summary>
+	private static uint[] st4_MOD_003E = new uint[]
+	{
+		24117248u,
+		134217738u,
+		125829248u,
+		124780640u,
+		123732016u,
+		122683408u,
+		121634816u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the same outline as st4_MOD_0022, with an extra pair after the main run, on
+	/// the 1294991xx family.
+	/// </summary>
+	private static uint[] st4_MOD_003F = new uint[]
+	{
+		22610085u,
+		134217748u,
+		129499296u,
+		134217736u,
+		129499144u,
+		134217734u,
+		129499144u,
+		134217732u,
+		129499144u,
+		134217730u,
+		95944720u,
+		134217736u,
+		112721920u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array begins four short rising-run scripts (st4_MOD_0044 to st4_MOD_0047). Each ends on
+	/// the same closing word before the terminator.
+	/// </summary>
+	private static uint[] st4_MOD_0044 = new uint[]
+	{
+		22020247u,
+		134217738u,
+		117440624u,
+		118489152u,
+		119537680u,
+		120586256u,
+		121634816u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array matches st4_MOD_0044 except in the first word.
+	/// </summary>
+	private static uint[] st4_MOD_0045 = new uint[]
+	{
+		22675565u,
+		134217738u,
+		117440624u,
+		118489152u,
+		119537680u,
+		120586256u,
+		121634816u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array matches st4_MOD_0044 except in the first word.
+	/// </summary>
+	private static uint[] st4_MOD_0046 = new uint[]
+	{
+		22020229u,
+		134217738u,
+		117440624u,
+		118489152u,
+		119537680u,
+		120586256u,
+		121634816u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array differs from st4_MOD_0044 in the first word and in the first two run values.
+	/// </summary>
+	private static uint[] st4_MOD_0047 = new uint[]
+	{
+		22020273u,
+		134217738u,
+		117440672u,
+		118489104u,
+		119537680u,
+		120586256u,
+		121634816u,
+		4294967295u
+	};
+	/// <summary>
+	/// This is a three-value falling run.
+	/// </summary>
+	private static uint[] st4_MOD_004A = new uint[]
+	{
+		22020160u,
+		134217738u,
+		123732064u,
+		122683424u,
+		121634816u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is the only one whose second word is 134217739u. It extends st4_MOD_004A's run
+	/// with a pair section.
+	/// </summary>
+	private static uint[] st4_MOD_004B = new uint[]
+	{
+		22020160u,
+		134217739u,
+		123732064u,
+		122683424u,
+		121634912u,
+		134217736u,
+		121634820u,
+		134217734u,
+		121634820u,
+		134217732u,
+		121634820u,
+		134217730u,
+		88080384u,
+		4294967295u
+	};
+	/// <summary>
+	/// A falling run turns back up partway through before the pair section. Edit the order of the
+	/// run values with care, because it sets the direction of travel.
+	/// </summary>
+	private static uint[] st4_MOD_004C = new uint[]
+	{
+		22020160u,
+		134217738u,
+		123732016u,
+		122683400u,
+		121634824u,
+		120586248u,
+		119537672u,
+		118489096u,
+		117440576u,
+		118489104u,
+		119537680u,
+		134217736u,
+		119537668u,
+		134217734u,
+		119537668u,
+		134217732u,
+		119537668u,
+		134217730u,
+		85983232u,
+		4294967295u
+	};
+	/// <summary>
+	/// This is a minimal script with one value after the shared second word.
+	/// </summary>
+	private static uint[] st4_MOD_004D = new uint[]
+	{
+		22020160u,
+		134217744u,
+		117440512u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the same three-word shape as st4_MOD_0061, which has a different first word
+	/// and closing word.
+	/// </summary>
+	private static uint[] st4_MOD_0060 = new uint[]
+	{
+		17826129u,
+		134217744u,
+		130023424u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has st4_MOD_0060's shape, with a different first word and closing word.
+	/// </summary>
+	private static uint[] st4_MOD_0061 = new uint[]
+	{
+		18284881u,
+		134217744u,
+		104857600u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array begins scripts with a four-value rising tail. st4_MOD_0069 is identical to it.
+	/// </summary>
+	private static uint[] st4_MOD_0068 = new uint[]
+	{
+		7471083u,
+		134217738u,
+		123732096u,
+		124780608u,
+		125829152u,
+		126877696u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_0068 and keeps its own slot.
+	/// </summary>
+	private static uint[] st4_MOD_0069 = new uint[]
+	{
+		7471083u,
+		134217738u,
+		123732096u,
+		124780608u,
+		125829152u,
+		126877696u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the same tail as st4_MOD_006D, with a different first word.
+	/// </summary>
+	private static uint[] st4_MOD_006C = new uint[]
+	{
+		4128733u,
+		134217738u,
+		123732144u,
+		124780608u,
+		125829152u,
+		126877696u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array differs from st4_MOD_006C only in the first word.
+	/// </summary>
+	private static uint[] st4_MOD_006D = new uint[]
+	{
+		8454102u,
+		134217738u,
+		123732144u,
+		124780608u,
+		125829152u,
+		126877696u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array differs from st4_MOD_006C in the first and third words.
+	/// </summary>
+	private static uint[] st4_MOD_006E = new uint[]
+	{
+		3866570u,
+		134217738u,
+		123732208u,
+		124780608u,
+		125829152u,
+		126877696u,
+		4294967295u
+	};
+	/// <summary>
+	/// From here to st4_MOD_0079 the arrays share the same tail and differ at most in the first
+	/// word. Four of them start with 0u.
+	/// </summary>
+	private static uint[] st4_MOD_0070 = new uint[]
+	{
+		135u,
+		134217738u,
+		123732240u,
+		124780608u,
+		125829152u,
+		126877696u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_0072, st4_MOD_0076, st4_MOD_0077 and st4_MOD_0078.
+	/// Removing any of them would shift every later index in st_MOD_TBL.
+	/// </summary>
+	private static uint[] st4_MOD_0071 = new uint[]
+	{
+		0u,
+		134217738u,
+		123732240u,
+		124780608u,
+		125829152u,
+		126877696u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_0071.
+	/// </summary>
+	private static uint[] st4_MOD_0072 = new uint[]
+	{
+		0u,
+		134217738u,
+		123732240u,
+		124780608u,
+		125829152u,
+		126877696u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_0071.
+	/// </summary>
+	private static uint[] st4_MOD_0076 = new uint[]
+	{
+		0u,
+		134217738u,
+		123732240u,
+		124780608u,
+		125829152u,
+		126877696u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_0071.
+	/// </summary>
+	private static uint[] st4_MOD_0077 = new uint[]
+	{
+		0u,
+		134217738u,
+		123732240u,
+		124780608u,
+		125829152u,
+		126877696u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_0071.
+	/// </summary>
+	private static uint[] st4_MOD_0078 = new uint[]
+	{
+		0u,
+		134217738u,
+		123732240u,
+		124780608u,
+		125829152u,
+		126877696u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array matches st4_MOD_0071 apart from the first word.
+	/// </summary>
+	private static uint[] st4_MOD_0079 = new uint[]
+	{
+		16777216u,
+		134217738u,
+		123732240u,
+		124780608u,
+		125829152u,
+		126877696u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array and st4_MOD_0000 are the only two whose second word is not in the 1342177xx
+	/// range.
+	/// </summary>
+	private static uint[] st4_MOD_0082 = new uint[]
+	{
+		0u,
+		83886144u,
+		33554432u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array begins a long run of three-data-word scripts ending in 110100480u. Only the first
+	/// word varies, and several of them repeat exactly.
+	/// </summary>
+	private static uint[] st4_MOD_0085 = new uint[]
+	{
+		22020096u,
+		134217738u,
+		110100480u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the shape of st4_MOD_0085, with its own first word.
+	/// </summary>
+	private static uint[] st4_MOD_0086 = new uint[]
+	{
+		25493455u,
+		134217738u,
+		110100480u,
+		4294967295u
+	};
+	/// <summary>
+	/// st4_MOD_0088 and st4_MOD_0089 are identical to this array.
+	/// </summary>
+	private static uint[] st4_MOD_0087 = new uint[]
+	{
+		16777216u,
+		134217738u,
+		110100480u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_0087.
+	/// </summary>
+	private static uint[] st4_MOD_0088 = new uint[]
+	{
+		16777216u,
+		134217738u,
+		110100480u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_0087.
+	/// </summary>
+	private static uint[] st4_MOD_0089 = new uint[]
+	{
+		16777216u,
+		134217738u,
+		110100480u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_008E.
+	/// </summary>
+	private static uint[] st4_MOD_008A = new uint[]
+	{
+		23462116u,
+		134217738u,
+		110100480u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the shape of st4_MOD_0085, with its own first word.
+	/// </summary>
+	private static uint[] st4_MOD_008B = new uint[]
+	{
+		22937803u,
+		134217738u,
+		110100480u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the shape of st4_MOD_0085, with its own first word.
+	/// </summary>
+	private static uint[] st4_MOD_008C = new uint[]
+	{
+		22806695u,
+		134217738u,
+		110100480u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the shape of st4_MOD_0085, with its own first word.
+	/// </summary>
+	private static uint[] st4_MOD_008D = new uint[]
+	{
+		22020320u,
+		134217738u,
+		110100480u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_008A.
+	/// </summary>
+	private static uint[] st4_MOD_008E = new uint[]
+	{
+		23462116u,
+		134217738u,
+		110100480u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_0090.
+	/// </summary>
+	private static uint[] st4_MOD_008F = new uint[]
+	{
+		22020432u,
+		134217738u,
+		110100480u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_008F.
+	/// </summary>
+	private static uint[] st4_MOD_0090 = new uint[]
+	{
+		22020432u,
+		134217738u,
+		110100480u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the shape of st4_MOD_0085, with its own first word.
+	/// </summary>
+	private static uint[] st4_MOD_0091 = new uint[]
+	{
+		22741211u,
+		134217738u,
+		110100480u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the shape of st4_MOD_0085, with its own first word.
+	/// </summary>
+	private static uint[] st4_MOD_0092 = new uint[]
+	{
+		22806738u,
+		134217738u,
+		110100480u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the shape of st4_MOD_0085, with its own first word.
+	/// </summary>
+	private static uint[] st4_MOD_0093 = new uint[]
+	{
+		22216765u,
+		134217738u,
+		110100480u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the shape of st4_MOD_0085, with its own first word.
+	/// </summary>
+	private static uint[] st4_MOD_0094 = new uint[]
+	{
+		22020121u,
+		134217738u,
+		110100480u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the shape of st4_MOD_0085, with its own first word.
+	/// </summary>
+	private static uint[] st4_MOD_0095 = new uint[]
+	{
+		22085628u,
+		134217738u,
+		110100480u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array begins a run of scripts that close on 123207680u instead of 110100480u. Only the
+	/// first word varies.
+	/// </summary>
+	private static uint[] st4_MOD_0096 = new uint[]
+	{
+		22020136u,
+		134217738u,
+		123207680u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the shape of st4_MOD_0096, with its own first word.
+	/// </summary>
+	private static uint[] st4_MOD_0097 = new uint[]
+	{
+		22478912u,
+		134217738u,
+		123207680u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the shape of st4_MOD_0096, with its own first word.
+	/// </summary>
+	private static uint[] st4_MOD_0098 = new uint[]
+	{
+		22020101u,
+		134217738u,
+		123207680u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the shape of st4_MOD_0096, with its own first word.
+	/// </summary>
+	private static uint[] st4_MOD_0099 = new uint[]
+	{
+		22020142u,
+		134217738u,
+		123207680u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the shape of st4_MOD_0096, with its own first word.
+	/// </summary>
+	private static uint[] st4_MOD_009A = new uint[]
+	{
+		22020224u,
+		134217738u,
+		123207680u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the shape of st4_MOD_0096, with its own first word.
+	/// </summary>
+	private static uint[] st4_MOD_009B = new uint[]
+	{
+		11075640u,
+		134217738u,
+		123207680u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the shape of st4_MOD_0096, with its own first word.
+	/// </summary>
+	private static uint[] st4_MOD_009D = new uint[]
+	{
+		22020160u,
+		134217738u,
+		123207680u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has a seven-step falling run before the shared closing word.
+	/// </summary>
+	private static uint[] st4_MOD_009E = new uint[]
+	{
+		22020160u,
+		134217738u,
+		130023696u,
+		128974856u,
+		127926280u,
+		126877776u,
+		125829128u,
+		124780552u,
+		123731976u,
+		123207680u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array matches st4_MOD_009E apart from the sixth word and the last data word. Its last
+	/// data word is 123207688u, not 123207680u.
+	/// </summary>
+	private static uint[] st4_MOD_009F = new uint[]
+	{
+		22020160u,
+		134217738u,
+		130023696u,
+		128974856u,
+		127926280u,
+		126877800u,
+		125829128u,
+		124780552u,
+		123731976u,
+		123207688u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the alternating pair layout on the 1300234xx family. It omits the 134217731u
+	/// pair that the pair scripts further up include.
+	/// </summary>
+	private static uint[] st4_MOD_00A3 = new uint[]
+	{
+		22020096u,
+		134217738u,
+		130023568u,
+		134217736u,
+		130023432u,
+		134217734u,
+		130023432u,
+		134217732u,
+		130023432u,
+		134217730u,
+		130023432u,
+		96468992u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array differs from st4_MOD_00A3 in the first and third words.
+	/// </summary>
+	private static uint[] st4_MOD_00A4 = new uint[]
+	{
+		16777216u,
+		134217738u,
+		130023552u,
+		134217736u,
+		130023432u,
+		134217734u,
+		130023432u,
+		134217732u,
+		130023432u,
+		134217730u,
+		130023432u,
+		96468992u,
+		4294967295u
+	};
+	/// <summary>
+	/// This is a two-value closing script.
+	/// </summary>
+	private static uint[] st4_MOD_00A6 = new uint[]
+	{
+		22020096u,
+		134217738u,
+		123207808u,
+		122683392u,
+		4294967295u
+	};
+	/// <summary>
+	/// After the 134217732u word no 1226834xx word follows; 134217730u comes next. This sets it
+	/// apart from the other pair arrays here.
+	/// </summary>
+	private static uint[] st4_MOD_00A7 = new uint[]
+	{
+		22020096u,
+		134217738u,
+		122683584u,
+		134217736u,
+		122683400u,
+		134217734u,
+		122683400u,
+		134217732u,
+		134217730u,
+		89128960u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array differs from st4_MOD_00A6 only in the third word.
+	/// </summary>
+	private static uint[] st4_MOD_00A8 = new uint[]
+	{
+		22020096u,
+		134217738u,
+		123207776u,
+		122683392u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array differs from st4_MOD_00A8 only in the first word.
+	/// </summary>
+	private static uint[] st4_MOD_00A9 = new uint[]
+	{
+		16777216u,
+		134217738u,
+		123207776u,
+		122683392u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the pair layout on the 1226834xx family.
+	/// </summary>
+	private static uint[] st4_MOD_00AA = new uint[]
+	{
+		8388608u,
+		134217738u,
+		122683560u,
+		134217736u,
+		122683400u,
+		134217734u,
+		122683400u,
+		134217732u,
+		122683400u,
+		134217730u,
+		122683400u,
+		89128960u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array follows the st4_MOD_0017 pattern, with second word 134217736u, on the 1132462xx
+	/// family.
+	/// </summary>
+	private static uint[] st4_MOD_00AB = new uint[]
+	{
+		22020096u,
+		134217736u,
+		113246336u,
+		134217736u,
+		113246216u,
+		134217734u,
+		113246216u,
+		134217732u,
+		113246216u,
+		134217731u,
+		113246216u,
+		134217730u,
+		79691776u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the same layout as st4_MOD_00A3, with a different first word and third word.
+	/// </summary>
+	private static uint[] st4_MOD_00AE = new uint[]
+	{
+		8388608u,
+		134217738u,
+		130023584u,
+		134217736u,
+		130023432u,
+		134217734u,
+		130023432u,
+		134217732u,
+		130023432u,
+		134217730u,
+		130023432u,
+		96468992u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the same layout as st4_MOD_00A3, with a different third word.
+	/// </summary>
+	private static uint[] st4_MOD_00B0 = new uint[]
+	{
+		22020096u,
+		134217738u,
+		130023536u,
+		134217736u,
+		130023432u,
+		134217734u,
+		130023432u,
+		134217732u,
+		130023432u,
+		134217730u,
+		130023432u,
+		96468992u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the pair layout on the 1132462xx family. The third word varies from
+	/// st4_MOD_00B3 and st4_MOD_00B4.
+	/// </summary>
+	private static uint[] st4_MOD_00B2 = new uint[]
+	{
+		22020224u,
+		134217738u,
+		113246280u,
+		134217736u,
+		113246216u,
+		134217734u,
+		113246216u,
+		134217732u,
+		113246216u,
+		134217730u,
+		113246216u,
+		79691776u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array matches st4_MOD_00B2 except in the third word.
+	/// </summary>
+	private static uint[] st4_MOD_00B3 = new uint[]
+	{
+		22020224u,
+		134217738u,
+		113246304u,
+		134217736u,
+		113246216u,
+		134217734u,
+		113246216u,
+		134217732u,
+		113246216u,
+		134217730u,
+		113246216u,
+		79691776u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array matches st4_MOD_00B2 except in the first and third words.
+	/// </summary>
+	private static uint[] st4_MOD_00B4 = new uint[]
+	{
+		20971648u,
+		134217738u,
+		113246256u,
+		134217736u,
+		113246216u,
+		134217734u,
+		113246216u,
+		134217732u,
+		113246216u,
+		134217730u,
+		113246216u,
+		79691776u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the same layout as st4_MOD_00A3 on the 1300234xx family. Its third word
+	/// differs from st4_MOD_00B6.
+	/// </summary>
+	private static uint[] st4_MOD_00B5 = new uint[]
+	{
+		22020224u,
+		134217738u,
+		130023616u,
+		134217736u,
+		130023432u,
+		134217734u,
+		130023432u,
+		134217732u,
+		130023432u,
+		134217730u,
+		130023432u,
+		96468992u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array matches st4_MOD_00B5 except in the third word.
+	/// </summary>
+	private static uint[] st4_MOD_00B6 = new uint[]
+	{
+		22020224u,
+		134217738u,
+		130023600u,
+		134217736u,
+		130023432u,
+		134217734u,
+		130023432u,
+		134217732u,
+		130023432u,
+		134217730u,
+		130023432u,
+		96468992u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has one 1300234xx word fewer than st4_MOD_00B5, so it is one word shorter.
+	/// </summary>
+	private static uint[] st4_MOD_00B7 = new uint[]
+	{
+		22020224u,
+		134217738u,
+		130023504u,
+		134217736u,
+		130023432u,
+		134217734u,
+		130023432u,
+		134217732u,
+		130023432u,
+		134217730u,
+		96468992u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array matches st4_MOD_00B5 except in the third word.
+	/// </summary>
+	private static uint[] st4_MOD_00B9 = new uint[]
+	{
+		22020224u,
+		134217738u,
+		130023648u,
+		134217736u,
+		130023432u,
+		134217734u,
+		130023432u,
+		134217732u,
+		130023432u,
+		134217730u,
+		130023432u,
+		96468992u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array begins four pair scripts on 1153433xx. They differ only in the first and third
+	/// words.
+	/// </summary>
+	private static uint[] st4_MOD_00BB = new uint[]
+	{
+		22020224u,
+		134217738u,
+		115343424u,
+		134217736u,
+		115343368u,
+		134217734u,
+		115343368u,
+		134217732u,
+		115343368u,
+		134217730u,
+		115343368u,
+		81788928u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array belongs to the st4_MOD_00BB group.
+	/// </summary>
+	private static uint[] st4_MOD_00BC = new uint[]
+	{
+		22020096u,
+		134217738u,
+		115343448u,
+		134217736u,
+		115343368u,
+		134217734u,
+		115343368u,
+		134217732u,
+		115343368u,
+		134217730u,
+		115343368u,
+		81788928u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array belongs to the st4_MOD_00BB group.
+	/// </summary>
+	private static uint[] st4_MOD_00BD = new uint[]
+	{
+		22020352u,
+		134217738u,
+		115343432u,
+		134217736u,
+		115343368u,
+		134217734u,
+		115343368u,
+		134217732u,
+		115343368u,
+		134217730u,
+		115343368u,
+		81788928u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array belongs to the st4_MOD_00BB group.
+	/// </summary>
+	private static uint[] st4_MOD_00BE = new uint[]
+	{
+		22020224u,
+		134217738u,
+		115343464u,
+		134217736u,
+		115343368u,
+		134217734u,
+		115343368u,
+		134217732u,
+		115343368u,
+		134217730u,
+		115343368u,
+		81788928u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array begins four scripts on 1121976xx that stop after the 134217730u word with no
+	/// trailing pair word.
+	/// </summary>
+	private static uint[] st4_MOD_00C1 = new uint[]
+	{
+		22020352u,
+		134217738u,
+		112197728u,
+		134217736u,
+		112197640u,
+		134217734u,
+		112197640u,
+		134217732u,
+		112197640u,
+		134217730u,
+		78643200u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array differs from st4_MOD_00C1 only in the third word.
+	/// </summary>
+	private static uint[] st4_MOD_00C2 = new uint[]
+	{
+		22020352u,
+		134217738u,
+		112197712u,
+		134217736u,
+		112197640u,
+		134217734u,
+		112197640u,
+		134217732u,
+		112197640u,
+		134217730u,
+		78643200u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array differs from st4_MOD_00C1 only in the third word.
+	/// </summary>
+	private static uint[] st4_MOD_00C3 = new uint[]
+	{
+		22020352u,
+		134217738u,
+		112197696u,
+		134217736u,
+		112197640u,
+		134217734u,
+		112197640u,
+		134217732u,
+		112197640u,
+		134217730u,
+		78643200u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array matches st4_MOD_00C3 except in the first word.
+	/// </summary>
+	private static uint[] st4_MOD_00C4 = new uint[]
+	{
+		22020224u,
+		134217738u,
+		112197696u,
+		134217736u,
+		112197640u,
+		134217734u,
+		112197640u,
+		134217732u,
+		112197640u,
+		134217730u,
+		78643200u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the pair layout on 1216348xx, without the 134217731u pair.
+	/// </summary>
+	private static uint[] st4_MOD_00C6 = new uint[]
+	{
+		22020224u,
+		134217738u,
+		121634880u,
+		134217736u,
+		121634824u,
+		134217734u,
+		121634824u,
+		134217732u,
+		121634824u,
+		134217730u,
+		121634824u,
+		88080384u,
+		4294967295u
+	};
+	/// <summary>
+	/// A short rising run leads into the pairs, so the pair words are not all the same value.
+	/// </summary>
+	private static uint[] st4_MOD_00C7 = new uint[]
+	{
+		22020176u,
+		134217738u,
+		118489104u,
+		119537680u,
+		134217736u,
+		120586256u,
+		134217734u,
+		121634824u,
+		134217732u,
+		121634824u,
+		134217731u,
+		121634824u,
+		134217730u,
+		121634824u,
+		88080384u,
+		4294967295u
+	};
+	/// <summary>
+	/// The first two pairs here use 115343376u and the later ones use 115343368u.
+	/// </summary>
+	private static uint[] st4_MOD_00C8 = new uint[]
+	{
+		22020352u,
+		134217738u,
+		115343376u,
+		134217736u,
+		115343376u,
+		134217734u,
+		115343368u,
+		134217732u,
+		115343368u,
+		134217731u,
+		115343368u,
+		134217730u,
+		115343368u,
+		81788928u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the same layout as st4_MOD_00C8, on 1163919xx.
+	/// </summary>
+	private static uint[] st4_MOD_00C9 = new uint[]
+	{
+		9240557u,
+		134217738u,
+		116391952u,
+		134217736u,
+		116391952u,
+		134217734u,
+		116391944u,
+		134217732u,
+		116391944u,
+		134217731u,
+		116391944u,
+		134217730u,
+		116391944u,
+		82837504u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the same layout as st4_MOD_00C8, on 1174405xx.
+	/// </summary>
+	private static uint[] st4_MOD_00CA = new uint[]
+	{
+		22020224u,
+		134217738u,
+		117440528u,
+		134217736u,
+		117440528u,
+		134217734u,
+		117440520u,
+		134217732u,
+		117440520u,
+		134217731u,
+		117440520u,
+		134217730u,
+		117440520u,
+		83886080u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the same layout as st4_MOD_00C8, on 1184891xx, with a larger third word.
+	/// </summary>
+	private static uint[] st4_MOD_00CB = new uint[]
+	{
+		8388736u,
+		134217738u,
+		118489120u,
+		134217736u,
+		118489104u,
+		134217734u,
+		118489096u,
+		134217732u,
+		118489096u,
+		134217731u,
+		118489096u,
+		134217730u,
+		118489096u,
+		84934656u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array matches st4_MOD_00CB except in the first and third words.
+	/// </summary>
+	private static uint[] st4_MOD_00CC = new uint[]
+	{
+		22020128u,
+		134217738u,
+		118489104u,
+		134217736u,
+		118489104u,
+		134217734u,
+		118489096u,
+		134217732u,
+		118489096u,
+		134217731u,
+		118489096u,
+		134217730u,
+		118489096u,
+		84934656u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array begins four scripts (st4_MOD_00CD to st4_MOD_00D1) that share a dip-and-return
+	/// run before the pair section. Keep the run values in order when editing.
+	/// </summary>
+	private static uint[] st4_MOD_00CD = new uint[]
+	{
+		8388608u,
+		134217738u,
+		121634848u,
+		120586256u,
+		119537680u,
+		118489112u,
+		119537672u,
+		120586248u,
+		121634824u,
+		122683424u,
+		121634880u,
+		134217736u,
+		121634832u,
+		134217734u,
+		121634824u,
+		134217732u,
+		121634824u,
+		134217731u,
+		121634824u,
+		134217730u,
+		121634824u,
+		88080384u,
+		4294967295u
+	};
+	/// <summary>
+	/// The run dips and then climbs past its start before the pairs. This array is three words
+	/// longer than st4_MOD_00CD.
+	/// </summary>
+	private static uint[] st4_MOD_00CE = new uint[]
+	{
+		8388608u,
+		134217738u,
+		121634848u,
+		120586256u,
+		119537680u,
+		118489112u,
+		119537672u,
+		120586248u,
+		121634824u,
+		122683408u,
+		123731984u,
+		124780592u,
+		123731984u,
+		122683408u,
+		121634824u,
+		134217736u,
+		121634824u,
+		134217734u,
+		121634824u,
+		134217732u,
+		121634824u,
+		134217731u,
+		121634824u,
+		134217730u,
+		121634824u,
+		88080384u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array matches st4_MOD_00CE up to the peak, then enters the pairs one step earlier.
+	/// </summary>
+	private static uint[] st4_MOD_00CF = new uint[]
+	{
+		8388608u,
+		134217738u,
+		121634848u,
+		120586256u,
+		119537680u,
+		118489112u,
+		119537672u,
+		120586248u,
+		121634824u,
+		122683408u,
+		123731984u,
+		124780592u,
+		123731984u,
+		134217736u,
+		122683400u,
+		134217734u,
+		121634824u,
+		134217732u,
+		121634824u,
+		134217731u,
+		121634824u,
+		134217730u,
+		121634824u,
+		88080384u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the st4_MOD_00CD run, cut short before the upward tail.
+	/// </summary>
+	private static uint[] st4_MOD_00D0 = new uint[]
+	{
+		8388608u,
+		134217738u,
+		121634848u,
+		120586256u,
+		119537680u,
+		118489112u,
+		119537672u,
+		120586248u,
+		121634880u,
+		134217736u,
+		121634824u,
+		134217734u,
+		121634824u,
+		134217732u,
+		121634824u,
+		134217731u,
+		121634824u,
+		134217730u,
+		121634824u,
+		88080384u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array differs from st4_MOD_00D0 only in the ninth word.
+	/// </summary>
+	private static uint[] st4_MOD_00D1 = new uint[]
+	{
+		8388608u,
+		134217738u,
+		121634848u,
+		120586256u,
+		119537680u,
+		118489112u,
+		119537672u,
+		120586248u,
+		121634848u,
+		134217736u,
+		121634824u,
+		134217734u,
+		121634824u,
+		134217732u,
+		121634824u,
+		134217731u,
+		121634824u,
+		134217730u,
+		121634824u,
+		88080384u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the pair layout on 1205862xx, without the 134217731u pair.
+	/// </summary>
+	private static uint[] st4_MOD_00D2 = new uint[]
+	{
+		23396416u,
+		134217738u,
+		120586320u,
+		134217736u,
+		120586248u,
+		134217734u,
+		120586248u,
+		134217732u,
+		120586248u,
+		134217730u,
+		120586248u,
+		87031808u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the same layout as st4_MOD_00D2, on 1184891xx.
+	/// </summary>
+	private static uint[] st4_MOD_00D3 = new uint[]
+	{
+		23396416u,
+		134217738u,
+		118489136u,
+		134217736u,
+		118489096u,
+		134217734u,
+		118489096u,
+		134217732u,
+		118489096u,
+		134217730u,
+		118489096u,
+		84934656u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the pair layout with the 134217731u pair, on 1184891xx.
+	/// </summary>
+	private static uint[] st4_MOD_00D4 = new uint[]
+	{
+		23396416u,
+		134217738u,
+		118489104u,
+		134217736u,
+		118489104u,
+		134217734u,
+		118489096u,
+		134217732u,
+		118489096u,
+		134217731u,
+		118489096u,
+		134217730u,
+		118489096u,
+		84934656u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the same layout as st4_MOD_00D4, on 1205862xx.
+	/// </summary>
+	private static uint[] st4_MOD_00D5 = new uint[]
+	{
+		23199915u,
+		134217738u,
+		120586288u,
+		134217736u,
+		120586256u,
+		134217734u,
+		120586248u,
+		134217732u,
+		120586248u,
+		134217731u,
+		120586248u,
+		134217730u,
+		120586248u,
+		87031808u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the same layout as st4_MOD_00D4, on 1195376xx.
+	/// </summary>
+	private static uint[] st4_MOD_00D6 = new uint[]
+	{
+		23396480u,
+		134217738u,
+		119537696u,
+		134217736u,
+		119537680u,
+		134217734u,
+		119537672u,
+		134217732u,
+		119537672u,
+		134217731u,
+		119537672u,
+		134217730u,
+		119537672u,
+		85983232u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_00D8.
+	/// </summary>
+	private static uint[] st4_MOD_00D7 = new uint[]
+	{
+		23396480u,
+		134217738u,
+		124256256u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_00D7.
+	/// </summary>
+	private static uint[] st4_MOD_00D8 = new uint[]
+	{
+		23396480u,
+		134217738u,
+		124256256u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_00DA.
+	/// </summary>
+	private static uint[] st4_MOD_00D9 = new uint[]
+	{
+		22020256u,
+		134217738u,
+		124256256u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_00D9.
+	/// </summary>
+	private static uint[] st4_MOD_00DA = new uint[]
+	{
+		22020256u,
+		134217738u,
+		124256256u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the three-data-word shape closing on 124256256u.
+	/// </summary>
+	private static uint[] st4_MOD_00DB = new uint[]
+	{
+		160u,
+		134217738u,
+		124256256u,
+		4294967295u
+	};
+	/// <summary>
+	/// The first word is close to uint.MaxValue but is not the terminator, so the script does not
+	/// end here.
+	/// </summary>
+	private static uint[] st4_MOD_00DC = new uint[]
+	{
+		4293591203u,
+		134217738u,
+		124256256u,
+		4294967295u
+	};
+	/// <summary>
+	/// The first word here is also large yet below uint.MaxValue, so it is read as data.
+	/// </summary>
+	private static uint[] st4_MOD_00DD = new uint[]
+	{
+		4290970045u,
+		134217738u,
+		124256256u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has a large first word and a four-value falling run before the shared closing
+	/// word.
+	/// </summary>
+	private static uint[] st4_MOD_00DE = new uint[]
+	{
+		4290380042u,
+		134217738u,
+		126353472u,
+		125829136u,
+		124780560u,
+		123731984u,
+		124256256u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the same tail as st4_MOD_00DE, with a different first word and third word.
+	/// </summary>
+	private static uint[] st4_MOD_00DF = new uint[]
+	{
+		10485920u,
+		134217738u,
+		126353520u,
+		125829136u,
+		124780560u,
+		123731984u,
+		124256256u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array and st4_MOD_00E1, st4_MOD_00E2, st4_MOD_00E5, st4_MOD_00E6, st4_MOD_00E7 and
+	/// st4_MOD_00E8 share every word after the first.
+	/// </summary>
+	private static uint[] st4_MOD_00E0 = new uint[]
+	{
+		10485920u,
+		134217738u,
+		127402064u,
+		126353520u,
+		125829136u,
+		124780560u,
+		123731984u,
+		124256256u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_00E0 and st4_MOD_00E2.
+	/// </summary>
+	private static uint[] st4_MOD_00E1 = new uint[]
+	{
+		10485920u,
+		134217738u,
+		127402064u,
+		126353520u,
+		125829136u,
+		124780560u,
+		123731984u,
+		124256256u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_00E0.
+	/// </summary>
+	private static uint[] st4_MOD_00E2 = new uint[]
+	{
+		10485920u,
+		134217738u,
+		127402064u,
+		126353520u,
+		125829136u,
+		124780560u,
+		123731984u,
+		124256256u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is one word shorter than st4_MOD_00E0. Its run starts at the 1263534xx step.
+	/// </summary>
+	private static uint[] st4_MOD_00E3 = new uint[]
+	{
+		16777376u,
+		134217738u,
+		126353480u,
+		125829136u,
+		124780560u,
+		123731984u,
+		124256256u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the st4_MOD_00E0 shape, with a different first word and first two run values.
+	/// </summary>
+	private static uint[] st4_MOD_00E4 = new uint[]
+	{
+		192u,
+		134217738u,
+		127402080u,
+		126353536u,
+		125829136u,
+		124780560u,
+		123731984u,
+		124256256u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array matches st4_MOD_00E0 except in the first word.
+	/// </summary>
+	private static uint[] st4_MOD_00E5 = new uint[]
+	{
+		10486016u,
+		134217738u,
+		127402064u,
+		126353520u,
+		125829136u,
+		124780560u,
+		123731984u,
+		124256256u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array matches st4_MOD_00E0 except in the first word.
+	/// </summary>
+	private static uint[] st4_MOD_00E6 = new uint[]
+	{
+		256u,
+		134217738u,
+		127402064u,
+		126353520u,
+		125829136u,
+		124780560u,
+		123731984u,
+		124256256u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array matches st4_MOD_00E0 except in the first word.
+	/// </summary>
+	private static uint[] st4_MOD_00E7 = new uint[]
+	{
+		19922944u,
+		134217738u,
+		127402064u,
+		126353520u,
+		125829136u,
+		124780560u,
+		123731984u,
+		124256256u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array matches st4_MOD_00E0 except in the first word.
+	/// </summary>
+	private static uint[] st4_MOD_00E8 = new uint[]
+	{
+		22020160u,
+		134217738u,
+		127402064u,
+		126353520u,
+		125829136u,
+		124780560u,
+		123731984u,
+		124256256u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the pair layout on 1190133xx.
+	/// </summary>
+	private static uint[] st4_MOD_00E9 = new uint[]
+	{
+		22020160u,
+		134217738u,
+		119013408u,
+		134217736u,
+		119013384u,
+		134217734u,
+		119013384u,
+		134217732u,
+		119013384u,
+		134217730u,
+		119013384u,
+		85458944u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array differs from st4_MOD_00E9 only in the third word.
+	/// </summary>
+	private static uint[] st4_MOD_00EA = new uint[]
+	{
+		22020160u,
+		134217738u,
+		119013424u,
+		134217736u,
+		119013384u,
+		134217734u,
+		119013384u,
+		134217732u,
+		119013384u,
+		134217730u,
+		119013384u,
+		85458944u,
+		4294967295u
+	};
+	/// <summary>
+	/// A five-step falling run leads into the pair layout on 1106247xx.
+	/// </summary>
+	private static uint[] st4_MOD_00EC = new uint[]
+	{
+		22020160u,
+		134217738u,
+		114294848u,
+		113246256u,
+		112197680u,
+		111149088u,
+		110100512u,
+		110624800u,
+		134217736u,
+		110624776u,
+		134217734u,
+		110624776u,
+		134217732u,
+		110624776u,
+		134217730u,
+		110624776u,
+		77070336u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array matches st4_MOD_00EC apart from the first three run values.
+	/// </summary>
+	private static uint[] st4_MOD_00ED = new uint[]
+	{
+		22020160u,
+		134217738u,
+		114294832u,
+		113246240u,
+		112197664u,
+		111149088u,
+		110100512u,
+		110624800u,
+		134217736u,
+		110624776u,
+		134217734u,
+		110624776u,
+		134217732u,
+		110624776u,
+		134217730u,
+		110624776u,
+		77070336u,
+		4294967295u
+	};
+	private static uint[] st4_MOD_00EE = new uint[]
+	{
+		4293132336u,
+		134217738u,
+		114294832u,
+		113246240u,
+		112197664u,
+		111149088u,
+		110100512u,
+		110624800u,
+		134217736u,
+		110624776u,
+		134217734u,
+		110624776u,
+		134217732u,
+		110624776u,
+		134217730u,
+		110624776u,
+		77070336u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array follows the st4_MOD_0017 pattern, with second word 134217736u, on 1174405xx.
+	/// </summary>
+	private static uint[] st4_MOD_00EF = new uint[]
+	{
+		24117248u,
+		134217736u,
+		117440592u,
+		134217736u,
+		117440520u,
+		134217734u,
+		117440520u,
+		134217732u,
+		117440520u,
+		134217731u,
+		117440520u,
+		134217730u,
+		83886080u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_00F3.
+	/// </summary>
+	private static uint[] st4_MOD_00F0 = new uint[]
+	{
+		22020224u,
+		134217738u,
+		114294800u,
+		113246224u,
+		112197648u,
+		111149072u,
+		110100504u,
+		109576308u,
+		134217736u,
+		109576200u,
+		134217734u,
+		109576200u,
+		134217732u,
+		109576200u,
+		134217730u,
+		109576200u,
+		76021760u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has a four-step run, then pairs on 1106247xx.
+	/// </summary>
+	private static uint[] st4_MOD_00F1 = new uint[]
+	{
+		22020224u,
+		134217738u,
+		114294800u,
+		113246224u,
+		112197648u,
+		111149072u,
+		110624900u,
+		134217736u,
+		110624776u,
+		134217734u,
+		110624776u,
+		134217732u,
+		110624776u,
+		134217730u,
+		110624776u,
+		77070336u,
+		4294967295u
+	};
+	/// <summary>
+	/// The first pairs use 1101004xx words before switching to 1106247xx.
+	/// </summary>
+	private static uint[] st4_MOD_00F2 = new uint[]
+	{
+		22020224u,
+		134217738u,
+		114294864u,
+		113246256u,
+		112197664u,
+		111149088u,
+		110100488u,
+		134217736u,
+		110100496u,
+		134217734u,
+		110624776u,
+		134217732u,
+		110624776u,
+		134217730u,
+		110624776u,
+		77070336u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_00F0.
+	/// </summary>
+	private static uint[] st4_MOD_00F3 = new uint[]
+	{
+		22020224u,
+		134217738u,
+		114294800u,
+		113246224u,
+		112197648u,
+		111149072u,
+		110100504u,
+		109576308u,
+		134217736u,
+		109576200u,
+		134217734u,
+		109576200u,
+		134217732u,
+		109576200u,
+		134217730u,
+		109576200u,
+		76021760u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array matches st4_MOD_00F1 apart from the first word and the seventh word.
+	/// </summary>
+	private static uint[] st4_MOD_00F4 = new uint[]
+	{
+		22020160u,
+		134217738u,
+		114294800u,
+		113246224u,
+		112197648u,
+		111149072u,
+		110624860u,
+		134217736u,
+		110624776u,
+		134217734u,
+		110624776u,
+		134217732u,
+		110624776u,
+		134217730u,
+		110624776u,
+		77070336u,
+		4294967295u
+	};
+	/// <summary>
+	/// Each step of the falling run is split by its own 1342177xx word.
+	/// </summary>
+	private static uint[] st4_MOD_00F5 = new uint[]
+	{
+		22020352u,
+		134217738u,
+		114294864u,
+		113246256u,
+		134217736u,
+		112197664u,
+		134217734u,
+		111149072u,
+		134217732u,
+		110100488u,
+		134217730u,
+		110624776u,
+		77070336u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the pair layout on 1163919xx.
+	/// </summary>
+	private static uint[] st4_MOD_00F6 = new uint[]
+	{
+		22020352u,
+		134217738u,
+		116391984u,
+		134217736u,
+		116391944u,
+		134217734u,
+		116391944u,
+		134217732u,
+		116391944u,
+		134217730u,
+		116391944u,
+		82837504u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the pair layout on 1174405xx.
+	/// </summary>
+	private static uint[] st4_MOD_00F7 = new uint[]
+	{
+		16777472u,
+		134217738u,
+		117440560u,
+		134217736u,
+		117440520u,
+		134217734u,
+		117440520u,
+		134217732u,
+		117440520u,
+		134217730u,
+		117440520u,
+		83886080u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array differs from st4_MOD_00F7 in the first and third words.
+	/// </summary>
+	private static uint[] st4_MOD_00F8 = new uint[]
+	{
+		22020224u,
+		134217738u,
+		117440544u,
+		134217736u,
+		117440520u,
+		134217734u,
+		117440520u,
+		134217732u,
+		117440520u,
+		134217730u,
+		117440520u,
+		83886080u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is a four-step falling run.
+	/// </summary>
+	private static uint[] st4_MOD_00FB = new uint[]
+	{
+		22020160u,
+		134217738u,
+		114294792u,
+		113246232u,
+		112197656u,
+		111149080u,
+		110100480u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array differs from st4_MOD_00FB only in the third word.
+	/// </summary>
+	private static uint[] st4_MOD_00FC = new uint[]
+	{
+		22020160u,
+		134217738u,
+		114294808u,
+		113246232u,
+		112197656u,
+		111149080u,
+		110100480u,
+		4294967295u
+	};
+	/// <summary>
+	/// This is a longer version of st4_MOD_00FC's run.
+	/// </summary>
+	private static uint[] st4_MOD_00FD = new uint[]
+	{
+		22020160u,
+		134217738u,
+		117440528u,
+		116391952u,
+		115343376u,
+		114294808u,
+		113246232u,
+		112197656u,
+		111149080u,
+		110100480u,
+		4294967295u
+	};
+	/// <summary>
+	/// The words 167772160u and 167772161u appear only in a few scripts. They bracket three run
+	/// words here. Keep both when editing.
+	/// </summary>
+	private static uint[] st4_MOD_00FE = new uint[]
+	{
+		22020352u,
+		134217738u,
+		167772160u,
+		109051920u,
+		110100496u,
+		111149072u,
+		167772161u,
+		112197648u,
+		134217736u,
+		113246272u,
+		134217734u,
+		112197656u,
+		134217732u,
+		111149080u,
+		134217730u,
+		110100488u,
+		76546048u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array uses the same 167772160u/167772161u bracket as st4_MOD_00FE, around a single
+	/// word.
+	/// </summary>
+	private static uint[] st4_MOD_00FF = new uint[]
+	{
+		22020352u,
+		134217738u,
+		167772160u,
+		109051952u,
+		167772161u,
+		109051968u,
+		110100496u,
+		111149072u,
+		112197648u,
+		113246272u,
+		112197656u,
+		111149080u,
+		110100480u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_0101.
+	/// </summary>
+	private static uint[] st4_MOD_0100 = new uint[]
+	{
+		22020224u,
+		134217738u,
+		114294784u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_0100.
+	/// </summary>
+	private static uint[] st4_MOD_0101 = new uint[]
+	{
+		22020224u,
+		134217738u,
+		114294784u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the same shape as st4_MOD_0100, with a different first word.
+	/// </summary>
+	private static uint[] st4_MOD_0102 = new uint[]
+	{
+		19267584u,
+		134217738u,
+		114294784u,
+		4294967295u
+	};
+	/// <summary>
+	/// st4_MOD_0103 to st4_MOD_0110 are fourteen identical arrays. Each one fills its own slot in
+	/// st_MOD_TBL, so their count matters even though their contents match.
+	/// </summary>
+	private static uint[] st4_MOD_0103 = new uint[]
+	{
+		24117248u,
+		134217738u,
+		114294784u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_0103.
+	/// </summary>
+	private static uint[] st4_MOD_0104 = new uint[]
+	{
+		24117248u,
+		134217738u,
+		114294784u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_0103.
+	/// </summary>
+	private static uint[] st4_MOD_0105 = new uint[]
+	{
+		24117248u,
+		134217738u,
+		114294784u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_0103.
+	/// </summary>
+	private static uint[] st4_MOD_0106 = new uint[]
+	{
+		24117248u,
+		134217738u,
+		114294784u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_0103.
+	/// </summary>
+	private static uint[] st4_MOD_0107 = new uint[]
+	{
+		24117248u,
+		134217738u,
+		114294784u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_0103.
+	/// </summary>
+	private static uint[] st4_MOD_0108 = new uint[]
+	{
+		24117248u,
+		134217738u,
+		114294784u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_0103.
+	/// </summary>
+	private static uint[] st4_MOD_0109 = new uint[]
+	{
+		24117248u,
+		134217738u,
+		114294784u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_0103.
+	/// </summary>
+	private static uint[] st4_MOD_010A = new uint[]
+	{
+		24117248u,
+		134217738u,
+		114294784u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_0103.
+	/// </summary>
+	private static uint[] st4_MOD_010B = new uint[]
+	{
+		24117248u,
+		134217738u,
+		114294784u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_0103.
+	/// </summary>
+	private static uint[] st4_MOD_010C = new uint[]
+	{
+		24117248u,
+		134217738u,
+		114294784u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_0103.
+	/// </summary>
+	private static uint[] st4_MOD_010D = new uint[]
+	{
+		24117248u,
+		134217738u,
+		114294784u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_0103.
+	/// </summary>
+	private static uint[] st4_MOD_010E = new uint[]
+	{
+		24117248u,
+		134217738u,
+		114294784u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_0103.
+	/// </summary>
+	private static uint[] st4_MOD_010F = new uint[]
+	{
+		24117248u,
+		134217738u,
+		114294784u,
+		4294967295u
+	};
+	/// <summary>
+	/// This is the last of the fourteen identical st4_MOD_0103 copies.
+	/// </summary>
+	private static uint[] st4_MOD_0110 = new uint[]
+	{
+		24117248u,
+		134217738u,
+		114294784u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array begins a short group closing on 123731968u, with the first word as the only
+	/// difference.
+	/// </summary>
+	private static uint[] st4_MOD_0111 = new uint[]
+	{
+		11075920u,
+		134217738u,
+		123731968u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_0113.
+	/// </summary>
+	private static uint[] st4_MOD_0112 = new uint[]
+	{
+		10486096u,
+		134217738u,
+		123731968u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_0112.
+	/// </summary>
+	private static uint[] st4_MOD_0113 = new uint[]
+	{
+		10486096u,
+		134217738u,
+		123731968u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array belongs to the st4_MOD_0111 group.
+	/// </summary>
+	private static uint[] st4_MOD_0114 = new uint[]
+	{
+		9830731u,
+		134217738u,
+		123731968u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array belongs to the st4_MOD_0111 group.
+	/// </summary>
+	private static uint[] st4_MOD_0115 = new uint[]
+	{
+		7733563u,
+		134217738u,
+		123731968u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array belongs to the st4_MOD_0111 group.
+	/// </summary>
+	private static uint[] st4_MOD_0116 = new uint[]
+	{
+		11534640u,
+		134217738u,
+		123731968u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array begins rising-run scripts that end on 123731968u.
+	/// </summary>
+	private static uint[] st4_MOD_0117 = new uint[]
+	{
+		10092858u,
+		134217738u,
+		120586320u,
+		121634832u,
+		122683408u,
+		123731968u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array matches st4_MOD_0117 except in the first word.
+	/// </summary>
+	private static uint[] st4_MOD_0118 = new uint[]
+	{
+		24117248u,
+		134217738u,
+		120586320u,
+		121634832u,
+		122683408u,
+		123731968u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array differs from st4_MOD_0118 only in the third word.
+	/// </summary>
+	private static uint[] st4_MOD_0119 = new uint[]
+	{
+		24117248u,
+		134217738u,
+		120586352u,
+		121634832u,
+		122683408u,
+		123731968u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_011B.
+	/// </summary>
+	private static uint[] st4_MOD_011A = new uint[]
+	{
+		24117248u,
+		134217738u,
+		120586368u,
+		121634832u,
+		122683408u,
+		123731968u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_011A.
+	/// </summary>
+	private static uint[] st4_MOD_011B = new uint[]
+	{
+		24117248u,
+		134217738u,
+		120586368u,
+		121634832u,
+		122683408u,
+		123731968u,
+		4294967295u
+	};
+	/// <summary>
+	/// Unlike its neighbours, this array closes on 123207680u.
+	/// </summary>
+	private static uint[] st4_MOD_011C = new uint[]
+	{
+		24117248u,
+		134217738u,
+		120586384u,
+		121634832u,
+		122683408u,
+		123207680u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is one step shorter and closes on 122683392u.
+	/// </summary>
+	private static uint[] st4_MOD_011D = new uint[]
+	{
+		24117248u,
+		134217738u,
+		120586432u,
+		121634832u,
+		122683392u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array differs from st4_MOD_011F only in the fourth word.
+	/// </summary>
+	private static uint[] st4_MOD_011E = new uint[]
+	{
+		24117248u,
+		134217738u,
+		120586464u,
+		121634840u,
+		122683392u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the st4_MOD_011D shape, with a different third word.
+	/// </summary>
+	private static uint[] st4_MOD_011F = new uint[]
+	{
+		24117248u,
+		134217738u,
+		120586464u,
+		121634832u,
+		122683392u,
+		4294967295u
+	};
+	/// <summary>
+	/// The second word is 134217744u. The pair values step 12, 8, 4, 2, and an extra pair follows.
+	/// </summary>
+	private static uint[] st4_MOD_0120 = new uint[]
+	{
+		24117248u,
+		134217744u,
+		122683584u,
+		134217740u,
+		122683400u,
+		134217736u,
+		122683400u,
+		134217732u,
+		122683400u,
+		134217730u,
+		122683400u,
+		89129024u,
+		134217736u,
+		106954752u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array uses the 167772160u/167772161u bracket once.
+	/// </summary>
+	private static uint[] st4_MOD_0121 = new uint[]
+	{
+		24117248u,
+		134217738u,
+		167772160u,
+		122683424u,
+		167772161u,
+		122683488u,
+		123731968u,
+		4294967295u
+	};
+	/// <summary>
+	/// This is a shorter bracket script than st4_MOD_0121.
+	/// </summary>
+	private static uint[] st4_MOD_0122 = new uint[]
+	{
+		24117248u,
+		134217738u,
+		167772160u,
+		122683424u,
+		167772161u,
+		122683392u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the bracket followed by a full pair section.
+	/// </summary>
+	private static uint[] st4_MOD_0123 = new uint[]
+	{
+		24117248u,
+		134217738u,
+		167772160u,
+		122683440u,
+		167772161u,
+		122683424u,
+		134217736u,
+		122683400u,
+		134217734u,
+		122683400u,
+		134217732u,
+		122683400u,
+		134217730u,
+		122683400u,
+		89128960u,
+		4294967295u
+	};
+	/// <summary>
+	/// st4_MOD_012C to st4_MOD_0137 are twelve identical arrays, kept apart for their table slots.
+	/// </summary>
+	private static uint[] st4_MOD_012C = new uint[]
+	{
+		24117248u,
+		134217738u,
+		112721920u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_012C.
+	/// </summary>
+	private static uint[] st4_MOD_012D = new uint[]
+	{
+		24117248u,
+		134217738u,
+		112721920u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_012C.
+	/// </summary>
+	private static uint[] st4_MOD_012E = new uint[]
+	{
+		24117248u,
+		134217738u,
+		112721920u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_012C.
+	/// </summary>
+	private static uint[] st4_MOD_012F = new uint[]
+	{
+		24117248u,
+		134217738u,
+		112721920u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_012C.
+	/// </summary>
+	private static uint[] st4_MOD_0130 = new uint[]
+	{
+		24117248u,
+		134217738u,
+		112721920u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_012C.
+	/// </summary>
+	private static uint[] st4_MOD_0131 = new uint[]
+	{
+		24117248u,
+		134217738u,
+		112721920u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_012C.
+	/// </summary>
+	private static uint[] st4_MOD_0132 = new uint[]
+	{
+		24117248u,
+		134217738u,
+		112721920u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_012C.
+	/// </summary>
+	private static uint[] st4_MOD_0133 = new uint[]
+	{
+		24117248u,
+		134217738u,
+		112721920u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_012C.
+	/// </summary>
+	private static uint[] st4_MOD_0134 = new uint[]
+	{
+		24117248u,
+		134217738u,
+		112721920u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_012C.
+	/// </summary>
+	private static uint[] st4_MOD_0135 = new uint[]
+	{
+		24117248u,
+		134217738u,
+		112721920u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_012C.
+	/// </summary>
+	private static uint[] st4_MOD_0136 = new uint[]
+	{
+		24117248u,
+		134217738u,
+		112721920u,
+		4294967295u
+	};
+	/// <summary>
+	/// This is the last of the st4_MOD_012C copies.
+	/// </summary>
+	private static uint[] st4_MOD_0137 = new uint[]
+	{
+		24117248u,
+		134217738u,
+		112721920u,
+		4294967295u
+	};
+	/// <summary>
+	/// The run words here step down in even increments between 1342177xx words. Reordering them
+	/// would change the sequence.
+	/// </summary>
+	private static uint[] st4_MOD_0138 = new uint[]
+	{
+		24117312u,
+		134217752u,
+		110100608u,
+		134217748u,
+		110100512u,
+		134217744u,
+		110100512u,
+		134217740u,
+		109051936u,
+		134217736u,
+		108003360u,
+		106954753u,
+		105906177u,
+		104857601u,
+		103809025u,
+		102760449u,
+		101711873u,
+		100663297u,
+		134217740u,
+		133169154u,
+		132120578u,
+		131072002u,
+		130023426u,
+		128974850u,
+		127926274u,
+		126877696u,
+		4294967295u
+	};
+	/// <summary>
+	/// This is a long sweep that goes down and back up, with 39 data words. It mirrors
+	/// st4_MOD_01A1.
+	/// </summary>
+	private static uint[] st4_MOD_0139 = new uint[]
+	{
+		24117312u,
+		134217752u,
+		124780608u,
+		134217748u,
+		124780640u,
+		134217744u,
+		124780560u,
+		134217740u,
+		125829200u,
+		126877697u,
+		127926273u,
+		128974849u,
+		130023425u,
+		131072001u,
+		132120577u,
+		133169153u,
+		100663297u,
+		101711874u,
+		102760450u,
+		103809026u,
+		104857602u,
+		105906178u,
+		106954754u,
+		109052080u,
+		106954754u,
+		105906178u,
+		104857602u,
+		103809026u,
+		102760450u,
+		101711874u,
+		100663298u,
+		133169154u,
+		132120578u,
+		131072002u,
+		130023426u,
+		128974850u,
+		127926274u,
+		126877698u,
+		125829120u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the same outline as st4_MOD_0028, with a different first word, third word and
+	/// final pair.
+	/// </summary>
+	private static uint[] st4_MOD_013A = new uint[]
+	{
+		24117312u,
+		134217748u,
+		104857760u,
+		134217736u,
+		104857608u,
+		134217734u,
+		104857608u,
+		134217732u,
+		104857608u,
+		134217730u,
+		71303264u,
+		134217732u,
+		121634816u,
+		4294967295u
+	};
+	/// <summary>
+	/// st4_MOD_013B to st4_MOD_0145 are eleven identical arrays, kept apart for their table slots.
+	/// </summary>
+	private static uint[] st4_MOD_013B = new uint[]
+	{
+		24117312u,
+		134217738u,
+		112721920u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_013B.
+	/// </summary>
+	private static uint[] st4_MOD_013C = new uint[]
+	{
+		24117312u,
+		134217738u,
+		112721920u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_013B.
+	/// </summary>
+	private static uint[] st4_MOD_013D = new uint[]
+	{
+		24117312u,
+		134217738u,
+		112721920u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_013B.
+	/// </summary>
+	private static uint[] st4_MOD_013E = new uint[]
+	{
+		24117312u,
+		134217738u,
+		112721920u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_013B.
+	/// </summary>
+	private static uint[] st4_MOD_013F = new uint[]
+	{
+		24117312u,
+		134217738u,
+		112721920u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_013B.
+	/// </summary>
+	private static uint[] st4_MOD_0140 = new uint[]
+	{
+		24117312u,
+		134217738u,
+		112721920u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_013B.
+	/// </summary>
+	private static uint[] st4_MOD_0141 = new uint[]
+	{
+		24117312u,
+		134217738u,
+		112721920u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_013B.
+	/// </summary>
+	private static uint[] st4_MOD_0142 = new uint[]
+	{
+		24117312u,
+		134217738u,
+		112721920u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_013B.
+	/// </summary>
+	private static uint[] st4_MOD_0143 = new uint[]
+	{
+		24117312u,
+		134217738u,
+		112721920u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_013B.
+	/// </summary>
+	private static uint[] st4_MOD_0144 = new uint[]
+	{
+		24117312u,
+		134217738u,
+		112721920u,
+		4294967295u
+	};
+	/// <summary>
+	/// This is the last of the st4_MOD_013B copies.
+	/// </summary>
+	private static uint[] st4_MOD_0145 = new uint[]
+	{
+		24117312u,
+		134217738u,
+		112721920u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the same first word as st4_MOD_013B, with a different second word and closing
+	/// word.
+	/// </summary>
+	private static uint[] st4_MOD_0146 = new uint[]
+	{
+		24117312u,
+		134217744u,
+		113246208u,
+		4294967295u
+	};
+	/// <summary>
+	/// st4_MOD_0147 to st4_MOD_0152 share one layout and differ only in the third word. It takes
+	/// four values (…32, …96, …152, …256).
+	/// </summary>
+	private static uint[] st4_MOD_0147 = new uint[]
+	{
+		24117312u,
+		134217738u,
+		123732032u,
+		124256264u,
+		124780552u,
+		125304840u,
+		125829120u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_0147 and st4_MOD_0149.
+	/// </summary>
+	private static uint[] st4_MOD_0148 = new uint[]
+	{
+		24117312u,
+		134217738u,
+		123732032u,
+		124256264u,
+		124780552u,
+		125304840u,
+		125829120u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_0147.
+	/// </summary>
+	private static uint[] st4_MOD_0149 = new uint[]
+	{
+		24117312u,
+		134217738u,
+		123732032u,
+		124256264u,
+		124780552u,
+		125304840u,
+		125829120u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_014B.
+	/// </summary>
+	private static uint[] st4_MOD_014A = new uint[]
+	{
+		24117312u,
+		134217738u,
+		123732096u,
+		124256264u,
+		124780552u,
+		125304840u,
+		125829120u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_014A.
+	/// </summary>
+	private static uint[] st4_MOD_014B = new uint[]
+	{
+		24117312u,
+		134217738u,
+		123732096u,
+		124256264u,
+		124780552u,
+		125304840u,
+		125829120u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_014D and st4_MOD_014E.
+	/// </summary>
+	private static uint[] st4_MOD_014C = new uint[]
+	{
+		24117312u,
+		134217738u,
+		123732152u,
+		124256264u,
+		124780552u,
+		125304840u,
+		125829120u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_014C.
+	/// </summary>
+	private static uint[] st4_MOD_014D = new uint[]
+	{
+		24117312u,
+		134217738u,
+		123732152u,
+		124256264u,
+		124780552u,
+		125304840u,
+		125829120u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_014C.
+	/// </summary>
+	private static uint[] st4_MOD_014E = new uint[]
+	{
+		24117312u,
+		134217738u,
+		123732152u,
+		124256264u,
+		124780552u,
+		125304840u,
+		125829120u,
+		4294967295u
+	};
+	/// <summary>
+	/// st4_MOD_0150 to st4_MOD_0152 are identical to this array.
+	/// </summary>
+	private static uint[] st4_MOD_014F = new uint[]
+	{
+		24117312u,
+		134217738u,
+		123732256u,
+		124256264u,
+		124780552u,
+		125304840u,
+		125829120u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_014F.
+	/// </summary>
+	private static uint[] st4_MOD_0150 = new uint[]
+	{
+		24117312u,
+		134217738u,
+		123732256u,
+		124256264u,
+		124780552u,
+		125304840u,
+		125829120u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_014F.
+	/// </summary>
+	private static uint[] st4_MOD_0151 = new uint[]
+	{
+		24117312u,
+		134217738u,
+		123732256u,
+		124256264u,
+		124780552u,
+		125304840u,
+		125829120u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_014F.
+	/// </summary>
+	private static uint[] st4_MOD_0152 = new uint[]
+	{
+		24117312u,
+		134217738u,
+		123732256u,
+		124256264u,
+		124780552u,
+		125304840u,
+		125829120u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the pair layout on 1127219xx.
+	/// </summary>
+	private static uint[] st4_MOD_0158 = new uint[]
+	{
+		16777344u,
+		134217738u,
+		112722016u,
+		134217736u,
+		112721928u,
+		134217734u,
+		112721928u,
+		134217732u,
+		112721928u,
+		134217730u,
+		112721928u,
+		79167488u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_015A.
+	/// </summary>
+	private static uint[] st4_MOD_0159 = new uint[]
+	{
+		22020224u,
+		134217738u,
+		116391968u,
+		134217736u,
+		116391944u,
+		134217734u,
+		116391944u,
+		134217732u,
+		116391944u,
+		134217730u,
+		116391944u,
+		82837504u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_0159.
+	/// </summary>
+	private static uint[] st4_MOD_015A = new uint[]
+	{
+		22020224u,
+		134217738u,
+		116391968u,
+		134217736u,
+		116391944u,
+		134217734u,
+		116391944u,
+		134217732u,
+		116391944u,
+		134217730u,
+		116391944u,
+		82837504u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the pair layout on 1127219xx.
+	/// </summary>
+	private static uint[] st4_MOD_015B = new uint[]
+	{
+		22020224u,
+		134217738u,
+		112722112u,
+		134217736u,
+		112721928u,
+		134217734u,
+		112721928u,
+		134217732u,
+		112721928u,
+		134217730u,
+		112721928u,
+		79167488u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array belongs to the st4_MOD_015B group.
+	/// </summary>
+	private static uint[] st4_MOD_015C = new uint[]
+	{
+		22020224u,
+		134217738u,
+		112722008u,
+		134217736u,
+		112721928u,
+		134217734u,
+		112721928u,
+		134217732u,
+		112721928u,
+		134217730u,
+		112721928u,
+		79167488u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array belongs to the st4_MOD_015B group.
+	/// </summary>
+	private static uint[] st4_MOD_015D = new uint[]
+	{
+		22020224u,
+		134217738u,
+		112721992u,
+		134217736u,
+		112721928u,
+		134217734u,
+		112721928u,
+		134217732u,
+		112721928u,
+		134217730u,
+		112721928u,
+		79167488u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array matches st4_MOD_015C except in the first word.
+	/// </summary>
+	private static uint[] st4_MOD_015E = new uint[]
+	{
+		22020160u,
+		134217738u,
+		112722008u,
+		134217736u,
+		112721928u,
+		134217734u,
+		112721928u,
+		134217732u,
+		112721928u,
+		134217730u,
+		112721928u,
+		79167488u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the pair layout on 1124597xx.
+	/// </summary>
+	private static uint[] st4_MOD_015F = new uint[]
+	{
+		22020232u,
+		134217738u,
+		112459992u,
+		134217736u,
+		112459784u,
+		134217734u,
+		112459784u,
+		134217732u,
+		112459784u,
+		134217730u,
+		112459784u,
+		78905344u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array belongs to the st4_MOD_015B group.
+	/// </summary>
+	private static uint[] st4_MOD_0160 = new uint[]
+	{
+		22020176u,
+		134217738u,
+		112722024u,
+		134217736u,
+		112721928u,
+		134217734u,
+		112721928u,
+		134217732u,
+		112721928u,
+		134217730u,
+		112721928u,
+		79167488u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array belongs to the st4_MOD_015B group.
+	/// </summary>
+	private static uint[] st4_MOD_0161 = new uint[]
+	{
+		24117312u,
+		134217738u,
+		112722080u,
+		134217736u,
+		112721928u,
+		134217734u,
+		112721928u,
+		134217732u,
+		112721928u,
+		134217730u,
+		112721928u,
+		79167488u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the same layout as st4_MOD_015F, with a different first word and third word.
+	/// </summary>
+	private static uint[] st4_MOD_0162 = new uint[]
+	{
+		24117376u,
+		134217738u,
+		112459928u,
+		134217736u,
+		112459784u,
+		134217734u,
+		112459784u,
+		134217732u,
+		112459784u,
+		134217730u,
+		112459784u,
+		78905344u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array begins pair scripts on 1216348xx, without the 134217731u pair.
+	/// </summary>
+	private static uint[] st4_MOD_0163 = new uint[]
+	{
+		24117312u,
+		134217738u,
+		121634880u,
+		134217736u,
+		121634824u,
+		134217734u,
+		121634824u,
+		134217732u,
+		121634824u,
+		134217730u,
+		121634824u,
+		88080384u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array belongs to the st4_MOD_0163 group.
+	/// </summary>
+	private static uint[] st4_MOD_0164 = new uint[]
+	{
+		24117312u,
+		134217738u,
+		121634888u,
+		134217736u,
+		121634824u,
+		134217734u,
+		121634824u,
+		134217732u,
+		121634824u,
+		134217730u,
+		121634824u,
+		88080384u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array belongs to the st4_MOD_0163 group.
+	/// </summary>
+	private static uint[] st4_MOD_0165 = new uint[]
+	{
+		25493555u,
+		134217738u,
+		121634872u,
+		134217736u,
+		121634824u,
+		134217734u,
+		121634824u,
+		134217732u,
+		121634824u,
+		134217730u,
+		121634824u,
+		88080384u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array belongs to the st4_MOD_0163 group.
+	/// </summary>
+	private static uint[] st4_MOD_0166 = new uint[]
+	{
+		24838361u,
+		134217738u,
+		121634880u,
+		134217736u,
+		121634824u,
+		134217734u,
+		121634824u,
+		134217732u,
+		121634824u,
+		134217730u,
+		121634824u,
+		88080384u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array matches st4_MOD_0163 except in the first word.
+	/// </summary>
+	private static uint[] st4_MOD_0167 = new uint[]
+	{
+		22020224u,
+		134217738u,
+		121634880u,
+		134217736u,
+		121634824u,
+		134217734u,
+		121634824u,
+		134217732u,
+		121634824u,
+		134217730u,
+		121634824u,
+		88080384u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array matches st4_MOD_0163 except in the first word.
+	/// </summary>
+	private static uint[] st4_MOD_0168 = new uint[]
+	{
+		22020160u,
+		134217738u,
+		121634880u,
+		134217736u,
+		121634824u,
+		134217734u,
+		121634824u,
+		134217732u,
+		121634824u,
+		134217730u,
+		121634824u,
+		88080384u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array matches st4_MOD_0163 except in the first word.
+	/// </summary>
+	private static uint[] st4_MOD_0169 = new uint[]
+	{
+		22544512u,
+		134217738u,
+		121634880u,
+		134217736u,
+		121634824u,
+		134217734u,
+		121634824u,
+		134217732u,
+		121634824u,
+		134217730u,
+		121634824u,
+		88080384u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array belongs to the st4_MOD_0163 group.
+	/// </summary>
+	private static uint[] st4_MOD_016A = new uint[]
+	{
+		22020224u,
+		134217738u,
+		121634848u,
+		134217736u,
+		121634824u,
+		134217734u,
+		121634824u,
+		134217732u,
+		121634824u,
+		134217730u,
+		121634824u,
+		88080384u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_016E.
+	/// </summary>
+	private static uint[] st4_MOD_016B = new uint[]
+	{
+		22020160u,
+		134217744u,
+		121634896u,
+		88080384u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array differs from st4_MOD_016B only in the third word.
+	/// </summary>
+	private static uint[] st4_MOD_016C = new uint[]
+	{
+		22020160u,
+		134217744u,
+		121634912u,
+		88080384u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_016B.
+	/// </summary>
+	private static uint[] st4_MOD_016E = new uint[]
+	{
+		22020160u,
+		134217744u,
+		121634896u,
+		88080384u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array belongs to the st4_MOD_016B group.
+	/// </summary>
+	private static uint[] st4_MOD_016F = new uint[]
+	{
+		22020288u,
+		134217744u,
+		121634880u,
+		88080384u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_0175.
+	/// </summary>
+	private static uint[] st4_MOD_0170 = new uint[]
+	{
+		22020224u,
+		134217744u,
+		121634880u,
+		88080384u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has a falling run, then pairs that leave out the 134217736u word.
+	/// </summary>
+	private static uint[] st4_MOD_0171 = new uint[]
+	{
+		22020224u,
+		134217738u,
+		117440672u,
+		116391952u,
+		115343376u,
+		114294800u,
+		113246224u,
+		134217734u,
+		112197640u,
+		134217732u,
+		112197640u,
+		134217731u,
+		112197640u,
+		134217730u,
+		78643200u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array keeps the 134217736u word that st4_MOD_0171 leaves out.
+	/// </summary>
+	private static uint[] st4_MOD_0172 = new uint[]
+	{
+		22020224u,
+		134217738u,
+		117440692u,
+		116391952u,
+		115343376u,
+		114294800u,
+		113246224u,
+		134217736u,
+		112197640u,
+		134217734u,
+		112197640u,
+		134217732u,
+		112197640u,
+		134217730u,
+		78643200u,
+		4294967295u
+	};
+	/// <summary>
+	/// Each step of the falling run is split by a 1342177xx word.
+	/// </summary>
+	private static uint[] st4_MOD_0173 = new uint[]
+	{
+		22020224u,
+		134217738u,
+		117440704u,
+		134217736u,
+		116391952u,
+		134217734u,
+		115343376u,
+		134217732u,
+		114294800u,
+		134217730u,
+		80740352u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array follows the st4_MOD_0017 pattern, with second word 134217736u.
+	/// </summary>
+	private static uint[] st4_MOD_0174 = new uint[]
+	{
+		22020224u,
+		134217736u,
+		121634944u,
+		134217736u,
+		121634824u,
+		134217734u,
+		121634824u,
+		134217732u,
+		121634824u,
+		134217731u,
+		121634824u,
+		134217730u,
+		88080384u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_0170.
+	/// </summary>
+	private static uint[] st4_MOD_0175 = new uint[]
+	{
+		22020224u,
+		134217744u,
+		121634880u,
+		88080384u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array follows the st4_MOD_0017 pattern, with second word 134217736u, on 1174405xx.
+	/// </summary>
+	private static uint[] st4_MOD_0176 = new uint[]
+	{
+		22020224u,
+		134217736u,
+		117440672u,
+		134217736u,
+		117440520u,
+		134217734u,
+		117440520u,
+		134217732u,
+		117440520u,
+		134217731u,
+		117440520u,
+		134217730u,
+		83886080u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the same layout as st4_MOD_00D5.
+	/// </summary>
+	private static uint[] st4_MOD_0177 = new uint[]
+	{
+		22020224u,
+		134217738u,
+		120586272u,
+		134217736u,
+		120586256u,
+		134217734u,
+		120586248u,
+		134217732u,
+		120586248u,
+		134217731u,
+		120586248u,
+		134217730u,
+		120586248u,
+		87031808u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_00D6 from the second word on.
+	/// </summary>
+	private static uint[] st4_MOD_0178 = new uint[]
+	{
+		22020224u,
+		134217738u,
+		119537696u,
+		134217736u,
+		119537680u,
+		134217734u,
+		119537672u,
+		134217732u,
+		119537672u,
+		134217731u,
+		119537672u,
+		134217730u,
+		119537672u,
+		85983232u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_017A.
+	/// </summary>
+	private static uint[] st4_MOD_0179 = new uint[]
+	{
+		22020224u,
+		134217744u,
+		122159248u,
+		88604672u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_0179.
+	/// </summary>
+	private static uint[] st4_MOD_017A = new uint[]
+	{
+		22020224u,
+		134217744u,
+		122159248u,
+		88604672u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_017E.
+	/// </summary>
+	private static uint[] st4_MOD_017B = new uint[]
+	{
+		22020224u,
+		134217744u,
+		122159200u,
+		88604672u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array belongs to the st4_MOD_0179 group.
+	/// </summary>
+	private static uint[] st4_MOD_017C = new uint[]
+	{
+		22020352u,
+		134217744u,
+		122159232u,
+		88604672u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array belongs to the st4_MOD_0179 group.
+	/// </summary>
+	private static uint[] st4_MOD_017D = new uint[]
+	{
+		22020224u,
+		134217744u,
+		122159168u,
+		88604672u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_017B.
+	/// </summary>
+	private static uint[] st4_MOD_017E = new uint[]
+	{
+		22020224u,
+		134217744u,
+		122159200u,
+		88604672u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the same shape as st4_MOD_011D, with a different third word.
+	/// </summary>
+	private static uint[] st4_MOD_017F = new uint[]
+	{
+		22020224u,
+		134217738u,
+		120586560u,
+		121634840u,
+		122683392u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_0182 to st4_MOD_0188.
+	/// </summary>
+	private static uint[] st4_MOD_0180 = new uint[]
+	{
+		0u,
+		134217738u,
+		120586240u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has a zero first word and the st4_MOD_017F shape.
+	/// </summary>
+	private static uint[] st4_MOD_0181 = new uint[]
+	{
+		0u,
+		134217738u,
+		120586592u,
+		121634840u,
+		122683392u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_0180.
+	/// </summary>
+	private static uint[] st4_MOD_0182 = new uint[]
+	{
+		0u,
+		134217738u,
+		120586240u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_0180.
+	/// </summary>
+	private static uint[] st4_MOD_0183 = new uint[]
+	{
+		0u,
+		134217738u,
+		120586240u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_0180.
+	/// </summary>
+	private static uint[] st4_MOD_0184 = new uint[]
+	{
+		0u,
+		134217738u,
+		120586240u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_0180.
+	/// </summary>
+	private static uint[] st4_MOD_0185 = new uint[]
+	{
+		0u,
+		134217738u,
+		120586240u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_0180.
+	/// </summary>
+	private static uint[] st4_MOD_0186 = new uint[]
+	{
+		0u,
+		134217738u,
+		120586240u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_0180.
+	/// </summary>
+	private static uint[] st4_MOD_0187 = new uint[]
+	{
+		0u,
+		134217738u,
+		120586240u,
+		4294967295u
+	};
+	/// <summary>
+	/// This is the last of the st4_MOD_0180 copies.
+	/// </summary>
+	private static uint[] st4_MOD_0188 = new uint[]
+	{
+		0u,
+		134217738u,
+		120586240u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_018A, st4_MOD_018B, st4_MOD_018C and st4_MOD_018F.
+	/// </summary>
+	private static uint[] st4_MOD_0189 = new uint[]
+	{
+		0u,
+		134217744u,
+		117440576u,
+		83886080u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_0189.
+	/// </summary>
+	private static uint[] st4_MOD_018A = new uint[]
+	{
+		0u,
+		134217744u,
+		117440576u,
+		83886080u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_0189.
+	/// </summary>
+	private static uint[] st4_MOD_018B = new uint[]
+	{
+		0u,
+		134217744u,
+		117440576u,
+		83886080u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_0189.
+	/// </summary>
+	private static uint[] st4_MOD_018C = new uint[]
+	{
+		0u,
+		134217744u,
+		117440576u,
+		83886080u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array differs from st4_MOD_0189 only in the third word.
+	/// </summary>
+	private static uint[] st4_MOD_018D = new uint[]
+	{
+		0u,
+		134217744u,
+		117440560u,
+		83886080u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array differs from st4_MOD_0189 only in the third word.
+	/// </summary>
+	private static uint[] st4_MOD_018E = new uint[]
+	{
+		0u,
+		134217744u,
+		117440544u,
+		83886080u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_0189.
+	/// </summary>
+	private static uint[] st4_MOD_018F = new uint[]
+	{
+		0u,
+		134217744u,
+		117440576u,
+		83886080u,
+		4294967295u
+	};
+	/// <summary>
+	/// st4_MOD_0191 to st4_MOD_0193 are identical to this array.
+	/// </summary>
+	private static uint[] st4_MOD_0190 = new uint[]
+	{
+		0u,
+		134217738u,
+		112721920u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_0190.
+	/// </summary>
+	private static uint[] st4_MOD_0191 = new uint[]
+	{
+		0u,
+		134217738u,
+		112721920u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_0190.
+	/// </summary>
+	private static uint[] st4_MOD_0192 = new uint[]
+	{
+		0u,
+		134217738u,
+		112721920u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_0190.
+	/// </summary>
+	private static uint[] st4_MOD_0193 = new uint[]
+	{
+		0u,
+		134217738u,
+		112721920u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the shape of st4_MOD_0018, with a different first word and second word.
+	/// </summary>
+	private static uint[] st4_MOD_0194 = new uint[]
+	{
+		24117424u,
+		134217784u,
+		117440512u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the shape of st4_MOD_0018, with a different second word.
+	/// </summary>
+	private static uint[] st4_MOD_0195 = new uint[]
+	{
+		24117248u,
+		134217800u,
+		117440512u,
+		4294967295u
+	};
+	/// <summary>
+	/// This is a long oscillating run that swings between 1142947xx and 1205862xx twice. It is
+	/// framed by pairs with falling and then rising 1342177xx values.
+	/// </summary>
+	private static uint[] st4_MOD_0197 = new uint[]
+	{
+		25165856u,
+		134217760u,
+		117440528u,
+		134217756u,
+		117440522u,
+		134217752u,
+		117440522u,
+		134217748u,
+		118489100u,
+		119537676u,
+		120586252u,
+		119537676u,
+		118489100u,
+		117440524u,
+		116391948u,
+		115343372u,
+		114294796u,
+		115343372u,
+		116391948u,
+		117440524u,
+		118489100u,
+		119537676u,
+		120586252u,
+		119537676u,
+		118489100u,
+		117440524u,
+		116391948u,
+		115343372u,
+		114294796u,
+		115343372u,
+		116391948u,
+		117440524u,
+		134217740u,
+		117440528u,
+		134217742u,
+		117440528u,
+		134217744u,
+		117440512u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is identical to st4_MOD_003A.
+	/// </summary>
+	private static uint[] st4_MOD_0198 = new uint[]
+	{
+		24117248u,
+		134217788u,
+		117440512u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the shape of st4_MOD_0194, with a different second word.
+	/// </summary>
+	private static uint[] st4_MOD_019A = new uint[]
+	{
+		24117424u,
+		134217800u,
+		117440512u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the shape of st4_MOD_0194, with a different first word.
+	/// </summary>
+	private static uint[] st4_MOD_019B = new uint[]
+	{
+		24117268u,
+		134217784u,
+		117440512u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the same closing word as st4_MOD_019E.
+	/// </summary>
+	private static uint[] st4_MOD_019C = new uint[]
+	{
+		14549342u,
+		134217776u,
+		126877696u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array differs from st4_MOD_019F only in the second word.
+	/// </summary>
+	private static uint[] st4_MOD_019D = new uint[]
+	{
+		23068645u,
+		134217776u,
+		112197632u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the same closing word as st4_MOD_019C.
+	/// </summary>
+	private static uint[] st4_MOD_019E = new uint[]
+	{
+		17826142u,
+		134217784u,
+		126877696u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array differs from st4_MOD_019D only in the second word.
+	/// </summary>
+	private static uint[] st4_MOD_019F = new uint[]
+	{
+		23068645u,
+		134217784u,
+		112197632u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array follows the st4_MOD_0017 pattern, with second word 134217736u, on 1111490xx.
+	/// </summary>
+	private static uint[] st4_MOD_01A0 = new uint[]
+	{
+		21364693u,
+		134217736u,
+		111149264u,
+		134217736u,
+		111149064u,
+		134217734u,
+		111149064u,
+		134217732u,
+		111149064u,
+		134217731u,
+		111149064u,
+		134217730u,
+		77594624u,
+		4294967295u
+	};
+	/// <summary>
+	/// This is a down-and-back sweep that mirrors st4_MOD_0139 in the opposite direction.
+	/// </summary>
+	private static uint[] st4_MOD_01A1 = new uint[]
+	{
+		24117302u,
+		134217752u,
+		110100544u,
+		134217748u,
+		110100576u,
+		134217744u,
+		110100496u,
+		134217740u,
+		109051984u,
+		108003329u,
+		106954753u,
+		105906177u,
+		104857601u,
+		103809025u,
+		102760449u,
+		101711873u,
+		100663297u,
+		133169154u,
+		132120578u,
+		131072002u,
+		130023426u,
+		128974850u,
+		127926274u,
+		125829296u,
+		127926274u,
+		128974850u,
+		130023426u,
+		131072002u,
+		132120578u,
+		133169154u,
+		100663298u,
+		101711874u,
+		102760450u,
+		103809026u,
+		104857602u,
+		105906178u,
+		106954754u,
+		108003330u,
+		109051904u,
+		4294967295u
+	};
+	/// <summary>
+	/// st4_MOD_01A2 to st4_MOD_01A9 each hold eight even steps. They come in falling and rising
+	/// pairs, with second word 134217780u or 134217788u.
+	/// </summary>
+	private static uint[] st4_MOD_01A2 = new uint[]
+	{
+		21233635u,
+		134217780u,
+		113246222u,
+		112197646u,
+		111149070u,
+		110100494u,
+		109051918u,
+		108003342u,
+		106954766u,
+		105906190u,
+		104857600u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array is the rising counterpart of st4_MOD_01A2.
+	/// </summary>
+	private static uint[] st4_MOD_01A3 = new uint[]
+	{
+		21168477u,
+		134217780u,
+		121634830u,
+		122683406u,
+		123731982u,
+		124780558u,
+		125829134u,
+		126877710u,
+		127926286u,
+		128974862u,
+		130023424u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the falling run, with second word 134217788u.
+	/// </summary>
+	private static uint[] st4_MOD_01A4 = new uint[]
+	{
+		20185059u,
+		134217788u,
+		113246220u,
+		112197644u,
+		111149068u,
+		110100492u,
+		109051916u,
+		108003340u,
+		106954764u,
+		105906188u,
+		104857600u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array has the rising run, with second word 134217788u.
+	/// </summary>
+	private static uint[] st4_MOD_01A5 = new uint[]
+	{
+		20119901u,
+		134217788u,
+		121634828u,
+		122683404u,
+		123731980u,
+		124780556u,
+		125829132u,
+		126877708u,
+		127926284u,
+		128974860u,
+		130023424u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array matches st4_MOD_01A2 apart from the first word.
+	/// </summary>
+	private static uint[] st4_MOD_01A6 = new uint[]
+	{
+		17039331u,
+		134217780u,
+		113246222u,
+		112197646u,
+		111149070u,
+		110100494u,
+		109051918u,
+		108003342u,
+		106954766u,
+		105906190u,
+		104857600u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array matches st4_MOD_01A4 apart from the first word.
+	/// </summary>
+	private static uint[] st4_MOD_01A7 = new uint[]
+	{
+		15990755u,
+		134217788u,
+		113246220u,
+		112197644u,
+		111149068u,
+		110100492u,
+		109051916u,
+		108003340u,
+		106954764u,
+		105906188u,
+		104857600u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array matches st4_MOD_01A3 apart from the first word.
+	/// </summary>
+	private static uint[] st4_MOD_01A8 = new uint[]
+	{
+		16974173u,
+		134217780u,
+		121634830u,
+		122683406u,
+		123731982u,
+		124780558u,
+		125829134u,
+		126877710u,
+		127926286u,
+		128974862u,
+		130023424u,
+		4294967295u
+	};
+	/// <summary>
+	/// This array matches st4_MOD_01A5 apart from the first word.
+	/// </summary>
+	private static uint[] st4_MOD_01A9 = new uint[]
+	{
+		15925597u,
+		134217788u,
+		121634828u,
+		122683404u,
+		123731980u,
+		124780556u,
+		125829132u,
+		126877708u,
+		127926284u,
+		128974860u,
+		130023424u,
+		4294967295u
+	};
+	/// <summary>
+	/// This table gathers the scripts by position. Entries sit in ascending suffix order, but the
+	/// absent suffixes make the position differ from the suffix: index 1 holds st4_MOD_0002, and
+	/// index 12 holds st4_MOD_000F. Inserting or removing an entry shifts every later index.
+	/// Identical arrays are listed separately for that reason.
+	/// </summary>
+	public static uint[][] st_MOD_TBL = new uint[][]
+	{
+		st4_MOD_0000,
+		st4_MOD_0002,
+		st4_MOD_0003,
+		st4_MOD_0004,
+		st4_MOD_0005,
+		st4_MOD_0006,
+		st4_MOD_0007,
+		st4_MOD_0008,
+		st4_MOD_0009,
+		st4_MOD_000A,
+		st4_MOD_000B,
+		st4_MOD_000C,
+		st4_MOD_000F,
+		st4_MOD_0010,
+		st4_MOD_0011,
+		st4_MOD_0012,
+		st4_MOD_0013,
+		st4_MOD_0014,
+		st4_MOD_0015,
+		st4_MOD_0016,
+		st4_MOD_0017,
+		st4_MOD_0018,
+		st4_MOD_001C,
+		st4_MOD_001D,
+		st4_MOD_0022,
+		st4_MOD_0028,
+		st4_MOD_002C,
+		st4_MOD_002D,
+		st4_MOD_002E,
+		st4_MOD_002F,
+		st4_MOD_0030,
+		st4_MOD_0031,
+		st4_MOD_0032,
+		st4_MOD_003A,
+		st4_MOD_003B,
+		st4_MOD_003C,
+		st4_MOD_003D,
+		st4_MOD_003E,
+		st4_MOD_003F,
+		st4_MOD_0044,
+		st4_MOD_0045,
+		st4_MOD_0046,
+		st4_MOD_0047,
+		st4_MOD_004A,
+		st4_MOD_004B,
+		st4_MOD_004C,
+		st4_MOD_004D,
+		st4_MOD_0060,
+		st4_MOD_0061,
+		st4_MOD_0068,
+		st4_MOD_0069,
+		st4_MOD_006C,
+		st4_MOD_006D,
+		st4_MOD_006E,
+		st4_MOD_0070,
+		st4_MOD_0071,
+		st4_MOD_0072,
+		st4_MOD_0076,
+		st4_MOD_0077,
+		st4_MOD_0078,
+		st4_MOD_0079,
+		st4_MOD_0082,
+		st4_MOD_0085,
+		st4_MOD_0086,
+		st4_MOD_0087,
+		st4_MOD_0088,
+		st4_MOD_0089,
+		st4_MOD_008A,
+		st4_MOD_008B,
+		st4_MOD_008C,
+		st4_MOD_008D,
+		st4_MOD_008E,
+		st4_MOD_008F,
+		st4_MOD_0090,
+		st4_MOD_0091,
+		st4_MOD_0092,
+		st4_MOD_0093,
+		st4_MOD_0094,
+		st4_MOD_0095,
+		st4_MOD_0096,
+		st4_MOD_0097,
+		st4_MOD_0098,
+		st4_MOD_0099,
+		st4_MOD_009A,
+		st4_MOD_009B,
+		st4_MOD_009D,
+		st4_MOD_009E,
+		st4_MOD_009F,
+		st4_MOD_00A3,
+		st4_MOD_00A4,
+		st4_MOD_00A6,
+		st4_MOD_00A7,
+		st4_MOD_00A8,
+		st4_MOD_00A9,
+		st4_MOD_00AA,
+		st4_MOD_00AB,
+		st4_MOD_00AE,
+		st4_MOD_00B0,
+		st4_MOD_00B2,
+		st4_MOD_00B3,
+		st4_MOD_00B4,
+		st4_MOD_00B5,
+		st4_MOD_00B6,
+		st4_MOD_00B7,
+		st4_MOD_00B9,
+		st4_MOD_00BB,
+		st4_MOD_00BC,
+		st4_MOD_00BD,
+		st4_MOD_00BE,
+		st4_MOD_00C1,
+		st4_MOD_00C2,
+		st4_MOD_00C3,
+		st4_MOD_00C4,
+		st4_MOD_00C6,
+		st4_MOD_00C7,
+		st4_MOD_00C8,
+		st4_MOD_00C9,
+		st4_MOD_00CA,
+		st4_MOD_00CB,
+		st4_MOD_00CC,
+		st4_MOD_00CD,
+		st4_MOD_00CE,
+		st4_MOD_00CF,
+		st4_MOD_00D0,
+		st4_MOD_00D1,
+		st4_MOD_00D2,
+		st4_MOD_00D3,
+		st4_MOD_00D4,
+		st4_MOD_00D5,
+		st4_MOD_00D6,
+		st4_MOD_00D7,
+		st4_MOD_00D8,
+		st4_MOD_00D9,
+		st4_MOD_00DA,
+		st4_MOD_00DB,
+		st4_MOD_00DC,
+		st4_MOD_00DD,
+		st4_MOD_00DE,
+		st4_MOD_00DF,
+		st4_MOD_00E0,
+		st4_MOD_00E1,
+		st4_MOD_00E2,
+		st4_MOD_00E3,
+		st4_MOD_00E4,
+		st4_MOD_00E5,
+		st4_MOD_00E6,
+		st4_MOD_00E7,
+		st4_MOD_00E8,
+		st4_MOD_00E9,
+		st4_MOD_00EA,
+		st4_MOD_00EC,
+		st4_MOD_00ED,
+		st4_MOD_00EE,
+		st4_MOD_00EF,
+		st4_MOD_00F0,
+		st4_MOD_00F1,
+		st4_MOD_00F2,
+		st4_MOD_00F3,
+		st4_MOD_00F4,
+		st4_MOD_00F5,
+		st4_MOD_00F6,
+		st4_MOD_00F7,
+		st4_MOD_00F8,
+		st4_MOD_00FB,
+		st4_MOD_00FC,
+		st4_MOD_00FD,
+		st4_MOD_00FE,
+		st4_MOD_00FF,
+		st4_MOD_0100,
+		st4_MOD_0101,
+		st4_MOD_0102,
+		st4_MOD_0103,
+		st4_MOD_0104,
+		st4_MOD_0105,
+		st4_MOD_0106,
+		st4_MOD_0107,
+		st4_MOD_0108,
+		st4_MOD_0109,
+		st4_MOD_010A,
+		st4_MOD_010B,
+		st4_MOD_010C,
+		st4_MOD_010D,
+		st4_MOD_010E,
+		st4_MOD_010F,
+		st4_MOD_0110,
+		st4_MOD_0111,
+		st4_MOD_0112,
+		st4_MOD_0113,
+		st4_MOD_0114,
+		st4_MOD_0115,
+		st4_MOD_0116,
+		st4_MOD_0117,
+		st4_MOD_0118,
+		st4_MOD_0119,
+		st4_MOD_011A,
+		st4_MOD_011B,
+		st4_MOD_011C,
+		st4_MOD_011D,
+		st4_MOD_011E,
+		st4_MOD_011F,
+		st4_MOD_0120,
+		st4_MOD_0121,
+		st4_MOD_0122,
+		st4_MOD_0123,
+		st4_MOD_012C,
+		st4_MOD_012D,
+		st4_MOD_012E,
+		st4_MOD_012F,
+		st4_MOD_0130,
+		st4_MOD_0131,
+		st4_MOD_0132,
+		st4_MOD_0133,
+		st4_MOD_0134,
+		st4_MOD_0135,
+		st4_MOD_0136,
+		st4_MOD_0137,
+		st4_MOD_0138,
+		st4_MOD_0139,
+		st4_MOD_013A,
+		st4_MOD_013B,
+		st4_MOD_013C,
+		st4_MOD_013D,
+		st4_MOD_013E,
+		st4_MOD_013F,
+		st4_MOD_0140,
+		st4_MOD_0141,
+		st4_MOD_0142,
+		st4_MOD_0143,
+		st4_MOD_0144,
+		st4_MOD_0145,
+		st4_MOD_0146,
+		st4_MOD_0147,
+		st4_MOD_0148,
+		st4_MOD_0149,
+		st4_MOD_014A,
+		st4_MOD_014B,
+		st4_MOD_014C,
+		st4_MOD_014D,
+		st4_MOD_014E,
+		st4_MOD_014F,
+		st4_MOD_0150,
+		st4_MOD_0151,
+		st4_MOD_0152,
+		st4_MOD_0158,
+		st4_MOD_0159,
+		st4_MOD_015A,
+		st4_MOD_015B,
+		st4_MOD_015C,
+		st4_MOD_015D,
+		st4_MOD_015E,
+		st4_MOD_015F,
+		st4_MOD_0160,
+		st4_MOD_0161,
+		st4_MOD_0162,
+		st4_MOD_0163,
+		st4_MOD_0164,
+		st4_MOD_0165,
+		st4_MOD_0166,
+		st4_MOD_0167,
+		st4_MOD_0168,
+		st4_MOD_0169,
+		st4_MOD_016A,
+		st4_MOD_016B,
+		st4_MOD_016C,
+		st4_MOD_016E,
+		st4_MOD_016F,
+		st4_MOD_0170,
+		st4_MOD_0171,
+		st4_MOD_0172,
+		st4_MOD_0173,
+		st4_MOD_0174,
+		st4_MOD_0175,
+		st4_MOD_0176,
+		st4_MOD_0177,
+		st4_MOD_0178,
+		st4_MOD_0179,
+		st4_MOD_017A,
+		st4_MOD_017B,
+		st4_MOD_017C,
+		st4_MOD_017D,
+		st4_MOD_017E,
+		st4_MOD_017F,
+		st4_MOD_0180,
+		st4_MOD_0181,
+		st4_MOD_0182,
+		st4_MOD_0183,
+		st4_MOD_0184,
+		st4_MOD_0185,
+		st4_MOD_0186,
+		st4_MOD_0187,
+		st4_MOD_0188,
+		st4_MOD_0189,
+		st4_MOD_018A,
+		st4_MOD_018B,
+		st4_MOD_018C,
+		st4_MOD_018D,
+		st4_MOD_018E,
+		st4_MOD_018F,
+		st4_MOD_0190,
+		st4_MOD_0191,
+		st4_MOD_0192,
+		st4_MOD_0193,
+		st4_MOD_0194,
+		st4_MOD_0195,
+		st4_MOD_0197,
+		st4_MOD_0198,
+		st4_MOD_019A,
+		st4_MOD_019B,
+		st4_MOD_019C,
+		st4_MOD_019D,
+		st4_MOD_019E,
+		st4_MOD_019F,
+		st4_MOD_01A0,
+		st4_MOD_01A1,
+		st4_MOD_01A2,
+		st4_MOD_01A3,
+		st4_MOD_01A4,
+		st4_MOD_01A5,
+		st4_MOD_01A6,
+		st4_MOD_01A7,
+		st4_MOD_01A8,
+		st4_MOD_01A9
+	};
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+// =========================================================================
+// CRobinShotLevelData
+// =========================================================================
+public class CRobinShotLevelData
+{
+    public RobinBulletData.CRobinBullet m_ShotA;
+}
