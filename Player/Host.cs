@@ -11,7 +11,9 @@ public static class Host
 {
 	public static void Start(string scene)
 	{
-		Tables.Register();
+		// Each area's part of the tables is a Register<Area> method of the partial class Tables.
+		foreach (MethodInfo m in typeof(Tables).GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+			if (m.Name.StartsWith("Register") && m.GetParameters().Length == 0) m.Invoke(null, null);
 		Engine.LoadScene(scene);
 		Engine.Step();
 	}
