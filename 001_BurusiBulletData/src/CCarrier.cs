@@ -22,7 +22,8 @@ public class CCarrier
         /// START is 0 and values run on consecutively, so MAX_STATE is 14, the count of states
         /// before it.
         /// </summary>
-        MAX_STATE
+        MAX_STATE,
+        INIT
     }
 
     private static CCarrier _instance = null;
