@@ -27,17 +27,17 @@ public class CBurusiShotAttack : CBurusiAttack
 		// The coroutine runs on the temporary object for this fighter's side, left 0 and anything
 		// else 1, so it keeps running independent of the pet's own objects.
 		if(m_LevelData.m_ShotA != null)
-			CGameSystem.Instance.m_TemporaryObject[(int)(m_Parent.m_Fighter.m_PlayerType == CFighter.PLAYER_TYPE.USER ? 0 : 1)].StartCoroutine(Attack(m_LevelData.m_ShotA, true));
+			CGameSystem.Instance.m_TemporaryObject[(int)(m_Parent.m_Fighter.m_PlayerType == EPlayerType.EPLAYER_TYPE_LEFT ? 0 : 1)].StartCoroutine(Attack(m_LevelData.m_ShotA, true));
 		
 		if(m_LevelData.m_ShotB != null)
-			CGameSystem.Instance.m_TemporaryObject[(int)(m_Parent.m_Fighter.m_PlayerType == CFighter.PLAYER_TYPE.USER ? 0 : 1)].StartCoroutine(Attack(m_LevelData.m_ShotB, false));
+			CGameSystem.Instance.m_TemporaryObject[(int)(m_Parent.m_Fighter.m_PlayerType == EPlayerType.EPLAYER_TYPE_LEFT ? 0 : 1)].StartCoroutine(Attack(m_LevelData.m_ShotB, false));
 	}
 	
 	public override void StopAttack()
 	{
 		m_bAttackRun = false;
 		// This stops every coroutine on that side's helper object, not only this attack's.
-		CGameSystem.Instance.m_TemporaryObject[(int)(m_Parent.m_Fighter.m_PlayerType == CFighter.PLAYER_TYPE.USER ? 0 : 1)].StopAllCoroutines();
+		CGameSystem.Instance.m_TemporaryObject[(int)(m_Parent.m_Fighter.m_PlayerType == EPlayerType.EPLAYER_TYPE_LEFT ? 0 : 1)].StopAllCoroutines();
 
 		// Stopping coroutines skips their cleanup, so the muzzle effects are hidden here.
 		if(m_LevelData.m_ShotA != null)

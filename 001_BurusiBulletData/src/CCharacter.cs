@@ -185,7 +185,7 @@ public abstract class CCharacter : MonoBehaviour
                     {
                         m_bAvailableSkill = true;
 
-                        if(m_Fighter.m_PlayerType == CFighter.PLAYER_TYPE.USER)
+                        if(m_Fighter.m_PlayerType == CFighter.PLAYERTYPE.PLAYER)
                         {
                             CGameUI.Instance.ShowDoubleTab(true);
                             CGameUI.Instance.m_ControlBox.Show(true, CGameUIControlBox.ControlBoxState.Skill);
@@ -243,7 +243,7 @@ public abstract class CCharacter : MonoBehaviour
     
     protected virtual void Skill()
     {
-        if(m_Fighter.m_PlayerType == CFighter.PLAYER_TYPE.USER)
+        if(m_Fighter.m_PlayerType == CFighter.PLAYERTYPE.PLAYER)
         {
             CGameUI.Instance.ShowDoubleTab(false);
             CGameUI.Instance.m_ControlBox.Show(true, CGameUIControlBox.ControlBoxState.Default);
@@ -270,7 +270,7 @@ public abstract class CCharacter : MonoBehaviour
         // In multiplayer only the local player reports the skill end to the network.
         if (CCarrier.Instance.State() == CCarrier.STATE.INGAME_MULTI_PLAY)
         {
-            if (m_Fighter.m_PlayerType == CFighter.PLAYER_TYPE.USER)
+            if (m_Fighter.m_PlayerType == CFighter.PLAYERTYPE.PLAYER)
             {
                 BP2NetClient.Instance.SkillEnd(true);
             }
@@ -348,7 +348,7 @@ public abstract class CCharacter : MonoBehaviour
     {
         yield return new WaitForSeconds(0.5f);
 
-        if (m_Fighter.m_PlayerType == CFighter.PLAYER_TYPE.USER)
+        if (m_Fighter.m_PlayerType == CFighter.PLAYERTYPE.PLAYER)
         {
             CGameSystem.Instance.PlayAudio(m_AudioClipAppear, 0.5f);
         }

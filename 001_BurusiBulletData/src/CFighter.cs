@@ -36,6 +36,10 @@ public class CFighter : MonoBehaviour
 		FIRE,
 	}
 
+	// The same values under the names some callers use.
+	public static class PLAYERTYPE { public const PLAYER_TYPE PLAYER = PLAYER_TYPE.USER; }
+	public static class ST_FIGHTERSTATUS { public const ST_FIGHTER APPEAR = ST_FIGHTER.APPEAR; }
+
 	/// <summary>Prefab names, by character, pet and mini-pet index.</summary>
 	public static string[] g_strCharacterName = { "yuri_1", "miki_1", "reco_1", "palm_1", "reco_2", "palm_2", "reco_3", "palm_3", "yuri_2", "yuri_3", "mai_1", "kyou_1", "mariandemeut_1", "bear_1" };
 	public static string[] g_strPetName = { "roki_1", "burusi_1", "hirow_1", "kiniro_1", "hirow_2", "kiniro_2", "hirow_3", "kiniro_3" };

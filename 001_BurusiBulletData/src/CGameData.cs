@@ -9,6 +9,9 @@ public class CGameData : Singleton<CGameData>
 		SEQUENCIALY,
 	}
 
+	/// <summary>Player 1's value of CFighter.PLAYER_TYPE, under the name some callers use.</summary>
+	public static class ePlayerType { public const CFighter.PLAYER_TYPE PLAYER_1 = CFighter.PLAYER_TYPE.USER; }
+
 	public const int STAGE_COUNT = 5;
 
 	public CPlayerData m_1P = new CPlayerData();

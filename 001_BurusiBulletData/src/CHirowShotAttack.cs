@@ -30,9 +30,9 @@ public class CHirowShotAttack : CHirowAttack
         // Only shot A is started with sound enabled. This keeps the sound from playing once per
         // shot each interval. The coroutines run on the temporary object for the player, index 0
         // for PLAYER_1 and 1 otherwise.
-        if (m_LevelData.m_ShotA != null) CGameSystem.Instance.m_TemporaryObject[m_Parent.m_Fighter.m_PlayerType == CFighter.PLAYER_TYPE.USER ? 0 : 1].StartCoroutine(Attack(m_LevelData.m_ShotA, true));
-        if (m_LevelData.m_ShotB != null) CGameSystem.Instance.m_TemporaryObject[m_Parent.m_Fighter.m_PlayerType == CFighter.PLAYER_TYPE.USER ? 0 : 1].StartCoroutine(Attack(m_LevelData.m_ShotB, false));
-        if (m_LevelData.m_ShotD != null) CGameSystem.Instance.m_TemporaryObject[m_Parent.m_Fighter.m_PlayerType == CFighter.PLAYER_TYPE.USER ? 0 : 1].StartCoroutine(Attack(m_LevelData.m_ShotD, false));
+        if (m_LevelData.m_ShotA != null) CGameSystem.Instance.m_TemporaryObject[m_Parent.m_Fighter.m_PlayerType == CGameData.ePlayerType.PLAYER_1 ? 0 : 1].StartCoroutine(Attack(m_LevelData.m_ShotA, true));
+        if (m_LevelData.m_ShotB != null) CGameSystem.Instance.m_TemporaryObject[m_Parent.m_Fighter.m_PlayerType == CGameData.ePlayerType.PLAYER_1 ? 0 : 1].StartCoroutine(Attack(m_LevelData.m_ShotB, false));
+        if (m_LevelData.m_ShotD != null) CGameSystem.Instance.m_TemporaryObject[m_Parent.m_Fighter.m_PlayerType == CGameData.ePlayerType.PLAYER_1 ? 0 : 1].StartCoroutine(Attack(m_LevelData.m_ShotD, false));
     }
     /// <summary>
     /// Clearing the flag alone would let each loop finish only after its current wait.
@@ -43,7 +43,7 @@ public class CHirowShotAttack : CHirowAttack
 
         // This stops every coroutine on the player's temporary object, not only the ones started
         // here.
-        CGameSystem.Instance.m_TemporaryObject[m_Parent.m_Fighter.m_PlayerType == CFighter.PLAYER_TYPE.USER ? 0 : 1].StopAllCoroutines();
+        CGameSystem.Instance.m_TemporaryObject[m_Parent.m_Fighter.m_PlayerType == CGameData.ePlayerType.PLAYER_1 ? 0 : 1].StopAllCoroutines();
 
         // A coroutine stopped this way never reaches its own cleanup at the end. The fire effects
         // are therefore hidden here instead.

@@ -38,7 +38,7 @@ public class CKiniroLaserAttack : CKiniroAttack
         if (null != m_LevelData.m_Laser)
         {
             CGameSystem.Instance.m_TemporaryObject[
-                (CFighter.PLAYER_TYPE.USER == m_Parent.m_Fighter.m_PlayerType)
+                (FIGHTER_PLAYER_TYPE.PLAYER_1 == m_Parent.m_Fighter.m_PlayerType)
                  ? 0 : 1]
                 .StartCoroutine(Attack(m_LevelData.m_Laser));
         }
@@ -54,7 +54,7 @@ public class CKiniroLaserAttack : CKiniroAttack
         // This stops every coroutine on that side's temporary object, including any other attack
         // run on it.
         CGameSystem.Instance.m_TemporaryObject[
-            (CFighter.PLAYER_TYPE.USER == m_Parent.m_Fighter.m_PlayerType)
+            (FIGHTER_PLAYER_TYPE.PLAYER_1 == m_Parent.m_Fighter.m_PlayerType)
              ? 0 : 1]
             .StopAllCoroutines();
 

@@ -36,13 +36,13 @@ public class CKiniroShotAttack : CKiniroAttack
 		{
 			// Both coroutines run on a shared temporary object picked by side: index 0 for
 			// PLAYER_ALLY, 1 otherwise. StopAttack must pick the same index to stop them.
-			CGameSystem.Instance.m_TemporaryObject[( m_Parent.m_Fighter.m_PlayerType == CFighter.PLAYER_TYPE.USER ) ? 0 : 1].StartCoroutine( Attack( m_LevelData.m_ShotA, true ) );
+			CGameSystem.Instance.m_TemporaryObject[( m_Parent.m_Fighter.m_PlayerType == CLogic.PLAYER_ALLY ) ? 0 : 1].StartCoroutine( Attack( m_LevelData.m_ShotA, true ) );
 		}
 		// Only ShotA's coroutine is started with sound on, so each volley plays one shot sound,
 		// not two.
 		if( m_LevelData.m_ShotB != null )
 		{
-			CGameSystem.Instance.m_TemporaryObject[( m_Parent.m_Fighter.m_PlayerType == CFighter.PLAYER_TYPE.USER ) ? 0 : 1].StartCoroutine( Attack( m_LevelData.m_ShotB, false ) );
+			CGameSystem.Instance.m_TemporaryObject[( m_Parent.m_Fighter.m_PlayerType == CLogic.PLAYER_ALLY ) ? 0 : 1].StartCoroutine( Attack( m_LevelData.m_ShotB, false ) );
 		}
 	}
 	
@@ -51,7 +51,7 @@ public class CKiniroShotAttack : CKiniroAttack
 	{
 		m_bAttackRun = false;
 		// This stops every coroutine on that side's shared object, not only the two started here.
-		CGameSystem.Instance.m_TemporaryObject[( m_Parent.m_Fighter.m_PlayerType == CFighter.PLAYER_TYPE.USER ) ? 0 : 1].StopAllCoroutines();
+		CGameSystem.Instance.m_TemporaryObject[( m_Parent.m_Fighter.m_PlayerType == CLogic.PLAYER_ALLY ) ? 0 : 1].StopAllCoroutines();
 
 		// A stopped coroutine never reaches its own effect-hiding tail, so the muzzle effects have
 		// to be hidden here.

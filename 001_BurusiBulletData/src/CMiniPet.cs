@@ -41,7 +41,7 @@ public abstract class CMiniPet : MonoBehaviour
         // In UI mode the unit stays where Init put it and never follows the fighter.
         if (CGameSystem.Instance.IsUI) return;
 
-        if (m_Fighter.m_FighterStatus == CFighter.ST_FIGHTER.APPEAR)
+        if (m_Fighter.m_FighterStatus == CFighter.ST_FIGHTERSTATUS.APPEAR)
         {
             Appear();
         }

@@ -24,15 +24,15 @@ public class CRokiShotAttack : CRokiAttack {
 			// Player 1 uses host index 0 and the other player uses 1. StopAttack must pick the
 			// same host to halt these coroutines. Only ShotA passes true, so one sound plays per
 			// cycle however many shots run.
-			CGameSystem.Instance.m_TemporaryObject[(int)(m_Parent.m_Fighter.m_PlayerType == CFighter.PLAYER_TYPE.USER ? 0 : 1)].
+			CGameSystem.Instance.m_TemporaryObject[(int)(m_Parent.m_Fighter.m_PlayerType == CFighterData.PLAYER_TYPE.PLAYER_1 ? 0 : 1)].
 				StartCoroutine(Attack(m_LevelData.m_ShotA, true));
 		}
 		if (m_LevelData.m_ShotB != null) {
-			CGameSystem.Instance.m_TemporaryObject[(int)(m_Parent.m_Fighter.m_PlayerType == CFighter.PLAYER_TYPE.USER ? 0 : 1)].
+			CGameSystem.Instance.m_TemporaryObject[(int)(m_Parent.m_Fighter.m_PlayerType == CFighterData.PLAYER_TYPE.PLAYER_1 ? 0 : 1)].
 				StartCoroutine(Attack(m_LevelData.m_ShotB, false));
 		}
 		if (m_LevelData.m_ShotC != null) {
-			CGameSystem.Instance.m_TemporaryObject[(int)(m_Parent.m_Fighter.m_PlayerType == CFighter.PLAYER_TYPE.USER ? 0 : 1)].
+			CGameSystem.Instance.m_TemporaryObject[(int)(m_Parent.m_Fighter.m_PlayerType == CFighterData.PLAYER_TYPE.PLAYER_1 ? 0 : 1)].
 				StartCoroutine(Attack(m_LevelData.m_ShotC, false));
 		}
 	}
@@ -41,7 +41,7 @@ public class CRokiShotAttack : CRokiAttack {
 		m_bAttackRun = false;
 		// This ends every coroutine on the host, including Attack before its closing loop, so the
 		// flashes are hidden below instead.
-		CGameSystem.Instance.m_TemporaryObject[(int)(m_Parent.m_Fighter.m_PlayerType == CFighter.PLAYER_TYPE.USER ? 0 : 1)].
+		CGameSystem.Instance.m_TemporaryObject[(int)(m_Parent.m_Fighter.m_PlayerType == CFighterData.PLAYER_TYPE.PLAYER_1 ? 0 : 1)].
 			StopAllCoroutines();
 
 		if (m_LevelData.m_ShotA != null) {
