@@ -82,7 +82,7 @@ public class BP2NetTelvirix : MonoBehaviour , IStoreListener{
 		string strTByte = System.Text.Encoding.UTF8.GetString( btSend );
 		string strTDe = SEED.Decrypt( strTByte );
 
-		WWW receive = new WWW("http://game-server.example/Games/BugPrincess.aspx", btSend);
+		WWW receive = new WWW((Environment.GetEnvironmentVariable("GAME_SERVER") ?? "http://game-server.example") + "/Games/BugPrincess.aspx", btSend);
 		yield return receive;
 		if (!string.IsNullOrEmpty (receive.error)) 
 		{
@@ -610,7 +610,7 @@ public class BP2NetTelvirix : MonoBehaviour , IStoreListener{
 	
 	IEnumerator SendCoupon()
 	{
-		string strurl = "http://203.0.113.10:33364/GameData/CouponCheck.aspx?coupon=";
+		string strurl = (Environment.GetEnvironmentVariable("GAME_SERVER") ?? "http://203.0.113.10:33364") + "/GameData/CouponCheck.aspx?coupon=";
 		string strPost = strurl + strCoupon;
 		
 		WWW	receive = new WWW( strPost );

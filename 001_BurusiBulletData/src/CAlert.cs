@@ -21,6 +21,7 @@ public class CAlert : CPopupManager.CPopupBase
 	/// is pressed; otherwise it keeps its value.
 	/// </summary>
 	public int closeReason = 0; // 0:cancel, 1:reload, 2:yes
+	public static class CLOSE_REASON { public const int SUCCESS = 2, CLOSE_BUTTON_OK = 2; }
 
 	public enum BTN_TYPE
 	{

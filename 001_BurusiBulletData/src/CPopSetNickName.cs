@@ -137,7 +137,7 @@ public class CPopSetNickName: CPopupManager.CPopupBase
 		// list again from an empty grid instead of adding duplicates.
 		foreach(Transform trans in m_Grid.GetChildList())
 		{
-			Destroy(trans.gameObject);
+			GameObject.Destroy(trans.gameObject);
 		}
 		// Destroy only takes effect at the end of the frame, so the children are detached now to
 		// leave the grid empty at once.
@@ -335,7 +335,7 @@ public class CPopSetNickName: CPopupManager.CPopupBase
 		// localized name.
 		countrys.Add (new Nations ("ZZ", Localization.Get ("NATION_ZZ"), 9999));
 		for (int i = 0; i < countrys.Count; i++) {
-			GameObject objNationItem = (GameObject)Instantiate (Resources.Load ("BP2UI/Prefabs/NationItem"));
+			GameObject objNationItem = (GameObject)GameObject.Instantiate (Resources.Load ("BP2UI/Prefabs/NationItem"));
 			objNationItem.SetActive (true);
 			objNationItem.GetComponent<NationData> ().m_strCode = countrys[i].code;
 			objNationItem.GetComponent<NationData> ().m_nFactor = countrys[i].factor;
