@@ -115,8 +115,8 @@ public class BP2NetUser
 	public DateTime timeHiddenNotices;
 
 	// flags
-	public bool bFlagDisplayAgreement = true;
-	public bool bFlagDisplayPrivate = true;
+	public bool bFlagDisplayAgreement;
+	public bool bFlagDisplayPrivate;
 	public bool bFlagDisplayCoupon = true;
 	public bool bFlagDisplayRewardCoupon = true;
 	public string strRetCoupon = string.Empty;
