@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Runtime.ExceptionServices;
 using UnityEngine;
 
+[System.Serializable]
 public class EventDelegate
 {
 	public delegate void Callback();
@@ -14,6 +15,7 @@ public class EventDelegate
 	public bool oneShot;
 	Callback mCallback;
 
+	public EventDelegate() { }
 	public EventDelegate(Callback call) { mCallback = call; }
 	public EventDelegate(object target, string methodName) { this.target = target; this.methodName = methodName; }
 
