@@ -112,10 +112,6 @@ public abstract class CEnemyBase : MonoBehaviour
 		{
 			m_SpriteList[i].SortingOrder = m_nZOrder + i;
 		}
-		if (m_Collider == null)
-		{
-			m_Collider = GetComponent<Collider2D>();
-		}
 		GameObject player = GameObject.FindGameObjectWithTag(g_strPlayerTag);
 		m_Player = player != null ? player.transform : null;
 		m_nMoveIndex = 1;
@@ -125,7 +121,7 @@ public abstract class CEnemyBase : MonoBehaviour
 		{
 			CGameUI.Instance.BossMode(this);
 		}
-		if (GetComponent<st_Boss_shooter>() == null)
+		if (GetComponents<st_Boss_shooter>().Length == 0)
 		{
 			CEnemyShooter[] shooters = GetComponents<CEnemyShooter>();
 			for (int i = 0; i < shooters.Length; i++)
