@@ -20,7 +20,7 @@ public class CGround : MonoBehaviour
 	const string g_strStageFile = "Stage/Stage{0}Attach";
 
 	/// <summary>The boss comes down from above the screen and stops there.</summary>
-	static uint[] g_BossMove = { 0x00000000, 0x08000010, 0x07000060, 0x04000000, 0xFFFFFFFF };
+	static uint[] g_BossMove = { 0x00000000, 0x08000010, 0x07000060, 0x08000000, 0xFFFFFFFF };
 
 	public int m_nRound;
 	public GameObject m_StageClear;
