@@ -89,6 +89,20 @@ public static class Host
 
 	public static void Key(KeyCode key) { Engine.PressKey(key); Engine.Step(); }
 
+	/// <summary>A finger put down mid-screen, moved by (dx, dy) pixels over ten frames, then lifted.</summary>
+	public static void Drag(float dx, float dy)
+	{
+		Vector2 start = new Vector2(Screen.width / 2, Screen.height / 2);
+		for (int i = 0; i <= 11; i++)
+		{
+			TouchPhase phase = i == 0 ? TouchPhase.Began : i == 11 ? TouchPhase.Ended : TouchPhase.Moved;
+			Engine.SetTouches(new[] { new Touch { fingerId = 0, position = start + new Vector2(dx, dy) * (Math.Min(i, 10) / 10f), phase = phase } });
+			Engine.Step();
+		}
+		Engine.SetTouches(null);
+		Engine.Step();
+	}
+
 	/// <summary>Every active component with a text (labels, text meshes, inputs): its path and text.</summary>
 	public static List<KeyValuePair<string, string>> Labels()
 	{
@@ -143,6 +157,10 @@ public static class Host
 					Type(rest.Substring(0, cut), cut < rest.Length ? rest.Substring(cut + 1) : "");
 					break;
 				case "key": Key((KeyCode)Enum.Parse(typeof(KeyCode), rest, true)); break;
+				case "drag":
+					string[] d = rest.Split(' ');
+					Drag(float.Parse(d[0], CultureInfo.InvariantCulture), float.Parse(d[1], CultureInfo.InvariantCulture));
+					break;
 				case "show": foreach (var l in Labels()) Console.WriteLine(l.Key + ": " + l.Value); break;
 				case "quit": return false;
 				default: Console.WriteLine("[host] unknown command: " + cmd); break;

@@ -7,5 +7,6 @@ public static partial class Tables
 	public static void Register()
 	{
 		Engine.Scenes["Splash"] = () => new GameObject("Splash").AddComponent<csSplash>();
+		GameCoreTables.Register();
 	}
 }

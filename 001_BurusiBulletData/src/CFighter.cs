@@ -40,12 +40,6 @@ public class CFighter : MonoBehaviour
 	public static class PLAYERTYPE { public const PLAYER_TYPE PLAYER = PLAYER_TYPE.USER; }
 	public static class ST_FIGHTERSTATUS { public const ST_FIGHTER APPEAR = ST_FIGHTER.APPEAR; }
 
-	/// <summary>Prefab names, by character, pet and mini-pet index.</summary>
-	public static string[] g_strCharacterName = { "yuri_1", "miki_1", "reco_1", "palm_1", "reco_2", "palm_2", "reco_3", "palm_3", "yuri_2", "yuri_3", "mai_1", "kyou_1", "mariandemeut_1", "bear_1" };
-	public static string[] g_strPetName = { "roki_1", "burusi_1", "hirow_1", "kiniro_1", "hirow_2", "kiniro_2", "hirow_3", "kiniro_3" };
-	public static string[] g_strMiniPetName = { "robin_1", "buri_1", "hicon_1", "kio_1", "hicon_2", "kio_2", "hicon_3", "kio_3" };
-	public const string g_strSpecialLaserSkill = "special_laser";
-
 	/// <summary>Mini-pet places beside the fighter, by slot.</summary>
 	private static Vector2[] g_vecMiniPetPosition = { new Vector2(-0.9f, -0.3f), new Vector2(0.9f, -0.3f), new Vector2(-1.5f, -0.8f), new Vector2(1.5f, -0.8f) };
 	private static Vector3 g_vecStartPosition = new Vector3(0f, -3.5f, -5f);
@@ -65,15 +59,17 @@ public class CFighter : MonoBehaviour
 	[System.NonSerialized] public CSpecialLaserSkill m_SpecialLaserSkill;
 	[System.NonSerialized] public List<CMiniPet> m_MiniPetList = new List<CMiniPet>();
 
-	public Transform m_Transform;
-	public CircleCollider2D m_Collider;
 	public GameObject m_Life;
 	public GameObject m_SkillEffect;
 	public GameObject m_HirowSkillEffect;
-	public CMaiSkillEffect m_MaiSkillEffect;
-	public CPetProtectorCtrl m_Protector;
-	public CShield m_Shield;
-	public CTouchMove m_TouchMove;
+
+	// The fighter's own parts, found in Awake (the effects that point back at the fighter among them).
+	[System.NonSerialized] public Transform m_Transform;
+	[System.NonSerialized] public CircleCollider2D m_Collider;
+	[System.NonSerialized] public CTouchMove m_TouchMove;
+	[System.NonSerialized] public CMaiSkillEffect m_MaiSkillEffect;
+	[System.NonSerialized] public CPetProtectorCtrl m_Protector;
+	[System.NonSerialized] public CShield m_Shield;
 
 	public AudioClip[] m_AudioClipSkill;
 	public AudioClip[] m_AudioClipDamaged;
@@ -86,29 +82,43 @@ public class CFighter : MonoBehaviour
 	public int m_nLife;
 	private float m_fDamagedAudioTime;
 
+	private void Awake()
+	{
+		m_Transform = transform;
+		m_Collider = GetComponentInChildren<CircleCollider2D>();
+		m_TouchMove = GetComponentInChildren<CTouchMove>();
+		m_MaiSkillEffect = GetComponentInChildren<CMaiSkillEffect>(true);
+		m_Protector = GetComponentInChildren<CPetProtectorCtrl>(true);
+		m_Shield = GetComponentInChildren<CShield>(true);
+	}
+
 	/// <summary>Builds the pet and the character chosen in the player data.</summary>
 	public void Init(CPlayerData playerData, CGameUIPlayerData playerUIData, PLAYER_TYPE playerType)
 	{
-		m_Transform = transform;
 		m_PlayerData = playerData;
 		m_PlayerUIData = playerUIData;
 		m_PlayerType = playerType;
 		m_nLife = 1 + CGameData.Instance.m_nAddHPValue;
 		m_PlayerUIData.Set(playerData);
 
-		m_Pet = LoadPart<CPet>("Pet/" + g_strPetName[playerData.m_CurrentPet.m_nPetIndex]);
+		// The prefabs are named by the tables' ename.
+		m_Pet = LoadPart<CPet>("Pet/" + BP2Net.Instance.tblPet["Pets"][(int)playerData.m_CurrentPet.m_nPetIndex]["ename"]);
 		m_Pet.Init(this, playerData.m_CurrentPet.m_nPetLevel, playerData.m_CurrentPet.m_nPetShotLevel, playerData.m_CurrentPet.m_nPetLaserLevel);
 
-		m_Character = LoadPart<CCharacter>("Character/" + g_strCharacterName[playerData.m_nCharacterIndex]);
+		m_Character = LoadPart<CCharacter>("Character/" + BP2Net.Instance.tblCharacter["Characters"][playerData.m_nCharacterIndex]["ename"]);
 		m_Character.m_nID = playerData.m_nCharacterIndex;
 		m_Pet.Attach(m_Character);
 		m_Character.Init(this, playerData.m_nCharacterIndex, playerData.m_nCharacterLevel);
 
-		// The special laser is the skill of the two characters that have it.
+		// The two characters with the special laser fire it in their skill: type 1 or 2, one of
+		// four levels by the character's level (1 to 10).
 		if (m_Character.m_nID == (int)Helpers.CHARACTER_INDEX.MARIANDEMEUT || m_Character.m_nID == (int)Helpers.CHARACTER_INDEX.BEAR)
 		{
-			m_SpecialLaserSkill = LoadPart<CSpecialLaserSkill>("MiniPet/" + g_strSpecialLaserSkill);
-			m_SpecialLaserSkill.Init(0, this, m_Character.m_nID == (int)Helpers.CHARACTER_INDEX.MARIANDEMEUT ? 0 : 4, Vector2.zero);
+			GameObject skill = new GameObject("SpecialLaserSkill");
+			skill.transform.parent = m_Transform;
+			m_SpecialLaserSkill = skill.AddComponent<CSpecialLaserSkill>();
+			int nLevel = (m_Character.m_nID == (int)Helpers.CHARACTER_INDEX.MARIANDEMEUT ? 0 : 4) + (playerData.m_nCharacterLevel - 1) * 4 / 10;
+			m_SpecialLaserSkill.Init(0, this, nLevel, Vector2.zero);
 		}
 	}
 
@@ -172,7 +182,7 @@ public class CFighter : MonoBehaviour
 			if (!data.m_bUse)
 				continue;
 
-			CMiniPet miniPet = LoadPart<CMiniPet>("MiniPet/" + g_strMiniPetName[data.m_nMiniPetIndex]);
+			CMiniPet miniPet = LoadPart<CMiniPet>("MiniPet/" + BP2Net.Instance.tblMiniPet["MiniPets"][(int)data.m_nMiniPetIndex]["ename"]);
 			miniPet.m_Transform = miniPet.transform;
 			miniPet.m_Transform.parent = m_Transform.parent;
 			miniPet.Init(data.m_nMiniPetIndex, this, data.m_nMiniPetLevel, g_vecMiniPetPosition[data.m_nMiniPetPositionIndex]);
@@ -235,7 +245,7 @@ public class CFighter : MonoBehaviour
 		if (!m_bAlive)
 			return;
 
-		CAmber amber = other.GetComponent<CAmber>();
+		CAmber amber = other.GetComponentInParent<CAmber>();
 		if (amber != null)
 		{
 			amber.CollisionPlayer(m_Transform.position);

@@ -71,6 +71,10 @@ public class CGameSystem : MonoBehaviour
 		if (CGameData.Instance.m_bDevelopmentMode)
 			CCarrier.Instance.SetState(CCarrier.STATE.INGAME_SINGLE_PLAY);
 
+		// A play started straight from the test menu loads the data tables itself.
+		if (BP2Net.Instance.tblCharacter == null)
+			BP2Net.Instance.InitializeSingleMode(bSuccess => { });
+
 		m_nStageLevel = CCarrier.Instance.mapDifficulty;
 		IsSetServerData = BP2Net.Instance.tblCharacter != null;
 		IsGameOver = false;

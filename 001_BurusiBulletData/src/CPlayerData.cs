@@ -35,6 +35,20 @@ public class CPlayerData
 		m_nCharacterLevel = nCharacterLevel;
 	}
 
+	/// <summary>The character of that type in the user's inventory, at its level.</summary>
+	public void SetCharacterData(int nCharacterType)
+	{
+		BP2NetUser.Character character = BP2NetUser.Instance.FindCharacterInInventory(nCharacterType);
+		SetCharacterData(character.type, character.level);
+	}
+
+	/// <summary>The pet of that type in the user's inventory, with its levels.</summary>
+	public void SetPetData(int nPetType)
+	{
+		BP2NetUser.Pet pet = BP2NetUser.Instance.FindPetInInventory(nPetType);
+		SetPetData(pet.type, pet.level, pet.shotLevel, pet.laserLevel);
+	}
+
 	public void SetPetData(int nPetIndex, int nPetLevel, int nPetShotLevel, int nPetLaserLevel)
 	{
 		m_CurrentPet.SetData(false, true, nPetIndex, nPetLevel, nPetShotLevel, nPetLaserLevel);

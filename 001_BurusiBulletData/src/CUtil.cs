@@ -52,18 +52,21 @@ public static class CUtil
 		pos.y += dir.y * fSpeed;
 	}
 
-	/// <summary>The enemy body takes the damage; a damage relay part passes it on to its body.</summary>
+	/// <summary>
+	/// The enemy the collider belongs to takes the damage: a damage relay part passes it on to its
+	/// body, otherwise the enemy itself (or the enemy it is part of) takes it.
+	/// </summary>
 	public static void SendDamage(Collider2D other, int nDamage, CFighter.PLAYER_TYPE playerType)
 	{
-		CEnemyBase enemy = other.GetComponent<CEnemyBase>();
-		if (enemy != null)
+		enemy_damaged part = other.GetComponentInParent<enemy_damaged>();
+		if (part != null)
 		{
-			enemy.OnDamaged(nDamage, playerType);
+			part.OnDamaged(nDamage, playerType);
 			return;
 		}
-		enemy_damaged part = other.GetComponent<enemy_damaged>();
-		if (part != null)
-			part.OnDamaged(nDamage, playerType);
+		CEnemyBase enemy = other.GetComponentInParent<CEnemyBase>();
+		if (enemy != null)
+			enemy.OnDamaged(nDamage, playerType);
 	}
 
 	/// <summary>Plays the clip and calls onComplete once it has finished.</summary>

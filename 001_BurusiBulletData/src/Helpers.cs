@@ -1,4 +1,7 @@
-/// <summary>Character indexes (tblCharacter order) of the characters whose skills need their own data.</summary>
+/// <summary>
+/// Character indexes (tblCharacter order) of the characters whose skills need their own data: the
+/// three Yuri (circle shot) and the third Reco and Palm (special laser).
+/// </summary>
 public static class Helpers
 {
 	public enum CHARACTER_INDEX
@@ -6,7 +9,7 @@ public static class Helpers
 		BIRD = 0,
 		DOPO = 8,
 		PLUTON = 9,
-		MARIANDEMEUT = 12,
-		BEAR = 13,
+		MARIANDEMEUT = 6,
+		BEAR = 7,
 	}
 }
