@@ -183,8 +183,7 @@ public class CFighter : MonoBehaviour
 				continue;
 
 			CMiniPet miniPet = LoadPart<CMiniPet>("MiniPet/" + BP2Net.Instance.tblMiniPet["MiniPets"][(int)data.m_nMiniPetIndex]["ename"]);
-			miniPet.m_Transform = miniPet.transform;
-			miniPet.m_Transform.parent = m_Transform.parent;
+			miniPet.transform.parent = m_Transform.parent;
 			miniPet.Init(data.m_nMiniPetIndex, this, data.m_nMiniPetLevel, g_vecMiniPetPosition[data.m_nMiniPetPositionIndex]);
 			m_MiniPetList.Add(miniPet);
 		}
