@@ -56,6 +56,7 @@ public static class GameCoreTables
 		GameObject root = new GameObject("GameUI");
 		CGameUI ui = root.AddComponent<CGameUI>();
 		ui.m_BossHP = Item<CGameUIBossHP>(root, "BossHP", 0f, 6.53f, false);
+		ui.m_BossHP.m_CheckPoint = new Transform[2];
 		ui.m_1P = Item<CGameUIPlayerData>(root, "1P", -2f, 5.53f);
 		ui.m_1P.m_Score = Item<CGameUIScore>(ui.m_1P.gameObject, "Score", 0f, 0f);
 		ui.m_1P.m_Score.m_SocreSprite = new tk2dSprite[11];

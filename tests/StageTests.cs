@@ -1,0 +1,144 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class StageTests
+{
+	/// <summary>Until the pets' prefabs are in the table, a pet without weapons stands in for the test menu's roki_1.</summary>
+	class StandInPet : CPet
+	{
+		public override void ReleaseLaser() { }
+		public override void ReleaseShot() { }
+		protected override void InitShot(int nShotLevel) { }
+		protected override void InitLaser(int nLaserLevel) { }
+		public override void AttackShot() { }
+		public override void AttackLaser() { }
+		public override void StopAttack() { }
+	}
+
+	/// <summary>The test menu starts the stage; the fighter has appeared. Cheat mode keeps it out of the enemies' way.</summary>
+	static CGround StartStage(int nStage, int nAddLives = 0)
+	{
+		Tables.Register();
+		if (!Engine.Prefabs.ContainsKey("AssetBundle/Prefabs/Pet/roki_1"))
+			Engine.Prefabs["AssetBundle/Prefabs/Pet/roki_1"] = () =>
+			{
+				StandInPet pet = new GameObject("roki_1").AddComponent<StandInPet>();
+				pet.m_AttachPoint = new Transform[2];
+				return pet.gameObject;
+			};
+		CGameData.Instance.m_nStage = nStage;
+		CGameData.Instance.m_nAddHPValue = nAddLives;
+		Host.Start("TestGameMenu");
+		Host.Tap("Start");
+		Host.Frames(1);
+		CGameSystem.Instance.m_Fighter1P.m_bCheat = true;
+		Host.Wait(3);
+		return CGameSystem.Instance.m_Ground;
+	}
+
+	/// <summary>An enemy bullet shot down at the fighter from just above it.</summary>
+	static CBullet ShootAtFighter(CFighter fighter)
+	{
+		fighter.m_bCheat = false;
+		CBullet bullet = (CBullet)CBulletManager.Instance.Pop(false);
+		bullet.m_Transform.position = fighter.m_Transform.position + new Vector3(0f, 1f, 0f);
+		bullet.Set(null, 0, 1, 180f, 5f, 0f);
+		bullet.m_This.SetActive(true);
+		Host.Wait(0.3f);
+		return bullet;
+	}
+
+	[Fact]
+	public void EnemiesAppearWhenTheScrollReachesTheirRow()
+	{
+		if (Isolated.Run(this)) return;
+		CGround ground = StartStage(1);
+		CGroundData main = ground.m_GroundData[ground.m_nMainLayer];
+		System.Func<int> due = () => main.m_AttachData.Count(r => r.m_nEnemyID == 17 && r.m_nPos <= main.m_fRealPos);
+		Assert.Equal(due(), ground.m_AppearCheckEnemyList[17]);
+
+		ATTACH_DATA next = main.m_AttachData.First(r => r.m_nEnemyID == 17 && r.m_nPos > main.m_fRealPos);
+		int before = ground.m_AppearCheckEnemyList[17];
+		while (main.m_fRealPos < next.m_nPos)
+		{
+			Assert.Equal(before, ground.m_AppearCheckEnemyList[17]);
+			Host.Frames(1);
+		}
+		Assert.Equal(due(), ground.m_AppearCheckEnemyList[17]);
+		float x = -2.8f + (short)next.m_nX * 0.02f;
+		Assert.Contains(CEnemyBase.enemyList, e => e.name == "st01_zakoAS_N(Clone)" && Mathf.Abs(e.m_Transform.position.x - x) < 0.05f && e.m_Transform.position.y > 5f);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void AKilledEnemyRaisesScoreAndKillCountAndDropsAmbers()
+	{
+		if (Isolated.Run(this)) return;
+		StartStage(1);
+		CEnemyBase enemy = CEnemyBase.enemyList.First(e => e is enemy_zako && e.tag == "enemyFly");
+		ulong score = CGameData.Instance.m_1P.m_nScore;
+		int kills = CGameData.Instance.m_1P.m_nKillCount;
+
+		CUtil.SendDamage(enemy.m_Collider, 1000, CFighter.PLAYER_TYPE.USER);
+		Assert.NotEmpty(Object.FindObjectsOfType<CExplosionCtrl>());
+		Host.Frames(5);
+		Assert.True(enemy == null);
+		Assert.Equal(score + (ulong)enemy.m_nScore, CGameData.Instance.m_1P.m_nScore);
+		Assert.Equal(kills + 1, CGameData.Instance.m_1P.m_nKillCount);
+		Assert.True(Object.FindObjectsOfType<CAmber>().Length >= enemy.m_nAmber[0] + enemy.m_nAmber[1]);
+	}
+
+	[Fact]
+	public void AnEnemyBulletCostsTheFighterALife()
+	{
+		if (Isolated.Run(this)) return;
+		StartStage(2, 1);
+		CFighter fighter = CGameSystem.Instance.m_Fighter1P;
+		CBullet bullet = ShootAtFighter(fighter);
+		Assert.False(bullet.m_This.activeSelf);
+		Assert.Equal(1, fighter.m_nLife);
+		Assert.False(fighter.m_bAlive);
+		Host.Wait(3);
+		Assert.False(CGameSystem.Instance.IsGameOver);
+	}
+
+	[Fact]
+	public void TheLastLifeLostEndsThePlay()
+	{
+		if (Isolated.Run(this)) return;
+		StartStage(2);
+		ShootAtFighter(CGameSystem.Instance.m_Fighter1P);
+		Host.Wait(3);
+		Assert.True(CGameSystem.Instance.IsGameOver);
+		Host.Wait(4);
+		Assert.Equal("main", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void TheBossKilledClearsTheRoundAndTheNextStageStarts()
+	{
+		if (Isolated.Run(this)) return;
+		CGround ground = StartStage(2);
+		ground.m_GroundData[ground.m_nMainLayer].m_fRealPos = 590f;
+		Host.Wait(2);
+		CEnemyBase boss = ground.m_Boss;
+		Assert.Equal("st02_boss_f(Clone)", boss.name);
+		CGameUIBossHP bar = CGameUI.Instance.m_BossHP;
+		Assert.True(bar.gameObject.activeSelf);
+
+		CUtil.SendDamage(boss.m_Collider, boss.m_nHealth / 2, CFighter.PLAYER_TYPE.USER);
+		Host.Wait(1.5f);
+		Assert.InRange(bar.m_Progressbar.Value, 0.4f, 0.6f);
+		CUtil.SendDamage(boss.m_Collider, boss.m_nHealth, CFighter.PLAYER_TYPE.USER);
+		Host.Frames(2);
+		Assert.True(ground.m_StageClear.activeSelf);
+
+		Host.Wait(3.5f);
+		Assert.Equal(1, ground.m_nRound);
+		Assert.Equal(3, CGameData.Instance.m_nStage);
+		Host.Wait(3);
+		Assert.Contains(CEnemyBase.enemyList, e => e.name.StartsWith("st03_"));
+		Assert.Empty(Engine.Exceptions);
+	}
+}
