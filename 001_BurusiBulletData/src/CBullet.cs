@@ -85,12 +85,17 @@ public class CBullet : CObject
 		}
 	}
 
-	/// <summary>Back to the pool; bEffect marks a bullet that hit something.</summary>
-	public void DestroyBullet(bool bEffect)
+	/// <summary>Back to the pool; with bAmber the bullet leaves a small sky amber where it was.</summary>
+	public void DestroyBullet(bool bAmber)
 	{
-		if (m_This.activeSelf)
+		if (!m_This.activeSelf)
 		{
-			m_ObjectPool.Push(this);
+			return;
 		}
+		if (bAmber)
+		{
+			CGameSystem.Instance.m_AmberManager.ShowInBullet(m_Transform.position, 0, 1, 0);
+		}
+		m_ObjectPool.Push(this);
 	}
 }

@@ -47,12 +47,4 @@ public class CBulletManager : MonoBehaviour
 		}
 		return bullet;
 	}
-
-	public void DestroyAllBullet(bool bEffect)
-	{
-		foreach (CBullet bullet in GetComponentsInChildren<CBullet>())
-		{
-			bullet.DestroyBullet(bEffect);
-		}
-	}
 }

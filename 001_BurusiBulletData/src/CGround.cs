@@ -50,6 +50,7 @@ public class CGround : MonoBehaviour
 	public void Next(bool bDirect)
 	{
 		m_nRound++;
+		CGameSystem.Instance.m_AmberManager.Reset();
 		Singleton<CGameData>.Instance.m_nStage = (m_nFirstStage - 1 + m_nRound) % CGameData.STAGE_COUNT + 1;
 		StartStage(Singleton<CGameData>.Instance.m_nStage);
 	}
@@ -85,24 +86,23 @@ public class CGround : MonoBehaviour
 			}
 		}
 
-		if (m_GroundData != null)
+		if (m_GroundData == null)
 		{
-			foreach (CGroundData data in m_GroundData)
-			{
-				Destroy(data.m_Layer.gameObject);
-			}
+			m_GroundData = new CGroundData[LAYER_COUNT];
 		}
-		m_GroundData = new CGroundData[LAYER_COUNT];
 		for (int i = 0; i < LAYER_COUNT; i++)
 		{
+			CGroundLayer layer = m_GroundData[i] != null ? m_GroundData[i].m_Layer : null;
+			if (layer == null)
+			{
+				layer = new GameObject("Layer" + i).AddComponent<CGroundLayer>();
+				layer.transform.parent = transform;
+			}
 			bool bMain = i == m_nMainLayer;
 			m_GroundData[i] = new CGroundData(this, "Layer" + i, i, null, 0, bMain ? attach : null, bMain ? moveTable : null,
 				i < events.Length ? events[i] : null, 0, 0, 0);
-			GameObject layer = new GameObject("Layer" + i);
-			layer.transform.parent = transform;
-			layer.transform.localPosition = Vector3.zero;
-			m_GroundData[i].m_Layer = layer.AddComponent<CGroundLayer>();
-			m_GroundData[i].m_Layer.m_Data = m_GroundData[i];
+			m_GroundData[i].m_Layer = layer;
+			layer.m_Data = m_GroundData[i];
 			m_nEventIndex[i] = 0;
 		}
 	}
