@@ -232,12 +232,12 @@ public class C1P_ResultPop : CBaseScreen
 
 		if( CCarrier.Instance.isLevelUp )
 		{
-            CSceneManager a = CSolteZo.Instance.sceneManager;
+            CSceneManager a = (CSceneManager)CSolteZo.Instance.sceneManager;
 			a.DoNextScreen( "Level_Up" );
 		}
 		else
 		{
-                CSceneManager a = CSolteZo.Instance.sceneManager;
+                CSceneManager a = (CSceneManager)CSolteZo.Instance.sceneManager;
                 a.DoNextScreen( "GameMode" );
 
                 BP2NetClient.Instance.m_autoDeny = false;

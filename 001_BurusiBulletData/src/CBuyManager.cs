@@ -42,12 +42,14 @@ public class CBuyManager : MonoBehaviour
 	}
 	public enum BUYTYPE
 	{
+		NONE = -1, TYPE_GOLD = GOLD, TYPE_JEWEL = JEWEL,
 		FREE = 0,
 		LARVA = 1,
 		GOLD = 2,
 		JEWEL = 3,
 		IAP = 4
 	}
+	public enum RESULT { GOLD = 1, JEWEL, LARVA, CHAR, PET, MINIPET, BOOST_ITEM = 8, BOOST_ITEM_PERMANENT, GOLD_KEY = 13, SILVER_KEY, SET_ITEM = 99, CHAR_UPGRADE, PET_UPGRADE }	// a result's itemType, numbered as BP2Define.ItemType
 	public delegateBuyComplete buyStoreItemComplete;
 	public delegateBuyBoostItemComplete buyBoostItemComplete;
 	public delegateBuyProductComplete buyProductComplete;

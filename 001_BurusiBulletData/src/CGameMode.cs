@@ -261,7 +261,7 @@ public class CGameMode : CBaseScreen
 			Dual = false;
 			strNextScene = "MainMenu";
 			
-			CSceneManager a = CSolteZo.Instance.sceneManager;
+			CSceneManager a = (CSceneManager)CSolteZo.Instance.sceneManager;
 			a.DoNextScreen( strNextScene );
 		}
 

@@ -113,7 +113,7 @@ public class CGiftCase : CPopupManager.CPopupBase
     {
         for (int i = 0; i < mailList.Count; i++)
         {
-            GameObject mail = (GameObject)Instantiate(Resources.Load("BP2UI/Prefabs/Mail"));
+            GameObject mail = (GameObject)GameObject.Instantiate(Resources.Load("BP2UI/Prefabs/Mail"));
             MailData md = mail.GetComponent<MailData>();
             md.idxMail = mailList[i].idxMail;
             md.typeMail = mailList[i].typeMail;
@@ -211,7 +211,7 @@ public class CGiftCase : CPopupManager.CPopupBase
         // new rows are added.
         for (int i = 0; i < cnt; i++)
         {
-            Destroy(tr.GetChild(i).gameObject);
+            GameObject.Destroy(tr.GetChild(i).gameObject);
         }
 
         m_Grid.gameObject.SetActive(false);

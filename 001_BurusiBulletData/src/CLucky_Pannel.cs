@@ -371,6 +371,9 @@ public class CLucky_Pannel : CPopupManager.CPopupBase
         }
     }
 
+    // The idle highlight again, from the cell ExitAni has just reset it to.
+    void onPlayAnimation() { CPopupManager.Instance.StartCoroutine(Rnd_Ani()); }
+
     public void ExitAni()
     {
         // Ends the reveal: the box is removed and the highlight starts again from the first

@@ -1,5 +1,6 @@
 using UnityEngine;
 using VoxelBusters.NativePlugins;
+using SolteZo;
 
 
 using SimpleJSON;
