@@ -7,7 +7,7 @@ using SimpleJSON;
 /// The game's data and requests in single mode: the tables come from Resources/JSon, and each
 /// request is answered here from BP2NetUser's state and those tables. A callback gets
 /// ERRORCODE.SUCCESS (1) or the error the state gives. Money: requests whose callers take the cost
-/// themselves on success (BuyGood, ExpandMiniPetInventory, UpdateMiniPetLevelUp) only check it;
+/// themselves (BuyGood: before, ExpandMiniPetInventory, UpdateMiniPetLevelUp: on success) only check it;
 /// the others (UnlockMiniPetSlot, buySpecialMatchTicket) take it here.
 /// </summary>
 public class BP2Net : MonoBehaviour
@@ -179,27 +179,14 @@ public class BP2Net : MonoBehaviour
 	}
 
 	/// <summary>
-	/// A market product (tblMarket Items, by idx): checks its price against the user's gold or
-	/// jewels and gives its goods (typeReward 1 larva, 2 gold, 3 jewels); the caller takes the price.
+	/// A store item (a character or pet upgrade) whose price CBuyManager.BuyStoreItem has already
+	/// taken: gold or jewels gone below zero answer NOT_ENOUGH_GOLD/JEWEL, else it is saved.
 	/// </summary>
 	public void BuyGood(int productCode, ulong eventIdx, BP2NetResponseHandler.delegateCompleteWithReturnCodeAndJsonNode complete)
 	{
-		JSONNode product = null;
-		foreach (JSONNode row in tblMarket["Items"].AsArray)
-			if (row["idx"].AsInt == productCode) product = row;
-		int ret = product == null ? (int)ERRORCODE.NOT_EXIST_PRODUCT : Check(product["typeBuy"].AsInt, product["price"].AsInt);
-		if (ret == (int)ERRORCODE.SUCCESS)
-		{
-			int amount = product["countDefault"].AsInt + product["countEvent"].AsInt;
-			switch (product["typeReward"].AsInt)
-			{
-			case 1: user.larva += amount; break;
-			case 2: user.gold += amount; break;
-			case 3: user.jewel += amount; break;
-			}
-			user.SaveGameData();
-		}
-		complete(ret, product);
+		int ret = user.gold < 0 ? (int)ERRORCODE.NOT_ENOUGH_GOLD : user.jewel < 0 ? (int)ERRORCODE.NOT_ENOUGH_JEWEL : (int)ERRORCODE.SUCCESS;
+		if (ret == (int)ERRORCODE.SUCCESS) user.SaveGameData();
+		complete(ret, null);
 	}
 
 	public void buySpecialMatchTicket(BP2NetResponseHandler.delegateCompleteWithReturnCode complete)

@@ -104,7 +104,7 @@ public class BP2NetUser
 	public int currentPet;
 	public List<int> currentMiniPet = new List<int>();
 	public List<int> currentItem = new List<int>();
-	public bool[] minipetslotunlock = new bool[3];
+	public bool[] minipetslotunlock = new bool[4];
 	public List<int> capsules = new List<int>();
 	public List<Character> characterInventory = new List<Character>();
 	public List<Pet> petInventory = new List<Pet>();
@@ -122,7 +122,7 @@ public class BP2NetUser
 	public string strRetCoupon = string.Empty;
 	public bool bFlagRewardAttendance;
 	public bool bFlagRewardBoast;
-	public bool bFlagTutoMainMenu = true;
+	public bool bFlagTutoMainMenu;
 	public bool bFlagTutoGameMode = true;
 	public bool bFlagOpenManiac;
 	public bool bFlagOpenGod;

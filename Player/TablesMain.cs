@@ -1,0 +1,96 @@
+using UnityEngine;
+
+/// <summary>The main scene, the main menu and management screens, and the popup rows whose order of
+/// components matters (a toggle flips before its button's handler runs, as NGUI sends the tap). The
+/// other popups need no entry: every child and component they look up is a placeholder.</summary>
+public static partial class Tables
+{
+	static void RegisterMain()
+	{
+		GameObject Child(GameObject parent, string name)
+		{
+			GameObject go = new GameObject(name);
+			go.transform.SetParent(parent.transform, false);
+			return go;
+		}
+
+		Engine.Scenes["main"] = () =>
+		{
+			GameObject root = new GameObject("UI Root");
+			root.AddComponent<UIRoot>().manualHeight = 1280;
+			Child(root, "Camera").AddComponent<Camera>();
+			Child(root, "MemoryInfo").AddComponent<UILabel>();
+			Child(root, "Version").AddComponent<UILabel>();
+			Child(root, "ConnectingIndicator").AddComponent<CConnectingIndicator>();
+			GameObject fade = Child(root, "BlackFadeIn");
+			TweenAlpha tween = fade.AddComponent<TweenAlpha>();
+			tween.from = 1f;
+			tween.to = 0f;
+			tween.duration = 0.3f;
+			fade.AddComponent<BoxCollider>();
+			root.AddComponent<CSceneManager>().m_BlackFadeIn = fade;
+			new GameObject("BGM").AddComponent<AudioSource>();
+			new GameObject("BoxPos").AddComponent<CBoxPos>();
+			// The menu scenes' game system: it holds the menu music.
+			CGameSystem system = new GameObject("GameSystem").AddComponent<CGameSystem>();
+			system.IsUI = true;
+			system.UI_BGM = new[] { new AudioClip { name = "bgm_normal" }, new AudioClip { name = "bgm_boss" } };
+		};
+
+		// Buttons call CMainMenu's handlers (host: call CMainMenu.OnClick_Gift ...).
+		Engine.Prefabs["UI/Main/MainMenu"] = () =>
+		{
+			GameObject go = new GameObject("MainMenu");
+			CMainMenu menu = go.AddComponent<CMainMenu>();
+			menu.Box = Child(go, "Box").AddComponent<TweenScale>();
+			menu.m_btnChallengeBackgroundBlink = Child(go, "ChallengeBlink");
+			menu.m_btnChallengeBackgroundBlink.AddComponent<TweenAlpha>();
+			Child(go, "TopMenu").AddComponent<CTopMenu>();
+			return go;
+		};
+
+		// Tabs and buttons call CManagement's handlers; a page's upgrade button is tapped by its path.
+		Engine.Prefabs["UI/Main/Management"] = () =>
+		{
+			GameObject go = new GameObject("Management");
+			CManagement screen = go.AddComponent<CManagement>();
+			screen.Page = Child(go, "Page");
+			screen.Page.SetActive(false);
+			screen.CharList = Child(go, "CharList");
+			Child(screen.CharList, "Grid").AddComponent<CMainGridResizeCell>();
+			screen.PetList = Child(go, "PetList");
+			Child(screen.PetList, "Grid").AddComponent<CMainGridResizeCell>();
+			Child(go, "TopMenu").AddComponent<CTopMenu>().pManagement = screen;
+			return go;
+		};
+
+		Engine.Prefabs["BP2UI/Prefabs/PopAttendance"] = () =>
+		{
+			GameObject go = new GameObject("PopAttendance");
+			GameObject slots = Child(Child(Child(go, "Window"), "BGPanel"), "BG_Reward");
+			for (int i = 0; i < 7; i++)
+			{
+				GameObject slot = Child(slots, "Slot" + (i + 1));
+				foreach (string part in new[] { "Check", "Icon", "LB_Count" }) Child(slot, part);
+			}
+			return go;
+		};
+
+		Engine.Prefabs["BP2UI/Prefabs/MiniPet_Prefab"] = () =>
+		{
+			GameObject go = new GameObject("MiniPet_Prefab");
+			go.AddComponent<UIToggle>();
+			go.AddComponent<UIButton>();
+			return go;
+		};
+
+		Engine.Prefabs["BP2UI/Prefabs/Spirit_Prefab"] = () =>
+		{
+			GameObject go = new GameObject("Spirit_Prefab");
+			GameObject btn = Child(go, "Btn");
+			btn.AddComponent<UIToggle>();
+			btn.AddComponent<UIButton>();
+			return go;
+		};
+	}
+}
