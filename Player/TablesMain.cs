@@ -76,6 +76,37 @@ public static partial class Tables
 			return go;
 		};
 
+		// The upgrade result: its card and success tweens wait to be played.
+		Engine.Prefabs["BP2UI/Prefabs/Lucky_Result"] = () =>
+		{
+			GameObject go = new GameObject("Lucky_Result");
+			GameObject window = Child(go, "Window");
+			foreach (string tween in new[] { "Char_Upgrade/Card_Material", "Char_Upgrade/Success_Char", "Pet_Upgrade/Card_Material", "Pet_Upgrade/Success_Pet" })
+			{
+				string[] path = tween.Split('/');
+				Transform parent = window.transform.Find(path[0]) ?? Child(window, path[0]).transform;
+				Child(parent.gameObject, path[1]).AddComponent<TweenScale>().enabled = false;
+			}
+			return go;
+		};
+
+		Engine.Prefabs["BP2UI/Prefabs/Upgrade_mPet"] = () =>
+		{
+			GameObject go = new GameObject("Upgrade_mPet");
+			GameObject window = Child(go, "Window");
+			UIGrid grid = Child(Child(window, "Scroll"), "Grid").AddComponent<UIGrid>();
+			grid.maxPerLine = 4;
+			grid.cellWidth = grid.cellHeight = 150f;
+			GameObject view = Child(Child(window, "AnchorTop"), "View_MiniPet");
+			foreach (string sort in new[] { "Btn_SortName", "Btn_SortLevel" })
+			{
+				GameObject btn = Child(view, sort);
+				btn.AddComponent<UIToggle>();
+				btn.AddComponent<UIButton>();
+			}
+			return go;
+		};
+
 		Engine.Prefabs["BP2UI/Prefabs/MiniPet_Prefab"] = () =>
 		{
 			GameObject go = new GameObject("MiniPet_Prefab");
