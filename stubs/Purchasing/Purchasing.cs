@@ -106,7 +106,7 @@ namespace UnityEngine.Purchasing
 
 		public void InitiatePurchase(Product product)
 		{
-			if (!StandardPurchasingModule.TestPaid) { mListener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined); return; }
+			if (!StandardPurchasingModule.TestPaid) { Console.WriteLine("[billing] " + product.definition.id + ": payment declined"); mListener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined); return; }
 			product.receipt = "{\"Store\":\"TestStore\",\"TransactionID\":\"" + (++sTransaction) + "\",\"Payload\":\"" + product.definition.id + "\"}";
 			mListener.ProcessPurchase(new PurchaseEventArgs(product));
 		}
