@@ -34,5 +34,13 @@ public static partial class Tables
 			setting.m_btnGoogle = Child(go, "Anchor_Center/05_Box_Account/01_Btn_Google");
 			return go;
 		};
+
+		// Rows come from BP2UI/Prefabs/RankListItem, a placeholder with its RankData and labels.
+		Engine.Prefabs["UI/Main/RankingList"] = () =>
+		{
+			GameObject go = new GameObject("RankingList");
+			go.AddComponent<CRanking>();
+			return go;
+		};
 	}
 }

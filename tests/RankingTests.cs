@@ -31,3 +31,85 @@ public static class OtherDevice
 		return id;
 	}
 }
+
+/// <summary>The ranking screen's job (issue 9): world and nation lists from the stand-in server.</summary>
+public class RankingTests
+{
+	const string Ranking = "UI Root/RankingList(Clone)/";
+
+	static string[] Rows(string label)
+	{
+		Transform grid = Host.Find(Ranking + "Window/Scroll View/Grid").transform;
+		string[] rows = new string[grid.childCount];
+		for (int i = 0; i < rows.Length; i++) rows[i] = grid.GetChild(i).Find(label).GetComponent<UILabel>().text;
+		return rows;
+	}
+
+	static string[] Flags()
+	{
+		Transform grid = Host.Find(Ranking + "Window/Scroll View/Grid").transform;
+		string[] rows = new string[grid.childCount];
+		for (int i = 0; i < rows.Length; i++) rows[i] = grid.GetChild(i).Find("FlagBox/Flag").GetComponent<UISprite>().spriteName;
+		return rows;
+	}
+
+	[Fact]
+	public void WorldThenNationListInScoreOrderLocalTabOnlyThisNationAndCloseBackToMain()
+	{
+		if (Isolated.Run(this)) return;
+		GameServer server = MainScene.Server();
+		try
+		{
+			OtherDevice.Register("ace-device", "ace", "KR", 900);
+			OtherDevice.Register("kenji-device", "kenji", "JP", 700);
+			int id = OtherDevice.Register("pilot-device", "pilot", "KR");
+			MainScene.SavedPlayer(u => { u.uid_Server = id; u.strCountryCode = "KR"; u.currentBestScore = 500; });
+			Host.Call("CMainMenu.OnClick_Rank");
+			Host.Wait(1.5f);
+			Assert.True(Host.Find(Ranking).activeInHierarchy);
+			Assert.False(Host.Find("UI Root/MainMenu(Clone)").activeSelf);
+			Assert.Equal("pilot", Host.Label(Ranking + "Window/MyRankPanel/UserNick"));
+			Assert.Equal("rank_3", Host.Find(Ranking + "Window/MyRankPanel/Rank_Box/Sprite").GetComponent<UISprite>().spriteName);
+			Assert.Equal(new[] { "ace", "kenji", "pilot" }, Rows("UserNick"));
+			Assert.Equal(new[] { "900", "700", "500" }, Rows("UserExp"));
+			Assert.Equal(new[] { "KR", "JP", "KR" }, Flags());
+
+			Host.Call("CRanking.OnClickTappedLocalRank");
+			Assert.Equal(new[] { "ace", "pilot" }, Rows("UserNick"));
+			Assert.Equal(new[] { "900", "500" }, Rows("UserExp"));
+			Assert.Equal(new[] { "KR", "KR" }, Flags());
+			Assert.Equal("rank_2", Host.Find(Ranking + "Window/MyRankPanel/Rank_Box/Sprite").GetComponent<UISprite>().spriteName);
+
+			Host.Call("CRanking.OnClickTappedWorldRank");
+			Assert.Equal(new[] { "ace", "kenji", "pilot" }, Rows("UserNick"));
+
+			Host.Call("CRanking.OnClickBtnClose");
+			Host.Wait(1f);
+			Assert.False(Host.Find(Ranking).activeSelf);
+			Assert.True(Host.Find("UI Root/MainMenu(Clone)").activeInHierarchy);
+		}
+		finally { MainScene.Stop(server); }
+	}
+
+	/// <summary>The code alerts a failed request only for BP_SAVESAVEDATA, BP_REQSAVEDATA, BP_RANKLIST, BP_MAILLIST
+	/// and BP_MAILRECV; the ranking starts with BP_UPDATESCORE, so a dead server shows nothing and the list never opens.</summary>
+	[Fact]
+	public void ServerNotRunningKeepsTheMainMenuAndTheFailedScoreUpdateShowsNoAlert()
+	{
+		if (Isolated.Run(this)) return;
+		GameServer server = MainScene.Server();
+		try
+		{
+			MainScene.SavedPlayer(u => { u.currentBestScore = 500; });
+			server.Stop();
+			Host.Call("CMainMenu.OnClick_Rank");
+			Host.Wait(2f);
+			Assert.Null(Host.Find(Ranking));
+			Assert.True(Host.Find("UI Root/MainMenu(Clone)").activeInHierarchy);
+			Assert.False(CConnectingIndicator.Instance.bShow);
+			Assert.False(MainScene.Shown("Alert"));
+			Assert.Null(BP2NetTelvirix.Instance.jRankAll);
+		}
+		finally { MainScene.Stop(server); }
+	}
+}
