@@ -42,5 +42,64 @@ public static partial class Tables
 			go.AddComponent<CRanking>();
 			return go;
 		};
+
+		// The four boost items are found by name (GameObject.Find("Item1")...): each toggles, then its button
+		// calls OnClickBoostItem. A mode's blink ends by starting the game (OnClickBackToMain with a mode chosen).
+		Engine.Prefabs["UI/Main/GameMode"] = () =>
+		{
+			GameObject go = new GameObject("GameMode");
+			CGameMode mode = go.AddComponent<CGameMode>();
+			for (int i = 1; i <= 4; i++)
+			{
+				GameObject item = Child(go, "02_Single/Items/Item" + i);
+				item.AddComponent<UIToggle>();
+				item.AddComponent<UIButton>();
+			}
+			GameObject Blink(string name)
+			{
+				GameObject blink = Child(go, "02_Single/" + name);
+				TweenAlpha tween = blink.AddComponent<TweenAlpha>();
+				tween.duration = 0.5f;
+				tween.onFinished.Add(new EventDelegate(mode, "OnClickBackToMain"));
+				blink.SetActive(false);
+				return blink;
+			}
+			mode.Original_Blink = Blink("Mode_Original/Blink");
+			mode.Maniac_Blink = Blink("Mode_Maniac/Blink");
+			mode.God_Blink = Blink("Mode_God/Blink");
+			Child(go, "02_Single/Mode_Maniac/Lock");
+			Child(go, "02_Single/Mode_God/Lock");
+			return go;
+		};
+
+		// A tap anywhere on the help closes it.
+		Engine.Prefabs["UI/Main/GameModeOverlayHelp"] = () =>
+		{
+			GameObject go = new GameObject("GameModeOverlayHelp");
+			go.AddComponent<UIButton>();
+			return go;
+		};
+
+		Engine.Scenes["loading"] = () =>
+		{
+			GameObject root = new GameObject("UI Root");
+			root.AddComponent<UIRoot>().manualHeight = 1280;
+			Child(root, "Camera").AddComponent<Camera>();
+			root.AddComponent<CLoadingSceneManager>();
+		};
+
+		Engine.Prefabs["UI/Loading/Loading"] = () =>
+		{
+			GameObject go = new GameObject("Loading");
+			go.AddComponent<CLoadingScreen>();
+			return go;
+		};
+
+		Engine.Prefabs["UI/Loading/TutorialLoading"] = () =>
+		{
+			GameObject go = new GameObject("TutorialLoading");
+			go.AddComponent<CLoadingScreen>();
+			return go;
+		};
 	}
 }

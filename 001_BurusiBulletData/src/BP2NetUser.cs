@@ -123,7 +123,7 @@ public class BP2NetUser
 	public bool bFlagRewardAttendance;
 	public bool bFlagRewardBoast;
 	public bool bFlagTutoMainMenu;
-	public bool bFlagTutoGameMode = true;
+	public bool bFlagTutoGameMode;
 	public bool bFlagOpenManiac;
 	public bool bFlagOpenGod;
 	public bool bFlagReview;
