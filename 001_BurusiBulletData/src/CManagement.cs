@@ -90,7 +90,7 @@ public class CManagement : CBaseScreen
 	public override void OnBackKeyReleased()
 	{
 		if (CPopupManager.Instance.popupCount() == 0) OnClick_Back();
-		else if (CPopupManager.Instance.HideTop()) Fighter_Show();
+		else CPopupManager.Instance.HideTop();
 	}
 
 	#region CHARACTER
@@ -218,10 +218,10 @@ public class CManagement : CBaseScreen
 		Fighter.SetActive(false);
 	}
 
-	/// <summary>After a popup: the fighter comes back on the pet tab, unless a draw is being tried again.</summary>
+	/// <summary>After a popup: the fighter comes back on the pet tab once no popup is open, unless a draw is being tried again.</summary>
 	public void Fighter_Show()
 	{
-		if (!again && PetTab.GetComponent<UIToggle>().value) ShowFighter();
+		if (!again && PetTab.GetComponent<UIToggle>().value && CPopupManager.Instance.popupCount() == 0) ShowFighter();
 	}
 	#endregion PET
 
