@@ -18,7 +18,7 @@ public class SettingsTests
 	static bool Toggle(string box) { return Host.Find(Setting + "01_Box_Setting/" + box).GetComponent<UIToggle>().value; }
 
 	/// <summary>Answers what the game printed while running the action.</summary>
-	static string Printed(Action action)
+	public static string Printed(Action action)
 	{
 		TextWriter console = Console.Out;
 		StringWriter output = new StringWriter();

@@ -129,15 +129,11 @@ public class ShopTests
 		Host.Call("CTopMenu.OnClick_Jewelry_Btn");
 		Host.Wait(1f);
 		Assert.True(Host.Find(Store + "JewelScroll").activeSelf);
-		System.IO.TextWriter console = Console.Out;
-		System.IO.StringWriter output = new System.IO.StringWriter();
-		Console.SetOut(output);
-		try { MainScene.TapRow(MainScene.Grid(Store + "JewelScroll/Grid"), 0, "Btn_Buy"); }
-		finally { Console.SetOut(console); }
+		string output = SettingsTests.Printed(() => MainScene.TapRow(MainScene.Grid(Store + "JewelScroll/Grid"), 0, "Btn_Buy"));
 		Assert.True(CConnectingIndicator.Instance.bShow);
 		Host.Wait(3.5f);
 		Assert.False(CConnectingIndicator.Instance.bShow);
-		return output.ToString();
+		return output;
 	}
 
 	[Fact]
