@@ -146,7 +146,7 @@ public static class GameCoreTables
 		Item<CMaiSkillEffect>(go, "MaiSkillEffect", 0f, 0f, false).m_Fighter = fighter;
 		CPetProtectorCtrl protector = Item<CPetProtectorCtrl>(go, "Protector", 0f, 0f, false);
 		protector.m_Fighter = fighter;
-		protector.m_Protector = new GameObject[3];
+		protector.m_Protector = new GameObject[4];
 		Item<CShield>(go, "Shield", 0f, 0f, false);
 		fighter.m_AudioClipSkill = Clips("skill", 2);
 		fighter.m_AudioClipDamaged = Clips("hit", 1);

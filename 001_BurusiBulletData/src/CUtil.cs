@@ -2,8 +2,8 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Shared helpers of the play scene: angle tables (angles in degrees, counter-clockwise from up for
-/// m_EulerTable, clockwise from up for the sine/cosine tables, which are scaled by 1000), damage sent
+/// Shared helpers of the play scene: angle tables (angles in degrees clockwise from up, as the
+/// weapons' data and CEnemyBase.m_fEnemyDir give them; sine and cosine scaled by 1000), damage sent
 /// to whatever enemy a collider belongs to, homing steps and animation completion callbacks.
 /// </summary>
 public static class CUtil
@@ -17,7 +17,7 @@ public static class CUtil
 	{
 		Quaternion[] table = new Quaternion[360];
 		for (int i = 0; i < table.Length; i++)
-			table[i] = Quaternion.Euler(0f, 0f, i);
+			table[i] = Quaternion.Euler(0f, 0f, -i);
 		return table;
 	}
 

@@ -637,6 +637,7 @@ public	class CKiniroShotLevelData_5	:	CKiniroShotLevelData
 
 
 
+#if KINIRO_SHOT_LV6_9_COPY // levels 6 to 9 are built from CKiniro.cs; this copy is left out
 //	Lv.6
 public	class CKiniroShotLevelData_6	:	CKiniroShotLevelData
 {
@@ -1073,6 +1074,7 @@ public	class CKiniroShotLevelData_9	:	CKiniroShotLevelData
 		);
 	}
 }
+#endif
 
 
 //	Lv.10
