@@ -82,9 +82,10 @@ namespace HirowBulletData
 			m_This = new GameObject(m_BulletPool.m_ObjectPrefab.name);
 			m_BulletPool.CreatePool(m_This.transform, 10, false);
 
-			// No Hirow hit-effect class exists: the pool takes whatever CObject the prefab carries.
+			// There is no Hirow hit-effect class: the hit effects play once and go back to their pool as
+			// Roki's do.
 			m_CollisionPool = new CObjectPool();
-			m_CollisionPool.m_ObjectPrefab = CSolteZo.Instance.assetBundleManager.LoadObject<CObject>(collisionPath);
+			m_CollisionPool.m_ObjectPrefab = CSolteZo.Instance.assetBundleManager.LoadObject<CRokiCollisionEffectObject>(collisionPath);
 			m_This = new GameObject(m_CollisionPool.m_ObjectPrefab.name);
 			m_CollisionPool.CreatePool(m_This.transform, 10, false);
 		}
