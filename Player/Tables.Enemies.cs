@@ -145,6 +145,8 @@ public static partial class Tables
 		GameObject root = new GameObject(name);
 		root.tag = "enemyBullet";
 		CBullet bullet = root.AddComponent<CBullet>();
+		bullet.m_Transform = root.transform;
+		bullet.m_This = root;
 		root.AddComponent<CBulletCollision>().m_Parent = bullet;
 		root.AddComponent<tk2dSprite>();
 		CircleCollider2D col = root.AddComponent<CircleCollider2D>();
@@ -193,6 +195,8 @@ public static partial class Tables
 	{
 		GameObject root = new GameObject(name);
 		T obj = root.AddComponent<T>();
+		obj.m_Transform = root.transform;
+		obj.m_This = root;
 		tk2dSpriteAnimator animator = typeof(T) == typeof(CAmber) || typeof(T) == typeof(CLevi) ? Part<tk2dSpriteAnimator>(root, "Sprite") : root.AddComponent<tk2dSpriteAnimator>();
 		animator.gameObject.AddComponent<tk2dSprite>();
 		if (obj is CAmber) ((CAmber)(object)obj).m_Animator = animator;

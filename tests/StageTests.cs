@@ -4,29 +4,9 @@ using Xunit;
 
 public class StageTests
 {
-	/// <summary>Until the pets' prefabs are in the table, a pet without weapons stands in for the test menu's roki_1.</summary>
-	class StandInPet : CPet
-	{
-		public override void ReleaseLaser() { }
-		public override void ReleaseShot() { }
-		protected override void InitShot(int nShotLevel) { }
-		protected override void InitLaser(int nLaserLevel) { }
-		public override void AttackShot() { }
-		public override void AttackLaser() { }
-		public override void StopAttack() { }
-	}
-
 	/// <summary>The test menu starts the stage; the fighter has appeared. Cheat mode keeps it out of the enemies' way.</summary>
 	static CGround StartStage(int nStage, int nAddLives = 0)
 	{
-		Tables.Register();
-		if (!Engine.Prefabs.ContainsKey("AssetBundle/Prefabs/Pet/roki_1"))
-			Engine.Prefabs["AssetBundle/Prefabs/Pet/roki_1"] = () =>
-			{
-				StandInPet pet = new GameObject("roki_1").AddComponent<StandInPet>();
-				pet.m_AttachPoint = new Transform[2];
-				return pet.gameObject;
-			};
 		CGameData.Instance.m_nStage = nStage;
 		CGameData.Instance.m_nAddHPValue = nAddLives;
 		Host.Start("TestGameMenu");
@@ -67,7 +47,7 @@ public class StageTests
 		}
 		Assert.Equal(due(), ground.m_AppearCheckEnemyList[17]);
 		float x = -2.8f + (short)next.m_nX * 0.02f;
-		Assert.Contains(CEnemyBase.enemyList, e => e.name == "st01_zakoAS_N(Clone)" && Mathf.Abs(e.m_Transform.position.x - x) < 0.05f && e.m_Transform.position.y > 5f);
+		Assert.Contains(CEnemyBase.enemyList, e => e.name == "st01_zakoAS_N(Clone)" && Mathf.Abs(e.transform.position.x - x) < 0.05f && e.transform.position.y > 5f);
 		Assert.Empty(Engine.Exceptions);
 	}
 
@@ -81,11 +61,11 @@ public class StageTests
 		int kills = CGameData.Instance.m_1P.m_nKillCount;
 
 		CUtil.SendDamage(enemy.m_Collider, 1000, CFighter.PLAYER_TYPE.USER);
+		Assert.Equal(score + (ulong)enemy.m_nScore, CGameData.Instance.m_1P.m_nScore);
+		Assert.Equal(kills + 1, CGameData.Instance.m_1P.m_nKillCount);
 		Assert.NotEmpty(Object.FindObjectsOfType<CExplosionCtrl>());
 		Host.Frames(5);
 		Assert.True(enemy == null);
-		Assert.Equal(score + (ulong)enemy.m_nScore, CGameData.Instance.m_1P.m_nScore);
-		Assert.Equal(kills + 1, CGameData.Instance.m_1P.m_nKillCount);
 		Assert.True(Object.FindObjectsOfType<CAmber>().Length >= enemy.m_nAmber[0] + enemy.m_nAmber[1]);
 	}
 

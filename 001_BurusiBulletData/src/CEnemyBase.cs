@@ -40,24 +40,24 @@ public abstract class CEnemyBase : MonoBehaviour
 	public CEnemyInfo[] m_EnemyInfoList;
 	public tk2dSprite[] m_SpriteList;
 
-	// Set by CGround and the subclasses.
-	public uint m_nPostData;
-	public int m_nZOrder;
+	// Set by the prefab, CGround and the subclasses.
 	public int m_nFlyLayerID;
 	public bool m_bReverseMove;
 	public bool m_bAppearMaxPower;
 	public float m_fDestroyPos = -6f;
 	public float m_fDestroyPosTop = 8f;
+	[System.NonSerialized] public uint m_nPostData;
+	[System.NonSerialized] public int m_nZOrder;
 
 	// State.
-	public bool m_bDie;
-	public int m_Func;					// 0 before InitEnemy, 1 reading the table, 3 moving, 4 stopped
-	public int m_MoveCnt;				// frames left in the current move
-	public float m_Dir;					// 512 steps a turn, 0 up, clockwise
-	public float m_fEnemyDir;			// the same in degrees
-	public Transform m_Transform;
-	public Transform m_Player;
-	public GameObject m_GameObject;
+	[System.NonSerialized] public bool m_bDie;
+	[System.NonSerialized] public int m_Func;			// 0 before InitEnemy, 1 reading the table, 3 moving, 4 stopped
+	[System.NonSerialized] public int m_MoveCnt;		// frames left in the current move
+	[System.NonSerialized] public float m_Dir;			// 512 steps a turn, 0 up, clockwise
+	[System.NonSerialized] public float m_fEnemyDir;	// the same in degrees
+	[System.NonSerialized] public Transform m_Transform;
+	[System.NonSerialized] public Transform m_Player;
+	[System.NonSerialized] public GameObject m_GameObject;
 
 	uint[] m_MoveTable;
 	int m_nMoveIndex;
@@ -68,6 +68,8 @@ public abstract class CEnemyBase : MonoBehaviour
 
 	void OnEnable()
 	{
+		m_Transform = transform;
+		m_GameObject = gameObject;
 		enemyList.Add(this);
 	}
 
@@ -104,8 +106,6 @@ public abstract class CEnemyBase : MonoBehaviour
 	/// and shooting; a boss also shows its health bar.</summary>
 	protected void InitEnemy(bool bLoop, int nZOrder, int nAddZOrder)
 	{
-		m_Transform = transform;
-		m_GameObject = gameObject;
 		m_bLoop = bLoop;
 		m_nZOrder += nZOrder + nAddZOrder;
 		for (int i = 0; i < m_SpriteList.Length; i++)

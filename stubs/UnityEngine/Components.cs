@@ -140,14 +140,6 @@ namespace UnityEngine
 			for (Transform t = c.transform; t != null; t = t.parent) { Rigidbody2D b = (Rigidbody2D)t.gameObject.FindComponent(typeof(Rigidbody2D)); if (b != null) return b; }
 			return null;
 		}
-		static bool Overlap(Collider2D a, Collider2D b)
-		{
-			Vector2 ca = a.Center(), cb = b.Center();
-			float ra = a.Radius(), rb = b.Radius();
-			if (ra >= 0 && rb >= 0) return (ca - cb).sqrMagnitude <= (ra + rb) * (ra + rb);
-			Vector2 ha = a.HalfSize(), hb = b.HalfSize();
-			return Math.Abs(ca.x - cb.x) <= ha.x + hb.x && Math.Abs(ca.y - cb.y) <= ha.y + hb.y;
-		}
 		internal static void Step()
 		{
 			foreach (Rigidbody2D rb in Engine.FindObjectsOfType(typeof(Rigidbody2D)).Cast<Rigidbody2D>())
@@ -158,13 +150,20 @@ namespace UnityEngine
 			}
 			List<Collider2D> cols = Engine.FindObjectsOfType(typeof(Collider2D)).Cast<Collider2D>().ToList();
 			HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
-			for (int i = 0; i < cols.Count; i++)
-				for (int j = i + 1; j < cols.Count; j++)
+			// Each collider's body, centre and size once a frame, then the pairs.
+			int n = cols.Count;
+			bool[] body = new bool[n];
+			Vector2[] c = new Vector2[n], h = new Vector2[n];
+			float[] r = new float[n];
+			for (int i = 0; i < n; i++) { body[i] = Body(cols[i]) != null; c[i] = cols[i].Center(); h[i] = cols[i].HalfSize(); r[i] = cols[i].Radius(); }
+			for (int i = 0; i < n; i++)
+				for (int j = i + 1; j < n; j++)
 				{
 					Collider2D a = cols[i], b = cols[j];
-					if (a.gameObject == b.gameObject || (!a.isTrigger && !b.isTrigger)) continue;
-					if (Body(a) == null && Body(b) == null) continue;
-					if (Overlap(a, b)) now.Add((a, b));
+					if (ReferenceEquals(a.gameObject, b.gameObject) || (!a.isTrigger && !b.isTrigger) || (!body[i] && !body[j])) continue;
+					bool overlap = r[i] >= 0 && r[j] >= 0 ? (c[i] - c[j]).sqrMagnitude <= (r[i] + r[j]) * (r[i] + r[j])
+						: Math.Abs(c[i].x - c[j].x) <= h[i].x + h[j].x && Math.Abs(c[i].y - c[j].y) <= h[i].y + h[j].y;
+					if (overlap) now.Add((a, b));
 				}
 			foreach (var p in now) Send(p, s_touching.Contains(p) ? "OnTriggerStay2D" : "OnTriggerEnter2D");
 			foreach (var p in s_touching) if (!now.Contains(p)) Send(p, "OnTriggerExit2D");
