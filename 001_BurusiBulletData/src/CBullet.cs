@@ -79,7 +79,7 @@ public class CBullet : CObject
 		}
 
 		Vector3 pos = m_Transform.position;
-		if (pos.x < -4f || pos.x > 4f || pos.y < -6f || pos.y > 7f)
+		if (pos.x < -4f || pos.x > 4f || pos.y < -7f || pos.y > 8f)
 		{
 			DestroyBullet(false);
 		}

@@ -44,7 +44,7 @@ public abstract class CEnemyBase : MonoBehaviour
 	public int m_nFlyLayerID;
 	public bool m_bReverseMove;
 	public bool m_bAppearMaxPower;
-	public float m_fDestroyPos = -6f;
+	public float m_fDestroyPos = -7f;
 	public float m_fDestroyPosTop = 8f;
 	[System.NonSerialized] public uint m_nPostData;
 	[System.NonSerialized] public int m_nZOrder;

@@ -42,6 +42,11 @@ public class CGround : MonoBehaviour
 
 	void Start()
 	{
+		// The menus' game system shows the fighter only.
+		if (CGameSystem.Instance.IsUI)
+		{
+			return;
+		}
 		m_nFirstStage = Singleton<CGameData>.Instance.m_nStage;
 		StartStage(m_nFirstStage);
 	}
