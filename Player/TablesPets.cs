@@ -2,10 +2,12 @@ using UnityEngine;
 
 /// <summary>The pets and mini-pets the fighter loads by their tables' ename ("Prefabs:Pet/..." and
 /// "Prefabs:MiniPet/..."): each one's class, id, sounds and attach points, and the Hirow and Kiniro
-/// pets' skill flags. Their bullets and effects need no entry: each is a blank prefab whose
-/// GetComponent adds the component the code asks for. The laser blocks' m_LaserCtrl is set at run
-/// time to the beam's control object; in the prefab it holds a disabled one, so that no live blank
-/// control object (which would run with no beam) is put there in its place.</summary>
+/// pets' skill flags. Their bullets and laser blocks carry a trigger collider, so that they hit the
+/// enemies (whose colliders have the rigid bodies); a block's sprite is 0.3 high, which spaces the
+/// blocks along the beam. A block's m_LaserCtrl is set at run time to the beam's control object; in
+/// the prefab it holds a disabled one, so that no live blank control object (which would run with no
+/// beam) is put there in its place. The effects need no entry: each is a blank prefab whose
+/// GetComponent adds the component the code asks for.</summary>
 public static partial class Tables
 {
 	static void RegisterPets()
@@ -15,33 +17,76 @@ public static partial class Tables
 		for (int i = 0; i < pets.Length; i++)
 		{
 			int id = i;
-			Engine.Prefabs["AssetBundle/Prefabs/Pet/" + pets[id]] = () => Pet(pets[id], id);
+			// A pet a test has put in the table itself (a stand-in) stays.
+			if (!Engine.Prefabs.ContainsKey("AssetBundle/Prefabs/Pet/" + pets[id]))
+				Engine.Prefabs["AssetBundle/Prefabs/Pet/" + pets[id]] = () => Pet(pets[id], id);
 			Engine.Prefabs["AssetBundle/Prefabs/MiniPet/" + miniPets[id]] = () => MiniPet(miniPets[id]);
 		}
-		Blocks<CBurusiLaserObject, CBurusiLaserControlObject>(BurusiBulletData.CBulletPrefabsPath.g_burusi_laser);
-		Blocks<CRokiLaserObject, CRokiLaserControlObject>(RokiBulletData.CBulletPrefabsPath.g_roki_laser);
-		Blocks<CKioLaserObject, CKioLaserControlObject>(KioBulletData.CBulletPrefabsPath.g_kio_laser);
-		Blocks<CBuriLaserObject, CBuriLaserControlObject>(BuriBulletData.CBulletPrefabsPath.g_buri_laser);
-		Blocks<CSpecialLaserObject, CSpecialLaserControlObject>(SpecialBulletData.CBulletPrefabsPath.g_special_laser);
+		Bullets<CBurusiBulletObject>(BurusiBulletData.CBulletPrefabsPath.g_burusi_shot_a, BurusiBulletData.CBulletPrefabsPath.g_burusi_shot_b);
+		Bullets<CRokiBulletObject>(RokiBulletData.CBulletPrefabsPath.g_roki_shot);
+		Bullets<CHirowBulletObject>(HirowBulletData.CBulletPrefabsPath.g_hirow_shot_a, HirowBulletData.CBulletPrefabsPath.g_hirow_shot_b, HirowBulletData.CBulletPrefabsPath.g_hirow_shot_d);
+		Bullets<CKiniroBulletObject>(KiniroBulletData.CBulletPrefabsPath.g_kiniro_shot_a, KiniroBulletData.CBulletPrefabsPath.g_kiniro_shot_b, KiniroBulletData.CBulletPrefabsPath.g_kiniro_laser);
+		Bullets<CHiconBulletObject>(HiconBulletData.CBulletPrefabsPath.g_hicon_shot);
+		Bullets<CRobinBulletObject>(RobinBulletData.CBulletPrefabsPath.g_robin_shot);
+		Blocks<CBurusiLaserObject>(typeof(CBurusiLaserControlObject), BurusiBulletData.CBulletPrefabsPath.g_burusi_laser);
+		Blocks<CRokiLaserObject>(typeof(CRokiLaserControlObject), RokiBulletData.CBulletPrefabsPath.g_roki_laser);
+		Blocks<CKioLaserObject>(typeof(CKioLaserControlObject), KioBulletData.CBulletPrefabsPath.g_kio_laser);
+		Blocks<CBuriLaserObject>(typeof(CBuriLaserControlObject), BuriBulletData.CBulletPrefabsPath.g_buri_laser);
+		Blocks<CSpecialLaserObject>(typeof(CSpecialLaserControlObject), SpecialBulletData.CBulletPrefabsPath.g_special_laser);
+		Blocks<CHirowLaserObject>(null, HirowBulletData.CBulletPrefabsPath.g_hirow_laser_a, HirowBulletData.CBulletPrefabsPath.g_hirow_laser_b, HirowBulletData.CBulletPrefabsPath.g_hirow_laser_c);
 	}
 
-	static void Blocks<TBlock, TCtrl>(string[] paths) where TBlock : MonoBehaviour where TCtrl : MonoBehaviour
+	/// <summary>Registers a builder for every "collection:name" path of the tables.</summary>
+	static void Each(string[][] tables, System.Func<string, GameObject> build)
 	{
-		foreach (string path in paths)
-		{
-			string name = path.Substring(path.IndexOf(':') + 1);
-			Engine.Prefabs["AssetBundle/" + path.Replace(':', '/')] = () =>
+		foreach (string[] paths in tables)
+			foreach (string path in paths)
 			{
-				GameObject root = new GameObject(name);
-				TBlock block = root.AddComponent<TBlock>();
+				string name = path.Substring(path.IndexOf(':') + 1);
+				Engine.Prefabs["AssetBundle/" + path.Replace(':', '/')] = () => build(name);
+			}
+	}
+
+	static T Hit<T>(GameObject root) where T : Collider2D
+	{
+		T col = root.AddComponent<T>();
+		col.isTrigger = true;
+		return col;
+	}
+
+	static void Bullets<T>(params string[][] tables) where T : Component
+	{
+		Each(tables, name =>
+		{
+			GameObject root = new GameObject(name);
+			root.AddComponent<T>();
+			Hit<CircleCollider2D>(root).radius = 0.1f;
+			return root;
+		});
+	}
+
+	static void Blocks<TBlock>(System.Type ctrlType, params string[][] tables) where TBlock : MonoBehaviour
+	{
+		Each(tables, name =>
+		{
+			GameObject root = new GameObject(name);
+			TBlock block = root.AddComponent<TBlock>();
+			tk2dSprite sprite = root.AddComponent<tk2dSprite>();
+			sprite.Collection = root.AddComponent<tk2dSpriteCollectionData>();
+			sprite.Collection.spriteSize = new Vector3(0.3f, 0.3f, 0f);
+			if (typeof(TBlock).GetField("m_Sprite") != null)
+				typeof(TBlock).GetField("m_Sprite").SetValue(block, sprite);
+			Hit<BoxCollider2D>(root).size = new Vector2(0.3f, 0.3f);
+			if (ctrlType != null)
+			{
 				GameObject ctrl = new GameObject("m_LaserCtrl");
 				ctrl.transform.SetParent(root.transform, false);
-				TCtrl c = ctrl.AddComponent<TCtrl>();
+				Behaviour c = (Behaviour)ctrl.AddComponent(ctrlType);
 				c.enabled = false;
 				typeof(TBlock).GetField("m_LaserCtrl").SetValue(block, c);
-				return root;
-			};
-		}
+			}
+			return root;
+		});
 	}
 
 	static AudioClip Clip(string name) { return new AudioClip { name = name, length = 0.6f }; }

@@ -129,6 +129,7 @@ public class PetTests
 		enemy_zako enemy = go.AddComponent<enemy_zako>();
 		enemy.m_Collider = go.AddComponent<BoxCollider2D>();
 		enemy.m_SpriteList = new tk2dSprite[0];
+		enemy.m_nHealth = 1000000;
 		Host.Tap("GameUI/Laser");
 		Host.Wait(1);
 
@@ -141,6 +142,8 @@ public class PetTests
 			Assert.True(Vector2.Distance(blocks[blocks.Length - 1].m_Transform.position, go.transform.position) < 0.01f);
 			Assert.True(CUtil.Angle(blocks[0].m_Transform.rotation * Vector3.up) > 20f);
 		}
+		// The beams' blocks touching it damage it.
+		Assert.True(enemy.m_nHealth < 1000000);
 		Assert.Empty(Engine.Exceptions);
 	}
 }

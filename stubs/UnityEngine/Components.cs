@@ -140,14 +140,6 @@ namespace UnityEngine
 			for (Transform t = c.transform; t != null; t = t.parent) { Rigidbody2D b = (Rigidbody2D)t.gameObject.FindComponent(typeof(Rigidbody2D)); if (b != null) return b; }
 			return null;
 		}
-		static bool Overlap(Collider2D a, Collider2D b)
-		{
-			Vector2 ca = a.Center(), cb = b.Center();
-			float ra = a.Radius(), rb = b.Radius();
-			if (ra >= 0 && rb >= 0) return (ca - cb).sqrMagnitude <= (ra + rb) * (ra + rb);
-			Vector2 ha = a.HalfSize(), hb = b.HalfSize();
-			return Math.Abs(ca.x - cb.x) <= ha.x + hb.x && Math.Abs(ca.y - cb.y) <= ha.y + hb.y;
-		}
 		internal static void Step()
 		{
 			foreach (Rigidbody2D rb in Engine.FindObjectsOfType(typeof(Rigidbody2D)).Cast<Rigidbody2D>())
@@ -157,14 +149,21 @@ namespace UnityEngine
 				rb.transform.position += (Vector3)(rb.velocity * Time.fixedDeltaTime);
 			}
 			List<Collider2D> cols = Engine.FindObjectsOfType(typeof(Collider2D)).Cast<Collider2D>().ToList();
+			// Each collider's body, centre, radius and half size, worked out once a step.
+			bool[] body = cols.Select(c => Body(c) != null).ToArray();
+			Vector2[] center = cols.Select(c => c.Center()).ToArray(), half = cols.Select(c => c.HalfSize()).ToArray();
+			float[] radius = cols.Select(c => c.Radius()).ToArray();
 			HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
 			for (int i = 0; i < cols.Count; i++)
 				for (int j = i + 1; j < cols.Count; j++)
 				{
+					if (!body[i] && !body[j]) continue;
 					Collider2D a = cols[i], b = cols[j];
-					if (a.gameObject == b.gameObject || (!a.isTrigger && !b.isTrigger)) continue;
-					if (Body(a) == null && Body(b) == null) continue;
-					if (Overlap(a, b)) now.Add((a, b));
+					if ((!a.isTrigger && !b.isTrigger) || ReferenceEquals(a.gameObject, b.gameObject)) continue;
+					bool overlap = radius[i] >= 0 && radius[j] >= 0
+						? (center[i] - center[j]).sqrMagnitude <= (radius[i] + radius[j]) * (radius[i] + radius[j])
+						: Math.Abs(center[i].x - center[j].x) <= half[i].x + half[j].x && Math.Abs(center[i].y - center[j].y) <= half[i].y + half[j].y;
+					if (overlap) now.Add((a, b));
 				}
 			foreach (var p in now) Send(p, s_touching.Contains(p) ? "OnTriggerStay2D" : "OnTriggerEnter2D");
 			foreach (var p in s_touching) if (!now.Contains(p)) Send(p, "OnTriggerExit2D");
