@@ -294,6 +294,44 @@ public class BP2Net : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// The end of a single play (what the play-end request sends: score, ambers, kills), answered into
+	/// CCarrier for the result: the ambers' gold (each at the value CAmber gives it), the level bonus
+	/// (RBS percent of the score at the level played), the score and bonus as exp, the levels that exp
+	/// reaches (tblUserLevel[level].Exp) with each level's rewards, and a mini-pet of a random kind for
+	/// every 100 kills (two at most, while the bag has room). All of it is credited and saved.
+	/// </summary>
+	public void PlayEnd(CPlayerData p)
+	{
+		CCarrier c = CCarrier.Instance;
+		uint[] v = CGameData.Instance.m_nAmberValue;
+		JSONNode levels = tblUserLevel["UserLevel"];
+		c.playResult.score = (uint)p.m_nScore;
+		c.playResult.obtainGold = (uint)(p.m_nAmber1 * v[1] + p.m_nAmber2 * v[0] + p.m_nAmber3 * v[3] + p.m_nAmber4 * v[2]);
+		c.playResult.levelBonus = (uint)(p.m_nScore * levels[user.level - 1]["RBS"].AsFloat / 100f);
+		user.gold += (int)c.playResult.obtainGold;
+		user.exp += (int)(c.playResult.score + c.playResult.levelBonus);
+		c.levelBefore = c.lvShowReward = user.level;
+		for (; user.level < levels.Count && user.exp >= levels[user.level]["Exp"].AsInt; user.level++)
+		{
+			user.gold += levels[user.level]["gold"].AsInt;
+			user.jewel += levels[user.level]["jewel"].AsInt;
+			for (int i = 0; i < user.itemInventory.Count; i++)
+				user.itemInventory[i].amount += levels[user.level]["item" + (i + 1)].AsInt;
+		}
+		c.isLevelUp = user.level > c.levelBefore;
+		user.isLevelAfterSinglePlay = c.isLevelUp ? 1 : 0;
+		c.retMPIdx1 = c.retMPIdx2 = -1;
+		for (int n = 0; n < Math.Min(2, p.m_nKillCount / 100) && user.miniPetInventory.Count < user.cntMaxInvenMPet; n++)
+		{
+			int type = UnityEngine.Random.Range(0, tblMiniPet["MiniPets"].Count);
+			user.AddNewMiniPet(type);
+			if (n == 0) c.retMPIdx1 = type; else c.retMPIdx2 = type;
+		}
+		c.retGold = user.gold;
+		user.SaveGameData();
+	}
+
 	// ---- events, lottery, special match, ranking: single mode runs none of them
 
 	public void getStaticEvent(int eventType, int type, BP2NetResponseHandler.delegateCompleteWithReturnCodeAndJsonArray complete)

@@ -162,7 +162,11 @@ public class CGameSystem : MonoBehaviour
 		yield return new WaitForSeconds(3f);
 
 		if (CCarrier.Instance.State() == CCarrier.STATE.INGAME_SINGLE_PLAY)
+		{
+			// The play's score, ambers and kills in CGameData give the result main shows.
+			BP2Net.Instance.PlayEnd(CGameData.Instance.m_1P);
 			CCarrier.Instance.SetState(CCarrier.STATE.UI_RESULT_SINGLE_PLAY);
+		}
 		else if (CCarrier.Instance.State() == CCarrier.STATE.INGAME_SPECIAL_MATCH)
 			CCarrier.Instance.SetState(CCarrier.STATE.UI_RESULT_SPECIAL_MATCH);
 

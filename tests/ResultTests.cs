@@ -1,0 +1,63 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Game over and the result (issue 14): the new best score, the level up, the best-score share.
+/// The play itself needs the pets' and enemies' parts, so it is ended through CGameSystem's game over
+/// with the play's values in CGameData.</summary>
+public class ResultTests
+{
+	const string Result = "UI Root/1P_Result_pop(Clone)/";
+	const string Best = "UI Root/BestScore_pop(Clone)/Window/Anchor_Center/";
+
+	/// <summary>A single play started as GameMode starts it (a larva taken), over with these values; back in main.</summary>
+	static void PlayToGameOver(ulong score, int amber1, int amber2, int amber3, int amber4)
+	{
+		BP2NetUser.Instance.larva--;
+		CCarrier.Instance.SetState(CCarrier.STATE.INGAME_SINGLE_PLAY);
+		Application.LoadLevel("game");
+		Host.Wait(1f);
+		CPlayerData p = CGameData.Instance.m_1P;
+		p.m_nScore = score;
+		p.m_nAmber1 = amber1; p.m_nAmber2 = amber2; p.m_nAmber3 = amber3; p.m_nAmber4 = amber4;
+		Host.Call("CGameSystem.GameOver");
+		Host.Wait(4f);
+		Assert.Equal("main", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void GameOverEndsInTheResultWithANewBestScoreStoredAndSent()
+	{
+		if (Isolated.Run(this)) return;
+		GameServer server = MainScene.Server();
+		StringWriter log = new StringWriter();
+		TextWriter console = Console.Out;
+		try
+		{
+			MainScene.NewPlayer();
+			int gold = BP2NetUser.Instance.gold;
+			Console.SetOut(log);
+			PlayToGameOver(300, 1, 2, 3, 4);
+			Console.SetOut(console);
+			Assert.Equal("300", Host.Label(Result + "Score_Main"));
+			Assert.Equal("300", Host.Label(Result + "Best_Score"));
+			Assert.Equal(new[] { "1", "2", "3", "4" }, new[] { 1, 2, 3, 4 }.Select(i => Host.Label(Result + "Score" + i)));
+			Assert.Equal("180", Host.Label(Result + "Gold_Score"));	// 30, 10, 30, 10 an amber
+			Assert.Equal("+3 ( 1% )", Host.Label(Result + "LevelBonus"));
+			Assert.Equal("300", Host.Label(Best + "ScoreBox/Score"));
+			Assert.Contains("[social] local-player scores 300", log.ToString());
+			SimpleJSON.JSONNode save = MainScene.Save();
+			Assert.Equal(300, save["currentBestScore"].AsInt);
+			Assert.Equal(6, save["larva"].AsInt);
+			Assert.Equal(gold + 180, save["gold"].AsInt);
+			Assert.Equal(303, save["exp"].AsInt);
+			// The server ranks the player with the score it was sent.
+			BP2NetTelvirix.Instance.SendRequestAllRankList();
+			Host.Wait(1f);
+			Assert.Equal(300, BP2NetTelvirix.Instance.jRankAll["ranklist"][0]["score"].AsInt);
+		}
+		finally { Console.SetOut(console); MainScene.Stop(server); }
+	}
+}
