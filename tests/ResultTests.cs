@@ -60,4 +60,55 @@ public class ResultTests
 		}
 		finally { Console.SetOut(console); MainScene.Stop(server); }
 	}
+
+	[Fact]
+	public void ALevelUpListsAndCreditsEachLevelsRewardsStepByStep()
+	{
+		if (Isolated.Run(this)) return;
+		GameServer server = MainScene.Server();
+		try
+		{
+			MainScene.NewPlayer();
+			BP2NetUser u = BP2NetUser.Instance;
+			int gold = u.gold, jewel = u.jewel;
+			// 1000 and its 1% bonus make 1010 exp: past level 2 (400) and 3 (900).
+			PlayToGameOver(1000, 0, 0, 0, 0);
+			Assert.Equal(3, MainScene.Save()["level"].AsInt);
+			Assert.Equal(gold + 1000 + 1500, MainScene.Save()["gold"].AsInt);
+			Assert.Equal(jewel + 2 + 2, MainScene.Save()["jewel"].AsInt);
+			Host.Call("C1P_ResultPop.onClick_Confirm");
+			Host.Wait(1f);
+			const string Up = "UI Root/Level_Up(Clone)/";
+			Assert.Equal("2", Host.Label(Up + "Anchor_Top/Count_Level"));
+			Assert.Equal("FULL", Host.Label(Up + "Reward/Reward_Item1/Panel_Desc/Label"));
+			Assert.Equal("1000", Host.Label(Up + "Reward/Reward_Item2/Panel_Desc/Label"));
+			Assert.Equal("2", Host.Label(Up + "Reward/Reward_Item3/Panel_Desc/Label"));
+			Assert.Equal("+1.5", Host.Label(Up + "Reward/Reward_Item4/Panel_Desc/Label"));
+			Host.Call("CLevelUp.onClick_Confirm");
+			Assert.Equal("3", Host.Label(Up + "Anchor_Top/Count_Level"));
+			Assert.Equal("1500", Host.Label(Up + "Reward/Reward_Item2/Panel_Desc/Label"));
+		}
+		finally { MainScene.Stop(server); }
+	}
+
+	[Fact]
+	public void SharingTheBestScoreGivesTwoJewelsOnceUntilTheNextDaysAttendance()
+	{
+		if (Isolated.Run(this)) return;
+		GameServer server = MainScene.Server();
+		try
+		{
+			MainScene.NewPlayer();
+			int jewel = BP2NetUser.Instance.jewel;
+			PlayToGameOver(300, 0, 0, 0, 0);
+			Host.Tap(Best + "BtnBoast");
+			Host.Tap(Best + "BtnBoast");
+			Assert.Equal(jewel + 2, MainScene.Save()["jewel"].AsInt);
+			Assert.True(MainScene.Save()["bFlagRewardBoast"].AsBool);
+			// The next day: the attendance check in main clears the flag.
+			MainScene.SavedPlayer(u => u.timeAttendance = DateTime.UtcNow.AddDays(-1));
+			Assert.False(MainScene.Save()["bFlagRewardBoast"].AsBool);
+		}
+		finally { MainScene.Stop(server); }
+	}
 }
