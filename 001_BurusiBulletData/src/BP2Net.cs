@@ -316,8 +316,8 @@ public class BP2Net : MonoBehaviour
 		{
 			user.gold += levels[user.level]["gold"].AsInt;
 			user.jewel += levels[user.level]["jewel"].AsInt;
-			for (int i = 0; i < user.itemInventory.Count; i++)
-				user.itemInventory[i].amount += levels[user.level]["item" + (i + 1)].AsInt;
+			foreach (BP2NetUser.Item item in user.itemInventory)
+				item.amount += levels[user.level]["item" + item.type].AsInt;
 		}
 		c.isLevelUp = user.level > c.levelBefore;
 		user.isLevelAfterSinglePlay = c.isLevelUp ? 1 : 0;
