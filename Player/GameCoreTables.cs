@@ -56,6 +56,7 @@ public static class GameCoreTables
 		GameObject root = new GameObject("GameUI");
 		CGameUI ui = root.AddComponent<CGameUI>();
 		ui.m_BossHP = Item<CGameUIBossHP>(root, "BossHP", 0f, 6.53f, false);
+		ui.m_BossHP.m_CheckPoint = new Transform[2];
 		ui.m_1P = Item<CGameUIPlayerData>(root, "1P", -2f, 5.53f);
 		ui.m_1P.m_Score = Item<CGameUIScore>(ui.m_1P.gameObject, "Score", 0f, 0f);
 		ui.m_1P.m_Score.m_SocreSprite = new tk2dSprite[11];
@@ -116,6 +117,11 @@ public static class GameCoreTables
 		system.m_AmberScoreManager = Child(root, "AmberScoreManager").AddComponent<CAmberScoreManager>();
 		system.m_FragmentManager = Child(root, "FragmentManager").AddComponent<CFragmentManager>();
 		system.m_LeviManager = Child(root, "LeviManager").AddComponent<CLeviManager>();
+		// The pooled objects' prefabs are the enemies' part (Player/Tables.Enemies.cs).
+		system.m_AmberManager.m_Prefab = Engine.LoadPrefab("GameSystem/Amber").GetComponent<CAmber>();
+		system.m_AmberScoreManager.m_Prefab = Engine.LoadPrefab("GameSystem/AmberScore").GetComponent<CAmberScore>();
+		system.m_FragmentManager.m_Prefab = Engine.LoadPrefab("GameSystem/Fragment").GetComponent<CFragment>();
+		system.m_LeviManager.m_LeviPrefab = Engine.LoadPrefab("GameSystem/Levi").GetComponent<CLevi>();
 		system.m_TemporaryObject = new[] { Child(root, "TemporaryObject1P").AddComponent<CCoroutineObject>(), Child(root, "TemporaryObject2P").AddComponent<CCoroutineObject>() };
 		system.m_Damaged = Child(root, "Damaged", false);
 		system.m_Damaged.AddComponent<CDamagedEffect>().m_SpriteList = new tk2dSprite[1];
@@ -140,7 +146,7 @@ public static class GameCoreTables
 		Item<CMaiSkillEffect>(go, "MaiSkillEffect", 0f, 0f, false).m_Fighter = fighter;
 		CPetProtectorCtrl protector = Item<CPetProtectorCtrl>(go, "Protector", 0f, 0f, false);
 		protector.m_Fighter = fighter;
-		protector.m_Protector = new GameObject[3];
+		protector.m_Protector = new GameObject[4];
 		Item<CShield>(go, "Shield", 0f, 0f, false);
 		fighter.m_AudioClipSkill = Clips("skill", 2);
 		fighter.m_AudioClipDamaged = Clips("hit", 1);

@@ -62,6 +62,7 @@ public class GameCoreTests
 		Assert.Equal(CFighter.ST_ATTACK.SHOT, fighter.m_AttackStatus);
 
 		// Yuri level 1: skill after its 30 s cool time, rings of 20 bullets with the level's damage.
+		fighter.m_bCheat = true;	// the stage's enemies would end the play first
 		Host.Wait(30);
 		Assert.True(Host.Find("GameUI/DoubleTab").activeSelf);
 		Host.Tap("GameUI/DoubleTab");
