@@ -4,26 +4,27 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Game over and the result (issue 14): the new best score, the level up, the best-score share.
-/// The play itself needs the pets' and enemies' parts, so it is ended through CGameSystem's game over
-/// with the play's values in CGameData.</summary>
+/// <summary>Game over and the result (issue 14): the new best score, the level up, the best-score share.</summary>
 public class ResultTests
 {
 	const string Result = "UI Root/1P_Result_pop(Clone)/";
 	const string Best = "UI Root/BestScore_pop(Clone)/Window/Anchor_Center/";
 
-	/// <summary>A single play started as GameMode starts it (a larva taken), over with these values; back in main.</summary>
+	/// <summary>A single play from the main menu's challenge button and GameMode's Original, through the loading
+	/// scene into the game; the play's values set in CGameData (the pets' shots do not score on the stage's
+	/// enemies yet), then the fighter's last life lost. Back in main.</summary>
 	static void PlayToGameOver(ulong score, int amber1, int amber2, int amber3, int amber4)
 	{
-		BP2NetUser.Instance.larva--;
-		CCarrier.Instance.SetState(CCarrier.STATE.INGAME_SINGLE_PLAY);
-		Application.LoadLevel("game");
+		Host.Call("CMainMenu.OnClickBtnChallengeMode");
 		Host.Wait(1f);
+		Host.Call("CGameMode.onClick_Original");
+		Host.Wait(3f);
+		Assert.Equal("game", Application.loadedLevelName);
 		CPlayerData p = CGameData.Instance.m_1P;
 		p.m_nScore = score;
 		p.m_nAmber1 = amber1; p.m_nAmber2 = amber2; p.m_nAmber3 = amber3; p.m_nAmber4 = amber4;
-		Host.Call("CGameSystem.GameOver");
-		Host.Wait(4f);
+		Host.Call("CFighter.Die");
+		Host.Wait(8f);
 		Assert.Equal("main", Application.loadedLevelName);
 	}
 
@@ -53,6 +54,9 @@ public class ResultTests
 			Assert.Equal(6, save["larva"].AsInt);
 			Assert.Equal(gold + 180, save["gold"].AsInt);
 			Assert.Equal(303, save["exp"].AsInt);
+			Host.Call("C1P_ResultPop.onClick_Again");
+			Host.Wait(1f);
+			Assert.True(Host.Find("UI Root/GameMode(Clone)").activeInHierarchy);
 			// The server ranks the player with the score it was sent.
 			BP2NetTelvirix.Instance.SendRequestAllRankList();
 			Host.Wait(1f);
@@ -87,6 +91,9 @@ public class ResultTests
 			Host.Call("CLevelUp.onClick_Confirm");
 			Assert.Equal("3", Host.Label(Up + "Anchor_Top/Count_Level"));
 			Assert.Equal("1500", Host.Label(Up + "Reward/Reward_Item2/Panel_Desc/Label"));
+			Host.Call("CLevelUp.onClick_Confirm");
+			Host.Wait(1f);
+			Assert.True(Host.Find("UI Root/GameMode(Clone)").activeInHierarchy);
 		}
 		finally { MainScene.Stop(server); }
 	}
