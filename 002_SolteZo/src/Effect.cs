@@ -1,2 +1,0 @@
-// SolteZo.Effect: imported by CNotice, holds no type the code uses.
-namespace SolteZo.Effect { }
