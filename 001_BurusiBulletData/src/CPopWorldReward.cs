@@ -389,7 +389,7 @@ public class CPopWorldReward : CPopupManager.CPopupBase
     {
         foreach (var child in m_Grid.GetChildList())
         {
-            Destroy(child.gameObject);
+            GameObject.Destroy(child.gameObject);
         }
 
         // Destroy only takes effect at the end of the frame, so the children are detached right
