@@ -149,20 +149,20 @@ namespace UnityEngine
 				rb.transform.position += (Vector3)(rb.velocity * Time.fixedDeltaTime);
 			}
 			List<Collider2D> cols = Engine.FindObjectsOfType(typeof(Collider2D)).Cast<Collider2D>().ToList();
+			// Each collider's body, centre, radius and half size, worked out once a step.
+			bool[] body = cols.Select(c => Body(c) != null).ToArray();
+			Vector2[] center = cols.Select(c => c.Center()).ToArray(), half = cols.Select(c => c.HalfSize()).ToArray();
+			float[] radius = cols.Select(c => c.Radius()).ToArray();
 			HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
-			// Each collider's body, centre and size once a frame, then the pairs.
-			int n = cols.Count;
-			bool[] body = new bool[n];
-			Vector2[] c = new Vector2[n], h = new Vector2[n];
-			float[] r = new float[n];
-			for (int i = 0; i < n; i++) { body[i] = Body(cols[i]) != null; c[i] = cols[i].Center(); h[i] = cols[i].HalfSize(); r[i] = cols[i].Radius(); }
-			for (int i = 0; i < n; i++)
-				for (int j = i + 1; j < n; j++)
+			for (int i = 0; i < cols.Count; i++)
+				for (int j = i + 1; j < cols.Count; j++)
 				{
+					if (!body[i] && !body[j]) continue;
 					Collider2D a = cols[i], b = cols[j];
-					if (ReferenceEquals(a.gameObject, b.gameObject) || (!a.isTrigger && !b.isTrigger) || (!body[i] && !body[j])) continue;
-					bool overlap = r[i] >= 0 && r[j] >= 0 ? (c[i] - c[j]).sqrMagnitude <= (r[i] + r[j]) * (r[i] + r[j])
-						: Math.Abs(c[i].x - c[j].x) <= h[i].x + h[j].x && Math.Abs(c[i].y - c[j].y) <= h[i].y + h[j].y;
+					if ((!a.isTrigger && !b.isTrigger) || ReferenceEquals(a.gameObject, b.gameObject)) continue;
+					bool overlap = radius[i] >= 0 && radius[j] >= 0
+						? (center[i] - center[j]).sqrMagnitude <= (radius[i] + radius[j]) * (radius[i] + radius[j])
+						: Math.Abs(center[i].x - center[j].x) <= half[i].x + half[j].x && Math.Abs(center[i].y - center[j].y) <= half[i].y + half[j].y;
 					if (overlap) now.Add((a, b));
 				}
 			foreach (var p in now) Send(p, s_touching.Contains(p) ? "OnTriggerStay2D" : "OnTriggerEnter2D");
