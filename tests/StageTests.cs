@@ -107,9 +107,12 @@ public class StageTests
 		CGameUIBossHP bar = CGameUI.Instance.m_BossHP;
 		Assert.True(bar.gameObject.activeSelf);
 
-		CUtil.SendDamage(boss.m_Collider, boss.m_nHealth / 2, CFighter.PLAYER_TYPE.USER);
+		// The bar follows the health the fighter's shots and this hit leave.
+		float fMax = CAttachEnemyList.GetEnemyPrefab(289).GetComponent<CEnemyBase>().m_nHealth;
+		CUtil.SendDamage(boss.m_Collider, (int)fMax / 2, CFighter.PLAYER_TYPE.USER);
 		Host.Wait(1.5f);
-		Assert.InRange(bar.m_Progressbar.Value, 0.4f, 0.6f);
+		Assert.True(bar.m_Progressbar.Value <= 0.5f);
+		Assert.InRange(bar.m_Progressbar.Value - boss.m_nHealth / fMax, -0.02f, 0.02f);
 		CUtil.SendDamage(boss.m_Collider, boss.m_nHealth, CFighter.PLAYER_TYPE.USER);
 		Host.Frames(2);
 		Assert.True(ground.m_StageClear.activeSelf);
