@@ -70,6 +70,25 @@ public class StageTests
 	}
 
 	[Fact]
+	public void TheFighterPicksUpABombAndAShotPowerItem()
+	{
+		if (Isolated.Run(this)) return;
+		StartStage(1);
+		CFighter fighter = CGameSystem.Instance.m_Fighter1P;
+		GameObject prefab = SolteZo.CSolteZo.Instance.assetBundleManager.LoadObject<GameObject>("EnemyCommon:item_power");
+		int bombs = fighter.m_PlayerData.m_nBombCount, shot = fighter.m_PlayerData.m_CurrentPet.m_nPetShotLevel;
+		foreach (int type in new[] { 1, 2 })
+		{
+			item_power item = ((GameObject)Object.Instantiate(prefab, fighter.m_Transform.position, Quaternion.identity)).GetComponent<item_power>();
+			item.m_nType = type;
+			Host.Frames(3);
+			Assert.True(item == null);
+		}
+		Assert.Equal(bombs + 1, fighter.m_PlayerData.m_nBombCount);
+		Assert.Equal(shot + 1, (int)fighter.m_PlayerData.m_CurrentPet.m_nPetShotLevel);
+	}
+
+	[Fact]
 	public void AnEnemyBulletCostsTheFighterALife()
 	{
 		if (Isolated.Run(this)) return;

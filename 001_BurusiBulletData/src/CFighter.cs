@@ -252,12 +252,30 @@ public class CFighter : MonoBehaviour
 			return;
 		}
 
+		// A power item (types as item_power maps them): 0 a bomb, 1 laser up, 2 shot up, 3 max power.
+		item_power item = other.GetComponentInParent<item_power>();
+		if (item != null)
+		{
+			item.Ani();
+			if (item.m_nType == 0)
+			{
+				m_PlayerUIData.SetBomb(++m_PlayerData.m_nBombCount);
+				CGameUI.Instance.m_AddBombEffect.SetActive(true);
+			}
+			else
+			{
+				int nShot = m_PlayerData.m_CurrentPet.m_nPetShotLevel, nLaser = m_PlayerData.m_CurrentPet.m_nPetLaserLevel;
+				ChangeAttackLevel(item.m_nType == 1 ? 0 : item.m_nType == 2 ? 1 : 9 - nShot, item.m_nType == 2 ? 0 : item.m_nType == 1 ? 1 : 9 - nLaser);
+			}
+			return;
+		}
+
 		if (other.CompareTag(g_strEnemyBulletTag))
 		{
 			other.GetComponent<CBulletCollision>().m_Parent.DestroyBullet(false);
 			Damaged();
 		}
-		else if (other.CompareTag(g_strEnemyTag) || other.CompareTag(g_strEnemyFlyTag))
+		else if (other.CompareTag(g_strEnemyFlyTag))
 		{
 			Damaged();
 		}
