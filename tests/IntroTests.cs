@@ -30,7 +30,7 @@ public class IntroTests
 	static void StopServer(GameServer server)
 	{
 		server.Stop();
-		Environment.SetEnvironmentVariable("GAME_SERVER", null);
+		Environment.SetEnvironmentVariable("GAME_SERVER", Isolated.NoServer);
 	}
 
 	/// <summary>A request of our own to the stand-in server, SEED-wrapped as the game sends them.</summary>

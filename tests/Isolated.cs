@@ -14,6 +14,9 @@ public static class Isolated
 {
 	static readonly string[] Fresh = { "Game", "Stubs", "Player", "Tests", "GameServer", "ICSharpCode.SharpZipLib", "BouncyCastle.Cryptography" };
 	public static string DataPath { get { return Environment.GetEnvironmentVariable("PERSISTENT_DATA_PATH"); } }
+	/// <summary>Where GAME_SERVER points while no stand-in server runs: a closed loopback port, so no test
+	/// reaches the addresses written in the code.</summary>
+	public const string NoServer = "http://127.0.0.1:9";
 
 	/// <summary>Outside: runs the calling test again inside a fresh context and answers true.
 	/// Inside: answers false, and the test goes on.</summary>
@@ -22,6 +25,7 @@ public static class Isolated
 		if (AssemblyLoadContext.GetLoadContext(typeof(Isolated).Assembly) != AssemblyLoadContext.Default) return false;
 		string data = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"), "files");
 		Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", data);
+		if (Environment.GetEnvironmentVariable("GAME_SERVER") == null) Environment.SetEnvironmentVariable("GAME_SERVER", NoServer);
 		Context ctx = new Context();
 		try
 		{

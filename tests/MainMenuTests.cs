@@ -29,7 +29,7 @@ public static class MainScene
 	public static void Stop(GameServer server)
 	{
 		server.Stop();
-		Environment.SetEnvironmentVariable("GAME_SERVER", null);
+		Environment.SetEnvironmentVariable("GAME_SERVER", Isolated.NoServer);
 	}
 
 	/// <summary>Agrees, gets a user id, keeps the proposed nation and enters main.</summary>
