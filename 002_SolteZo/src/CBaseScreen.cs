@@ -4,7 +4,7 @@ using UnityEngine.UI;
 namespace SolteZo {
 	public abstract class CBaseScreen : MonoBehaviour {
 		public float cv = 1;
-		public float screenAspect { get { return cv; } set { cv = value; } }
+		public float screenAspect { get { return cv; } }
 		protected bool hasBackKey;
 
 		/// <summary>
