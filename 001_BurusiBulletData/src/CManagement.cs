@@ -209,7 +209,7 @@ public class CManagement : CBaseScreen
 	public void ShowFighter()
 	{
 		BP2NetUser.Pet pet = BP2NetUser.Instance.currentPetInfo();
-		Fighter.GetComponent<UISprite>().spriteName = "L_" + BP2Net.Instance.tblPet["Pets"][pet.type]["ename"];
+		Fighter.GetComponent<UISprite>().spriteName = "L_" + pet.ename;
 		Fighter.SetActive(true);
 	}
 
@@ -241,7 +241,7 @@ public class CManagement : CBaseScreen
 			Grid(mPetList).AddChild(go.transform);
 			go.transform.localScale = Vector3.one;
 			go.transform.Find("Img_Pet").GetComponent<UISprite>().spriteName = "H_" + mp.ename;
-			go.transform.Find("Name").GetComponent<UILabel>().text = BP2Net.Instance.GetLangText(BP2Net.Instance.tblMiniPet["MiniPets"][mp.type]["idxTxtName"].AsInt);
+			go.transform.Find("Name").GetComponent<UILabel>().text = mp.name;
 			go.transform.Find("Level").GetComponent<UILabel>().text = mp.level.ToString();
 		}
 		Grid(mPetList).Reposition();
