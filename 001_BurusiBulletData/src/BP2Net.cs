@@ -35,7 +35,7 @@ public class BP2Net : MonoBehaviour
 	// reward and buy kinds, as the tables number them
 	public const int BUY_GOLD = 1, BUY_JEWEL = 2, BUY_LARVA = 3, BUY_CHAR = 4, BUY_PET = 5, BUY_MINIPET = 6;
 	public const int GIFT_CHAR = 11, GIFT_PET = 12, BUY_GOLDKEY = 13, BUY_SILVERKEY = 14;
-	const int TYPE_GOLD = 2, TYPE_JEWEL = 3;	// CBuyManager.BUYTYPE numbering of the buy columns
+	const int TYPE_GOLD = (int)CBuyManager.BUYTYPE.GOLD, TYPE_JEWEL = (int)CBuyManager.BUYTYPE.JEWEL;	// the buy columns' numbering
 	const int SPECIAL_MATCH_TICKET_JEWEL = 3;
 
 	static BP2Net _instance;
