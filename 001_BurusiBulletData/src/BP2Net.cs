@@ -128,9 +128,11 @@ public class BP2Net : MonoBehaviour
 
 	// ---- texts
 
-	public string GetLangText(int idx)
+	public string GetLangText(int idx) { return InLanguage(tblLangText[idx.ToString()]); }
+
+	/// <summary>A text row's text in the current language, else its English one.</summary>
+	string InLanguage(JSONNode row)
 	{
-		JSONNode row = tblLangText[idx.ToString()];
 		string text = row[user.LanguagePostfix];
 		return string.IsNullOrEmpty(text) ? (string)row["EN"] : text;
 	}
@@ -146,9 +148,7 @@ public class BP2Net : MonoBehaviour
 	public string getLocalizedErrorString(ERRORCODE err)
 	{
 		JSONNode row = tblErrorText[err.ToString()];
-		if (row == null) return null;
-		string text = row[user.LanguagePostfix];
-		return string.IsNullOrEmpty(text) ? (string)row["EN"] : text;
+		return row == null ? null : InLanguage(row);
 	}
 
 	/// <summary>[0] the character row of a character item index (row = idx / 10), [1] the user's record of it.</summary>
