@@ -193,14 +193,8 @@ public class BP2NetUser
 	}
 
 	// settings live in the same file
-	public void loadVolume()
-	{
-		JSONNode n = ReadSave();
-		if (n == null) return;
-		volumeBgm = n["volumeBgm"].AsFloat;
-		volumeEffect = n["volumeEffect"].AsFloat;
-		isVibrate = n["isVibrate"].AsBool;
-	}
+	/// <summary>The volumes and vibration were read with the rest of the save by Init, which the intro calls just before.</summary>
+	public void loadVolume() { }
 	public void saveVolume() { SaveGameData(); }
 	public void saveVibrate() { SaveGameData(); }
 	public void saveLanguage() { LanguagePostfix = Language.ToUpper(); SaveGameData(); }
