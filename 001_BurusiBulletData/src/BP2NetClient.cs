@@ -26,7 +26,8 @@ public class BP2NetClient : MonoBehaviour
 		}
 	}
 
-	// The server list fills these before Connect.
+	// Where Connect connects. No code sets them: nothing in the code gives the real-time server's address,
+	// and Connect's only caller (CSceneManager.onRefreshServerList) is never called.
 	public IPAddress serverIP = IPAddress.Loopback;
 	public int serverPort;
 
