@@ -6,13 +6,6 @@ public static partial class Tables
 {
 	static void RegisterIntro()
 	{
-		GameObject Child(GameObject parent, string name)
-		{
-			GameObject go = new GameObject(name);
-			go.transform.SetParent(parent.transform, false);
-			return go;
-		}
-
 		Engine.Scenes["Intro"] = () =>
 		{
 			GameObject root = new GameObject("UI Root");
@@ -39,7 +32,7 @@ public static partial class Tables
 		{
 			GameObject go = new GameObject("Intro");
 			CIntroScreen screen = go.AddComponent<CIntroScreen>();
-			screen.m_Title = Child(Child(go, "AnchorTop"), "Title");
+			screen.m_Title = Child(go, "AnchorTop/Title");
 			screen.m_Title.AddComponent<UI2DSprite>();
 			screen.m_Title.AddComponent<BoxCollider>();
 			screen.m_Title.AddComponent<UIButton>();

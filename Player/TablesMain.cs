@@ -7,13 +7,6 @@ public static partial class Tables
 {
 	static void RegisterMain()
 	{
-		GameObject Child(GameObject parent, string name)
-		{
-			GameObject go = new GameObject(name);
-			go.transform.SetParent(parent.transform, false);
-			return go;
-		}
-
 		Engine.Scenes["main"] = () =>
 		{
 			GameObject root = new GameObject("UI Root");
@@ -67,7 +60,7 @@ public static partial class Tables
 		Engine.Prefabs["BP2UI/Prefabs/PopAttendance"] = () =>
 		{
 			GameObject go = new GameObject("PopAttendance");
-			GameObject slots = Child(Child(Child(go, "Window"), "BGPanel"), "BG_Reward");
+			GameObject slots = Child(go, "Window/BGPanel/BG_Reward");
 			for (int i = 0; i < 7; i++)
 			{
 				GameObject slot = Child(slots, "Slot" + (i + 1));
@@ -80,24 +73,18 @@ public static partial class Tables
 		Engine.Prefabs["BP2UI/Prefabs/Lucky_Result"] = () =>
 		{
 			GameObject go = new GameObject("Lucky_Result");
-			GameObject window = Child(go, "Window");
 			foreach (string tween in new[] { "Char_Upgrade/Card_Material", "Char_Upgrade/Success_Char", "Pet_Upgrade/Card_Material", "Pet_Upgrade/Success_Pet" })
-			{
-				string[] path = tween.Split('/');
-				Transform parent = window.transform.Find(path[0]) ?? Child(window, path[0]).transform;
-				Child(parent.gameObject, path[1]).AddComponent<TweenScale>().enabled = false;
-			}
+				Child(go, "Window/" + tween).AddComponent<TweenScale>().enabled = false;
 			return go;
 		};
 
 		Engine.Prefabs["BP2UI/Prefabs/Upgrade_mPet"] = () =>
 		{
 			GameObject go = new GameObject("Upgrade_mPet");
-			GameObject window = Child(go, "Window");
-			UIGrid grid = Child(Child(window, "Scroll"), "Grid").AddComponent<UIGrid>();
+			UIGrid grid = Child(go, "Window/Scroll/Grid").AddComponent<UIGrid>();
 			grid.maxPerLine = 4;
 			grid.cellWidth = grid.cellHeight = 150f;
-			GameObject view = Child(Child(window, "AnchorTop"), "View_MiniPet");
+			GameObject view = Child(go, "Window/AnchorTop/View_MiniPet");
 			foreach (string sort in new[] { "Btn_SortName", "Btn_SortLevel" })
 			{
 				GameObject btn = Child(view, sort);

@@ -12,12 +12,8 @@ public static partial class Tables
 		{
 			GameObject go = new GameObject("1P_Result_pop");
 			C1P_ResultPop screen = go.AddComponent<C1P_ResultPop>();
-			GameObject box = new GameObject("DropMPet");
-			box.transform.SetParent(go.transform, false);
-			foreach (string name in new[] { "DropMPet1", "DropMPet2" })
-				new GameObject(name).transform.SetParent(box.transform, false);
-			screen.goDropMPet1 = box.transform.Find("DropMPet1").gameObject;
-			screen.goDropMPet2 = box.transform.Find("DropMPet2").gameObject;
+			screen.goDropMPet1 = Child(go, "DropMPet/DropMPet1");
+			screen.goDropMPet2 = Child(go, "DropMPet/DropMPet2");
 			return go;
 		};
 

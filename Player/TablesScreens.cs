@@ -6,20 +6,21 @@ using UnityEngine;
 /// CGameSetting.OnClickBtnSaveGame ...); check boxes flip their UIToggle, whose onChange calls them.</summary>
 public static partial class Tables
 {
+	/// <summary>The object at path under parent, made with the parts of the path it lacks.</summary>
+	static GameObject Child(GameObject parent, string path)
+	{
+		GameObject go = parent;
+		foreach (string name in path.Split('/'))
+		{
+			Transform t = go.transform.Find(name);
+			if (t == null) { t = new GameObject(name).transform; t.SetParent(go.transform, false); }
+			go = t.gameObject;
+		}
+		return go;
+	}
+
 	static void RegisterScreens()
 	{
-		GameObject Child(GameObject parent, string path)
-		{
-			GameObject go = parent;
-			foreach (string name in path.Split('/'))
-			{
-				Transform t = go.transform.Find(name);
-				if (t == null) { t = new GameObject(name).transform; t.SetParent(go.transform, false); }
-				go = t.gameObject;
-			}
-			return go;
-		}
-
 		Engine.Prefabs["UI/Main/GameSetting"] = () =>
 		{
 			GameObject go = new GameObject("GameSetting");
