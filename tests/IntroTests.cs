@@ -1,9 +1,5 @@
 using System;
-using System.Net;
-using System.Net.Http;
-using System.Net.Sockets;
 using SimpleJSON;
-using SolteZo;
 using UnityEngine;
 using Xunit;
 
@@ -13,50 +9,6 @@ public class IntroTests
 	const string Nations = "UI Root/PopSetNickname(Clone)/Window/Scroll View/Grid";
 
 	// ---- helpers
-
-	/// <summary>The stand-in server on a free loopback port; GAME_SERVER points the game at it.</summary>
-	static GameServer StartServer()
-	{
-		TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-		free.Start();
-		int port = ((IPEndPoint)free.LocalEndpoint).Port;
-		free.Stop();
-		GameServer server = new GameServer(port, null);
-		server.Start();
-		Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + port);
-		return server;
-	}
-
-	static void StopServer(GameServer server)
-	{
-		server.Stop();
-		Environment.SetEnvironmentVariable("GAME_SERVER", Isolated.NoServer);
-	}
-
-	/// <summary>A request of our own to the stand-in server, SEED-wrapped as the game sends them.</summary>
-	static JSONNode Ask(string json)
-	{
-		Type seed = typeof(GameServer).Assembly.GetType("SeedCs.SEED");
-		Func<string, string, string> run = (m, s) => (string)seed.GetMethod(m).Invoke(null, new object[] { s });
-		using (HttpClient http = new HttpClient())
-		{
-			HttpResponseMessage res = http.PostAsync(Environment.GetEnvironmentVariable("GAME_SERVER"), new StringContent(run("Encrypt", json))).Result;
-			return JSON.Parse(run("Decrypt", res.Content.ReadAsStringAsync().Result));
-		}
-	}
-
-	static JSONNode Saved() { return JSON.Parse(CAES256.dec(CFileManager.readStringFromFile("savegame.dat"))); }
-	static bool Shown(string popup) { GameObject go = Host.Find("UI Root/" + popup + "(Clone)"); return go != null && go.activeInHierarchy; }
-
-	static void AcceptAgreements()
-	{
-		Host.Start("Intro");
-		Host.Wait(1.5f);
-		Host.Tap("UI Root/PopAgreement(Clone)/Window/BtnClose");
-		Host.Wait(2.5f);
-		Host.Tap("UI Root/PopPrivate(Clone)/Window/BtnClose");
-		Host.Wait(1.5f);
-	}
 
 	static string Centred() { return Host.Find(Nations).GetComponent<UICenterOnChild>().centeredObject.GetComponent<NationData>().m_strCode; }
 
@@ -72,7 +24,7 @@ public class IntroTests
 
 	static void NewPlayer()
 	{
-		AcceptAgreements();
+		MainScene.AcceptAgreements();
 		Host.Call("CIntroScreen.OnTouchScreen");
 		Host.Wait(1.5f);
 		ChooseNation("KR");
@@ -108,17 +60,17 @@ public class IntroTests
 	{
 		Host.Start("Intro");
 		Host.Wait(1.5f);
-		Assert.True(Shown("PopAgreement"));
-		Assert.False(Shown("PopPrivate"));
+		Assert.True(MainScene.Shown("PopAgreement"));
+		Assert.False(MainScene.Shown("PopPrivate"));
 		Host.Tap("UI Root/PopAgreement(Clone)/Window/BtnClose");
 		Host.Wait(2.5f);
 		Assert.Null(Host.Find("UI Root/PopAgreement(Clone)"));
-		Assert.True(Shown("PopPrivate"));
+		Assert.True(MainScene.Shown("PopPrivate"));
 		Host.Tap("UI Root/PopPrivate(Clone)/Window/BtnClose");
 		Host.Wait(1.5f);
 		Assert.Null(Host.Find("UI Root/PopPrivate(Clone)"));
-		Assert.True(Saved()["bFlagDisplayAgreement"].AsBool);
-		Assert.True(Saved()["bFlagDisplayPrivate"].AsBool);
+		Assert.True(MainScene.Save()["bFlagDisplayAgreement"].AsBool);
+		Assert.True(MainScene.Save()["bFlagDisplayPrivate"].AsBool);
 		Environment.SetEnvironmentVariable("INTRO_FIRST_DATA", Isolated.DataPath);
 	}
 
@@ -141,7 +93,7 @@ public class IntroTests
 		Host.Wait(1.5f);
 		Host.Key(KeyCode.Escape);
 		Host.Wait(1.5f);
-		Assert.True(Shown("Alert"));
+		Assert.True(MainScene.Shown("Alert"));
 		Assert.Equal("서비스 이용 약관", Host.Label("UI Root/Alert(Clone)/Window/BG/TitleBG/Title"));
 		Assert.False(Engine.QuitRequested);
 		Host.Tap("UI Root/Alert(Clone)/Window/BtnOk");
@@ -153,10 +105,10 @@ public class IntroTests
 	public void NewPlayerGetsAUserIdAndRegistersTheChosenNation()
 	{
 		if (Isolated.Run(this)) return;
-		GameServer server = StartServer();
+		GameServer server = MainScene.Server();
 		try
 		{
-			AcceptAgreements();
+			MainScene.AcceptAgreements();
 			Host.Call("CIntroScreen.OnTouchScreen");
 			Host.Wait(1.5f);
 			Assert.Equal(1, BP2NetUser.Instance.uid_Server);
@@ -164,48 +116,48 @@ public class IntroTests
 			Assert.Equal(BP2NetUser.Instance.strCountryCode, Centred());
 			string other = Centred() == "KR" ? "JP" : "KR";
 			ChooseNation(other);
-			Assert.False(Shown("PopSetNickname"));
-			JSONNode save = Saved();
+			Assert.False(MainScene.Shown("PopSetNickname"));
+			JSONNode save = MainScene.Save();
 			Assert.Equal(1, save["uid_Server"].AsInt);
 			Assert.Equal(SystemInfo.deviceUniqueIdentifier, (string)save["nickName"]);
 			Assert.Equal(other, (string)save["strCountryCode"]);
 			// The server ranks user 1 by nation under the nickname it holds.
-			Ask("{\"ifid\":\"BP_UPDATESCORE\",\"userid\":\"1\",\"score\":\"10\"}");
-			JSONNode rank = Ask("{\"ifid\":\"BP_NAT_RANKLIST\",\"userid\":\"1\",\"nation\":\"" + other + "\"}");
+			OtherDevice.Send("{\"ifid\":\"BP_UPDATESCORE\",\"userid\":\"1\",\"score\":\"10\"}");
+			JSONNode rank = OtherDevice.Send("{\"ifid\":\"BP_NAT_RANKLIST\",\"userid\":\"1\",\"nation\":\"" + other + "\"}");
 			Assert.Equal(SystemInfo.deviceUniqueIdentifier, (string)rank["ranklist"][0]["name"]);
 		}
-		finally { StopServer(server); }
+		finally { MainScene.Stop(server); }
 	}
 
 	[Fact]
 	public void ARegistrationTheServerRefusesOpensTheNationPopupAgain()
 	{
 		if (Isolated.Run(this)) return;
-		GameServer server = StartServer();
+		GameServer server = MainScene.Server();
 		try
 		{
 			// Another account already holds this device's nickname.
-			Ask("{\"ifid\":\"BP_REQUSERID\",\"stuserid\":\"another-phone\"}");
-			Ask("{\"ifid\":\"BP_REGNICKNAME\",\"userid\":\"1\",\"nation\":\"JP\",\"nickname\":\"" + SystemInfo.deviceUniqueIdentifier + "\"}");
+			OtherDevice.Send("{\"ifid\":\"BP_REQUSERID\",\"stuserid\":\"another-phone\"}");
+			OtherDevice.Send("{\"ifid\":\"BP_REGNICKNAME\",\"userid\":\"1\",\"nation\":\"JP\",\"nickname\":\"" + SystemInfo.deviceUniqueIdentifier + "\"}");
 			NewPlayer();
 			Assert.Equal(2, BP2NetUser.Instance.uid_Server);
-			Assert.True(Shown("PopSetNickname"));
+			Assert.True(MainScene.Shown("PopSetNickname"));
 			Assert.Equal("", BP2NetUser.Instance.nickName);
-			Assert.Equal("", (string)Saved()["nickName"]);
+			Assert.Equal("", (string)MainScene.Save()["nickName"]);
 		}
-		finally { StopServer(server); }
+		finally { MainScene.Stop(server); }
 	}
 
 	[Fact]
 	public void TouchWithANicknameEntersMainOnceTheFadeEnds()
 	{
 		if (Isolated.Run(this)) return;
-		GameServer server = StartServer();
+		GameServer server = MainScene.Server();
 		try
 		{
 			NewPlayer();
 			Assert.True(Social.localUser.authenticated);
-			Assert.True(Saved()["bFlagAutoLoginGoogle"].AsBool);
+			Assert.True(MainScene.Save()["bFlagAutoLoginGoogle"].AsBool);
 			Host.Call("CIntroScreen.OnTouchScreen");
 			Assert.Equal(CCarrier.STATE.START, CCarrier.Instance.State());
 			Assert.False(Host.Find("UI Root/Intro(Clone)/TouchScreen").activeSelf);
@@ -215,14 +167,14 @@ public class IntroTests
 			Host.Wait(0.6f);
 			Assert.Equal("main", Application.loadedLevelName);
 		}
-		finally { StopServer(server); }
+		finally { MainScene.Stop(server); }
 	}
 
 	[Fact]
 	public void HiddenButtons1143OpenTheMenuAndOtherOrdersDoNot()
 	{
 		if (Isolated.Run(this)) return;
-		GameServer server = StartServer();
+		GameServer server = MainScene.Server();
 		try
 		{
 			NewPlayer();
@@ -236,6 +188,6 @@ public class IntroTests
 			foreach (string digit in new[] { "1", "1", "4", "3" }) Host.Tap("UI Root/HiddenMenu/" + digit);
 			Assert.True(Host.Find("UI Root/HiddenMenu/Menu").activeSelf);
 		}
-		finally { StopServer(server); }
+		finally { MainScene.Stop(server); }
 	}
 }

@@ -8,8 +8,8 @@ using SolteZo;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The way into the main scene for the main menu and management tests: the stand-in server
-/// on a free loopback port, then the intro as a new player or with a save already on the device.</summary>
+/// <summary>The tests' shared way in: the stand-in server on a free loopback port, then the intro as a new
+/// player or with a save already on the device, into the main scene.</summary>
 public static class MainScene
 {
 	public static GameServer Server(string data = null)
@@ -32,8 +32,8 @@ public static class MainScene
 		Environment.SetEnvironmentVariable("GAME_SERVER", Isolated.NoServer);
 	}
 
-	/// <summary>Agrees, gets a user id, keeps the proposed nation and enters main.</summary>
-	public static void NewPlayer()
+	/// <summary>A first start of the intro: both agreements closed in turn.</summary>
+	public static void AcceptAgreements()
 	{
 		Host.Start("Intro");
 		Host.Wait(1.5f);
@@ -41,6 +41,12 @@ public static class MainScene
 		Host.Wait(2.5f);
 		Host.Tap("UI Root/PopPrivate(Clone)/Window/BtnClose");
 		Host.Wait(1.5f);
+	}
+
+	/// <summary>Agrees, gets a user id, keeps the proposed nation and enters main.</summary>
+	public static void NewPlayer()
+	{
+		AcceptAgreements();
 		Host.Call("CIntroScreen.OnTouchScreen");
 		Host.Wait(1.5f);
 		Host.Tap("UI Root/PopSetNickname(Clone)/Window/BtnOK");
