@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -33,22 +32,18 @@ public class ResultTests
 	{
 		if (Isolated.Run(this)) return;
 		GameServer server = MainScene.Server();
-		StringWriter log = new StringWriter();
-		TextWriter console = Console.Out;
 		try
 		{
 			MainScene.NewPlayer();
 			int gold = BP2NetUser.Instance.gold;
-			Console.SetOut(log);
-			PlayToGameOver(300, 1, 2, 3, 4);
-			Console.SetOut(console);
+			string log = SettingsTests.Printed(() => PlayToGameOver(300, 1, 2, 3, 4));
 			Assert.Equal("300", Host.Label(Result + "Score_Main"));
 			Assert.Equal("300", Host.Label(Result + "Best_Score"));
 			Assert.Equal(new[] { "1", "2", "3", "4" }, new[] { 1, 2, 3, 4 }.Select(i => Host.Label(Result + "Score" + i)));
 			Assert.Equal("180", Host.Label(Result + "Gold_Score"));	// 30, 10, 30, 10 an amber
 			Assert.Equal("+3 ( 1% )", Host.Label(Result + "LevelBonus"));
 			Assert.Equal("300", Host.Label(Best + "ScoreBox/Score"));
-			Assert.Contains("[social] local-player scores 300", log.ToString());
+			Assert.Contains("[social] local-player scores 300", log);
 			SimpleJSON.JSONNode save = MainScene.Save();
 			Assert.Equal(300, save["currentBestScore"].AsInt);
 			Assert.Equal(6, save["larva"].AsInt);
@@ -62,7 +57,7 @@ public class ResultTests
 			Host.Wait(1f);
 			Assert.Equal(300, BP2NetTelvirix.Instance.jRankAll["ranklist"][0]["score"].AsInt);
 		}
-		finally { Console.SetOut(console); MainScene.Stop(server); }
+		finally { MainScene.Stop(server); }
 	}
 
 	[Fact]
