@@ -4,10 +4,10 @@ using UnityEngine;
 /// "Prefabs:MiniPet/..."): each one's class, id, sounds and attach points, and the Hirow and Kiniro
 /// pets' skill flags. Their bullets and laser blocks carry a trigger collider, so that they hit the
 /// enemies (whose colliders have the rigid bodies); a block's sprite is 0.3 high, which spaces the
-/// blocks along the beam. A block's m_LaserCtrl is set at run time to the beam's control object; in
-/// the prefab it holds a disabled one, so that no live blank control object (which would run with no
-/// beam) is put there in its place. The effects need no entry: each is a blank prefab whose
-/// GetComponent adds the component the code asks for.</summary>
+/// blocks along the beam. A bullet's m_Fighter and a block's m_LaserCtrl are set at run time (to the
+/// fighter, to the beam's control object); in the prefab they point at a blank one outside it, so that
+/// no blank part (a live control object would run with no beam) is put in each copy. The effects need
+/// no entry: each is a blank prefab whose GetComponent adds the component the code asks for.</summary>
 public static partial class Tables
 {
 	static void RegisterPets()
@@ -54,12 +54,19 @@ public static partial class Tables
 		return col;
 	}
 
+	/// <summary>Points the field at a blank component of that type outside the prefab, which its copies
+	/// share, where a null field would give every pooled copy a blank part of its own.</summary>
+	static void Outside(Component c, string field, System.Type type)
+	{
+		c.GetType().GetField(field).SetValue(c, new GameObject(field).AddComponent(type));
+	}
+
 	static void Bullets<T>(params string[][] tables) where T : Component
 	{
 		Each(tables, name =>
 		{
 			GameObject root = new GameObject(name);
-			root.AddComponent<T>();
+			Outside(root.AddComponent<T>(), "m_Fighter", typeof(CFighter));
 			Hit<CircleCollider2D>(root).radius = 0.1f;
 			return root;
 		});
@@ -78,13 +85,7 @@ public static partial class Tables
 				typeof(TBlock).GetField("m_Sprite").SetValue(block, sprite);
 			Hit<BoxCollider2D>(root).size = new Vector2(0.3f, 0.3f);
 			if (ctrlType != null)
-			{
-				GameObject ctrl = new GameObject("m_LaserCtrl");
-				ctrl.transform.SetParent(root.transform, false);
-				Behaviour c = (Behaviour)ctrl.AddComponent(ctrlType);
-				c.enabled = false;
-				typeof(TBlock).GetField("m_LaserCtrl").SetValue(block, c);
-			}
+				Outside(block, "m_LaserCtrl", ctrlType);
 			return root;
 		});
 	}
