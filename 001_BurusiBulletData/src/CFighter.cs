@@ -13,6 +13,8 @@ public class CFighter : MonoBehaviour
 	{
 		USER = 0,
 		OTHER,
+		// Player 1 under the names the pet attacks use (through the aliases of PlayerTypeNames.cs).
+		PLAYER_1 = USER, EPLAYER_TYPE_LEFT = USER, PLAYER_ALLY = USER,
 	}
 
 	public enum ST_ATTACK
