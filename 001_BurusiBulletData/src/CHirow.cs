@@ -58,7 +58,7 @@ public class CHirow : CPet
 	CHirowAttack CreateShotAttack(int nLevel)
 	{
 		if (nLevel == 0) nLevel = 1;
-		int nDamage = int.Parse(((string)BP2Net.Instance.tblPet["Pets"][m_nID]["dmgShot"]).Split(',')[nLevel - 1]);
+		int nDamage = BP2Net.Instance.GetIntFromSplitString((string)BP2Net.Instance.tblPet["Pets"][m_nID]["dmgShot"], nLevel - 1);
 		switch (nLevel)
 		{
 		case 1: return new CHirowShotAttack(new CHirowShotLevelData_1(nDamage));
@@ -78,7 +78,7 @@ public class CHirow : CPet
 	CHirowAttack CreateLaserAttack(int nLevel)
 	{
 		if (nLevel == 0) nLevel = 1;
-		int nDamage = int.Parse(((string)BP2Net.Instance.tblPet["Pets"][m_nID]["dmgLaser"]).Split(',')[nLevel - 1]);
+		int nDamage = BP2Net.Instance.GetIntFromSplitString((string)BP2Net.Instance.tblPet["Pets"][m_nID]["dmgLaser"], nLevel - 1);
 		switch (nLevel)
 		{
 		case 1: case 2: case 3: case 4: return new CHirowLaserAttack(new CHirowLaserLevelData_4(nDamage));

@@ -57,7 +57,7 @@ public class CRoki : CPet
 	CRokiAttack CreateShotAttack(int nLevel)
 	{
 		if (nLevel == 0) nLevel = 1;
-		int nDamage = int.Parse(((string)BP2Net.Instance.tblPet["Pets"][m_nID]["dmgShot"]).Split(',')[nLevel - 1]);
+		int nDamage = BP2Net.Instance.GetIntFromSplitString((string)BP2Net.Instance.tblPet["Pets"][m_nID]["dmgShot"], nLevel - 1);
 		switch (nLevel - 1)
 		{
 		case 0: return new CRokiShotAttack(new CRokiShotLevelData_1(nDamage));
@@ -80,7 +80,7 @@ public class CRoki : CPet
 	CRokiAttack CreateLaserAttack(int nLevel)
 	{
 		if (nLevel == 0) nLevel = 1;
-		int nDamage = int.Parse(((string)BP2Net.Instance.tblPet["Pets"][m_nID]["dmgLaser"]).Split(',')[nLevel - 1]);
+		int nDamage = BP2Net.Instance.GetIntFromSplitString((string)BP2Net.Instance.tblPet["Pets"][m_nID]["dmgLaser"], nLevel - 1);
 		switch (nLevel - 1)
 		{
 		case 0: return new CRokiLaserAttack(new CRokiLaserLevelData_1(nDamage));
