@@ -17,9 +17,7 @@ public static partial class Tables
 		for (int i = 0; i < pets.Length; i++)
 		{
 			int id = i;
-			// A pet a test has put in the table itself (a stand-in) stays.
-			if (!Engine.Prefabs.ContainsKey("AssetBundle/Prefabs/Pet/" + pets[id]))
-				Engine.Prefabs["AssetBundle/Prefabs/Pet/" + pets[id]] = () => Pet(pets[id], id);
+			Engine.Prefabs["AssetBundle/Prefabs/Pet/" + pets[id]] = () => Pet(pets[id], id);
 			Engine.Prefabs["AssetBundle/Prefabs/MiniPet/" + miniPets[id]] = () => MiniPet(miniPets[id]);
 		}
 		Bullets<CBurusiBulletObject>(BurusiBulletData.CBulletPrefabsPath.g_burusi_shot_a, BurusiBulletData.CBulletPrefabsPath.g_burusi_shot_b);

@@ -4,42 +4,11 @@ using Xunit;
 
 public class GameCoreTests
 {
-	/// <summary>Until the pets' prefabs are in the table, a pet that only keeps what it is told stands in for roki_1.</summary>
-	class StandInPet : CPet
-	{
-		public string m_Attack = "";
-		public override void ReleaseLaser() { }
-		public override void ReleaseShot() { }
-		protected override void InitShot(int nShotLevel) { }
-		protected override void InitLaser(int nLaserLevel) { }
-		public override void AttackShot() { m_Attack = "shot"; }
-		public override void AttackLaser() { m_Attack = "laser"; }
-		public override void StopAttack() { m_Attack = ""; }
-	}
-
-	/// <summary>The test menu's buttons pick the character, Start loads "game", and the fighter appears.</summary>
-	static CFighter StartGame(string character)
-	{
-		Tables.Register();
-		if (!Engine.Prefabs.ContainsKey("AssetBundle/Prefabs/Pet/roki_1"))
-			Engine.Prefabs["AssetBundle/Prefabs/Pet/roki_1"] = () =>
-			{
-				StandInPet pet = new GameObject("roki_1").AddComponent<StandInPet>();
-				pet.m_AttachPoint = new Transform[2];
-				return pet.gameObject;
-			};
-		Host.Start("TestGameMenu");
-		Host.Tap(character);
-		Host.Tap("Start");
-		Host.Wait(3);
-		return CGameSystem.Instance.m_Fighter1P;
-	}
-
 	[Fact]
 	public void TestMenuStartsTheGameWithTheCharacterAndTheFighterMoves()
 	{
 		if (Isolated.Run(this)) return;
-		CFighter fighter = StartGame("miki_1");
+		CFighter fighter = TestMenu.Play("miki_1");
 		Assert.Equal("game", Application.loadedLevelName);
 		Assert.IsType<CMiki>(fighter.m_Character);
 		Assert.True(CGameSystem.Instance.m_bIsReady && fighter.m_bAlive);
@@ -53,7 +22,7 @@ public class GameCoreTests
 	public void ShotLaserSwitchAndSkillFireByTheLevelData()
 	{
 		if (Isolated.Run(this)) return;
-		CFighter fighter = StartGame("yuri_1");
+		CFighter fighter = TestMenu.Play("yuri_1");
 		Assert.Equal(CFighter.ST_ATTACK.SHOT, fighter.m_AttackStatus);
 		Host.Tap("GameUI/Laser");
 		Assert.Equal(CFighter.ST_ATTACK.LASER, fighter.m_AttackStatus);
@@ -62,7 +31,6 @@ public class GameCoreTests
 		Assert.Equal(CFighter.ST_ATTACK.SHOT, fighter.m_AttackStatus);
 
 		// Yuri level 1: skill after its 30 s cool time, rings of 20 bullets with the level's damage.
-		fighter.m_bCheat = true;	// the stage's enemies would end the play first
 		Host.Wait(30);
 		Assert.True(Host.Find("GameUI/DoubleTab").activeSelf);
 		Host.Tap("GameUI/DoubleTab");
@@ -76,7 +44,7 @@ public class GameCoreTests
 	public void BombUsesTheBombAndBlastsTheScreen()
 	{
 		if (Isolated.Run(this)) return;
-		CFighter fighter = StartGame("yuri_1");
+		CFighter fighter = TestMenu.Play("yuri_1");
 		Host.Tap("GameUI/Bomb");
 		Assert.True(fighter.m_bFireBombStart);
 		Assert.Equal(0, fighter.m_PlayerData.m_nBombCount);
@@ -91,7 +59,7 @@ public class GameCoreTests
 	public void EscapePausesAndResumesAndTheLayoutChanges()
 	{
 		if (Isolated.Run(this)) return;
-		StartGame("reco_1");
+		TestMenu.Play("reco_1");
 		Host.Key(KeyCode.Escape);
 		Assert.Equal(0f, Time.timeScale);
 		Assert.True(Host.Find("GameUI/PopupPause").activeSelf);
@@ -109,7 +77,7 @@ public class GameCoreTests
 	public void QuitSetsExitStateAndReturnsToMain()
 	{
 		if (Isolated.Run(this)) return;
-		StartGame("kyou_1");
+		TestMenu.Play("kyou_1");
 		Host.Tap("GameUI/Pause");
 		Host.Tap("GameUI/PopupPause/Quit");
 		Assert.Equal(CCarrier.STATE.UI_EXIT_SINGLE_PLAY, CCarrier.Instance.State());

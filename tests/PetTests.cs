@@ -15,15 +15,7 @@ public class PetTests
 	/// <summary>Starts the game from the test menu with that pet at those levels (as a save's pet would be).</summary>
 	static CFighter StartGame(int nPet, int nShotLevel, int nLaserLevel)
 	{
-		Host.Start("TestGameMenu");
-		Host.Tap(g_Pet[nPet]);
-		CGameData.Instance.m_1P.SetPetData(nPet, 0, nShotLevel, nLaserLevel);
-		Host.Tap("Start");
-		Host.Frames(1);
-		// Cheat mode keeps the fighter alive through the stage's enemies.
-		CGameSystem.Instance.m_Fighter1P.m_bCheat = true;
-		Host.Wait(3);
-		return CGameSystem.Instance.m_Fighter1P;
+		return TestMenu.Play(g_Pet[nPet], () => CGameData.Instance.m_1P.SetPetData(nPet, 0, nShotLevel, nLaserLevel));
 	}
 
 	/// <summary>The lanes firing (a pool each) and their angles, clockwise from up, from the live bullets.</summary>
@@ -90,16 +82,13 @@ public class PetTests
 	public void FourMiniPetSlotsFireAndTheSpecialLaserSkillRuns()
 	{
 		if (Isolated.Run(this)) return;
-		Host.Start("TestGameMenu");
-		Host.Tap("reco_3");
 		// Robin, Buri, Hicon and Kio in slots 0 to 3, at level 5 (as a save's mini-pets would be).
-		for (int i = 0; i < 4; i++)
-			CGameData.Instance.m_1P.m_MiniPet[i].SetData(i, 4, i);
-		Host.Tap("Start");
-		Host.Frames(1);
-		CGameSystem.Instance.m_Fighter1P.m_bCheat = true;
-		Host.Wait(3);
-		Assert.Equal(4, CGameSystem.Instance.m_Fighter1P.m_MiniPetList.Count);
+		CFighter fighter = TestMenu.Play("reco_3", () =>
+		{
+			for (int i = 0; i < 4; i++)
+				CGameData.Instance.m_1P.m_MiniPet[i].SetData(i, 4, i);
+		});
+		Assert.Equal(4, fighter.m_MiniPetList.Count);
 		Assert.NotEmpty(Object.FindObjectsOfType<CRobinBulletObject>());
 		Assert.NotEmpty(Object.FindObjectsOfType<CHiconBulletObject>());
 		Assert.Single(Object.FindObjectsOfType<CBuriLaserControlObject>());

@@ -4,16 +4,12 @@ using Xunit;
 
 public class StageTests
 {
-	/// <summary>The test menu starts the stage; the fighter has appeared. Cheat mode keeps it out of the enemies' way.</summary>
+	/// <summary>The test menu starts the stage with those added lives; the fighter has appeared.</summary>
 	static CGround StartStage(int nStage, int nAddLives = 0)
 	{
 		CGameData.Instance.m_nStage = nStage;
 		CGameData.Instance.m_nAddHPValue = nAddLives;
-		Host.Start("TestGameMenu");
-		Host.Tap("Start");
-		Host.Frames(1);
-		CGameSystem.Instance.m_Fighter1P.m_bCheat = true;
-		Host.Wait(3);
+		TestMenu.Play(null);
 		return CGameSystem.Instance.m_Ground;
 	}
 
