@@ -63,11 +63,8 @@ public static class GameCoreTables
 		ui.m_1P.m_BombCount = Item<tk2dTextMesh>(ui.m_1P.gameObject, "Bomb", 1f, 0f);
 		ui.m_2P = Item<CGameUIPlayerData>(root, "2P", 2f, 5.53f, false);
 		ui.m_PlayerStatus = new[] { ui.m_1P.transform };
-		ui.m_Round = Item<CGameUIRound>(root, "Round", 0f, 0f, false);
 		ui.m_Start = Item<CGameUIStart>(root, "Start", 0f, 0f, false);
-		ui.m_SurrendEnd = Item<CInGamePopupSurrendEnd>(root, "SurrendEnd", 0f, 0f, false);
 		ui.m_PopupWaitPlayer = Item<CInGamePopupWaitPlayer>(root, "PopupWaitPlayer", 0f, 0f, false);
-		ui.m_PopupGameEnd = Item<CInGamePopupGameEnd>(root, "PopupGameEnd", 0f, 0f, false);
 		ui.m_AddBombEffect = Item<CGameUIAddBombEffect>(root, "AddBombEffect", 0f, 0f, false).gameObject;
 		ui.m_FadeSprite = Item<tk2dSprite>(root, "Fade", 0f, 0f, false);
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-/// <summary>In-game popups of the multiplayer match, shown and hidden by CGameUI.</summary>
+/// <summary>In-game popups of the multiplayer match, held by CGameUI (which shows and hides the wait-player one).</summary>
 public class CInGamePopupSurrendEnd : MonoBehaviour
 {
 }

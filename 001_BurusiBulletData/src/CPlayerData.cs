@@ -4,8 +4,6 @@
 /// </summary>
 public class CPlayerData
 {
-	public const int MINIPET_SLOT_COUNT = 4;
-
 	public int m_nCharacterIndex;
 	public int m_nCharacterLevel;
 	public CPetData m_CurrentPet = new CPetData();
