@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The collider part of an enemy bullet (minimal declaration from the game core, for the enemies
-/// and stages work to complete): it leads to the bullet it belongs to.
+/// The collider part of an enemy bullet: it leads to the bullet it belongs to.
 /// </summary>
 public class CBulletCollision : MonoBehaviour
 {
