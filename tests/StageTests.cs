@@ -85,25 +85,23 @@ public class StageTests
 	}
 
 	[Fact]
-	public void AnEnemyBulletCostsTheFighterALife()
+	public void AnEnemyBulletCostsTheFighterALifeAndTheLastLifeLostEndsThePlay()
 	{
 		if (Isolated.Run(this)) return;
 		StartStage(2, 1);
 		CFighter fighter = CGameSystem.Instance.m_Fighter1P;
 		CBullet bullet = ShootAtFighter(fighter);
+		fighter.m_bCheat = true;
 		Assert.False(bullet.m_This.activeSelf);
 		Assert.Equal(1, fighter.m_nLife);
 		Assert.False(fighter.m_bAlive);
 		Host.Wait(3);
 		Assert.False(CGameSystem.Instance.IsGameOver);
-	}
 
-	[Fact]
-	public void TheLastLifeLostEndsThePlay()
-	{
-		if (Isolated.Run(this)) return;
-		StartStage(2);
-		ShootAtFighter(CGameSystem.Instance.m_Fighter1P);
+		// Back in play with its last life, the next bullet ends the play.
+		Host.Wait(1.5f);
+		Assert.True(fighter.m_bAlive);
+		ShootAtFighter(fighter);
 		Host.Wait(3);
 		Assert.True(CGameSystem.Instance.IsGameOver);
 		Host.Wait(4);
