@@ -4,16 +4,12 @@ using Xunit;
 
 public class StageTests
 {
-	/// <summary>The test menu starts the stage; the fighter has appeared. Cheat mode keeps it out of the enemies' way.</summary>
+	/// <summary>The test menu starts the stage with those added lives; the fighter has appeared.</summary>
 	static CGround StartStage(int nStage, int nAddLives = 0)
 	{
 		CGameData.Instance.m_nStage = nStage;
 		CGameData.Instance.m_nAddHPValue = nAddLives;
-		Host.Start("TestGameMenu");
-		Host.Tap("Start");
-		Host.Frames(1);
-		CGameSystem.Instance.m_Fighter1P.m_bCheat = true;
-		Host.Wait(3);
+		TestMenu.Play(null);
 		return CGameSystem.Instance.m_Ground;
 	}
 
@@ -89,25 +85,23 @@ public class StageTests
 	}
 
 	[Fact]
-	public void AnEnemyBulletCostsTheFighterALife()
+	public void AnEnemyBulletCostsTheFighterALifeAndTheLastLifeLostEndsThePlay()
 	{
 		if (Isolated.Run(this)) return;
 		StartStage(2, 1);
 		CFighter fighter = CGameSystem.Instance.m_Fighter1P;
 		CBullet bullet = ShootAtFighter(fighter);
+		fighter.m_bCheat = true;
 		Assert.False(bullet.m_This.activeSelf);
 		Assert.Equal(1, fighter.m_nLife);
 		Assert.False(fighter.m_bAlive);
 		Host.Wait(3);
 		Assert.False(CGameSystem.Instance.IsGameOver);
-	}
 
-	[Fact]
-	public void TheLastLifeLostEndsThePlay()
-	{
-		if (Isolated.Run(this)) return;
-		StartStage(2);
-		ShootAtFighter(CGameSystem.Instance.m_Fighter1P);
+		// Back in play with its last life, the next bullet ends the play.
+		Host.Wait(1.5f);
+		Assert.True(fighter.m_bAlive);
+		ShootAtFighter(fighter);
 		Host.Wait(3);
 		Assert.True(CGameSystem.Instance.IsGameOver);
 		Host.Wait(4);
