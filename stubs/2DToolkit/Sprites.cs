@@ -10,7 +10,6 @@ public class tk2dSpriteCollectionData : MonoBehaviour
 	/// <summary>The size of the collection's sprites in world units (no art here: zero unless set).</summary>
 	public Vector3 spriteSize;
 
-	public int GetSpriteIdByName(string name) { return IdOf(spriteNames, name); }
 	internal static int IdOf(List<string> names, string name)
 	{
 		int id = names.IndexOf(name);
@@ -35,7 +34,7 @@ public class tk2dBaseSprite : MonoBehaviour
 	public bool SetSprite(string spriteName) { spriteId = tk2dSpriteCollectionData.IdOf(Collection != null ? Collection.spriteNames : sNames, spriteName); return true; }
 
 	/// <summary>The sprite's bounds in its local space, scaled.</summary>
-	public Bounds GetBounds() { return new Bounds(Vector3.zero, Vector3.Scale(Collection != null ? Collection.spriteSize : Vector3.zero, scale)); }
+	public Bounds GetBounds() { return new Bounds { size = Vector3.Scale(Collection != null ? Collection.spriteSize : Vector3.zero, scale) }; }
 	public Bounds GetUntrimmedBounds() { return GetBounds(); }
 }
 

@@ -33,10 +33,10 @@ namespace UnityEngine
 		static string s_pendingScene;
 		static AsyncOperation s_pendingOp;
 		internal static string s_guiTap;
-		internal static readonly HashSet<KeyCode> s_keysUp = new HashSet<KeyCode>(), s_keysDown = new HashSet<KeyCode>();
+		internal static readonly HashSet<KeyCode> s_keysUp = new HashSet<KeyCode>();
 		internal static Touch[] s_touches = new Touch[0];
 
-		class Timer { public MonoBehaviour owner; public string method; public Action action; public float at, repeat; }
+		class Timer { public MonoBehaviour owner; public string method; public float at; }
 		enum Phase { Fixed, Update, EndOfFrame }
 
 		// ---------------------------------------------------------------- registry
@@ -169,12 +169,9 @@ namespace UnityEngine
 		}
 
 		// ---------------------------------------------------------------- destroy
-		internal static void Destroy(Object obj, bool immediate)
+		internal static void Destroy(Object obj)
 		{
 			if (Object.IsNull(obj) || obj is Transform) return;
-			if (immediate) { DestroyNow(obj); return; }
-			GameObject go = obj as GameObject;
-			if (go != null) go.m_pendingDestroy = true;
 			if (!s_destroyQueue.Contains(obj)) s_destroyQueue.Add(obj);
 		}
 		static void DestroyNow(Object obj)
@@ -185,7 +182,7 @@ namespace UnityEngine
 			{
 				Component c = (Component)obj;
 				MonoBehaviour mb = c as MonoBehaviour;
-				if (mb != null) { Sleep(mb, true); CancelInvoke(mb, null); if (mb.m_awoken) CallMessage(mb, "OnDestroy", null); }
+				if (mb != null) { Sleep(mb, true); CancelInvoke(mb); if (mb.m_awoken) CallMessage(mb, "OnDestroy", null); }
 				c.m_destroyed = true;
 				c.gameObject.m_components.Remove(c);
 				return;
@@ -200,7 +197,7 @@ namespace UnityEngine
 			foreach (Component c in go.m_components.ToArray())
 			{
 				MonoBehaviour mb = c as MonoBehaviour;
-				if (mb != null) { StopCoroutines(mb, x => true); CancelInvoke(mb, null); if (mb.m_awoken && !mb.m_destroyed) CallMessage(mb, "OnDestroy", null); }
+				if (mb != null) { StopCoroutines(mb, x => true); CancelInvoke(mb); if (mb.m_awoken && !mb.m_destroyed) CallMessage(mb, "OnDestroy", null); }
 				c.m_destroyed = true;
 			}
 			foreach (Transform t in go.transform.m_children.ToArray()) DestroyTree(t.gameObject);
@@ -512,27 +509,18 @@ namespace UnityEngine
 			foreach (Coroutine c in s_coroutines.ToArray())
 				if (ReferenceEquals(c.m_owner, owner) && which(c)) { c.m_done = true; s_coroutines.Remove(c); }
 		}
-		internal static void AddInvoke(MonoBehaviour owner, string method, float delay, float repeat)
+		internal static void AddInvoke(MonoBehaviour owner, string method, float delay)
 		{
-			s_timers.Add(new Timer { owner = owner, method = method, at = Time.time + delay, repeat = repeat });
+			s_timers.Add(new Timer { owner = owner, method = method, at = Time.time + delay });
 		}
-		internal static void After(float delay, Action action) { s_timers.Add(new Timer { action = action, at = Time.time + delay, repeat = -1 }); }
-		internal static void CancelInvoke(MonoBehaviour owner, string method)
-		{
-			s_timers.RemoveAll(t => ReferenceEquals(t.owner, owner) && (method == null || t.method == method));
-		}
-		internal static bool IsInvoking(MonoBehaviour owner, string method)
-		{
-			return s_timers.Any(t => ReferenceEquals(t.owner, owner) && (method == null || t.method == method));
-		}
+		static void CancelInvoke(MonoBehaviour owner) { s_timers.RemoveAll(t => ReferenceEquals(t.owner, owner)); }
 		static void RunTimers()
 		{
 			foreach (Timer t in s_timers.OrderBy(x => x.at).ToArray())
 			{
 				if (Time.time < t.at - 1e-5f || !s_timers.Contains(t)) continue;
-				if (t.repeat > 0) t.at += t.repeat; else s_timers.Remove(t);
-				if (t.action != null) { try { t.action(); } catch (Exception e) { Report(e); } }
-				else if (!t.owner.m_destroyed) CallMessage(t.owner, t.method, null);
+				s_timers.Remove(t);
+				if (!t.owner.m_destroyed) CallMessage(t.owner, t.method, null);
 			}
 		}
 
@@ -584,11 +572,11 @@ namespace UnityEngine
 			foreach (Object o in s_destroyQueue.ToArray()) DestroyNow(o);
 			s_destroyQueue.Clear();
 			if (s_pendingScene != null && (s_pendingOp == null || s_pendingOp.allowSceneActivation)) SwitchScene();
-			s_keysUp.Clear(); s_keysDown.Clear();
+			s_keysUp.Clear();
 		}
 
 		// ---------------------------------------------------------------- host input
-		public static void PressKey(KeyCode key) { s_keysDown.Add(key); s_keysUp.Add(key); }
+		public static void PressKey(KeyCode key) { s_keysUp.Add(key); }
 		public static void TapGUI(string label) { s_guiTap = label; }
 		public static void SetTouches(Touch[] touches) { s_touches = touches ?? new Touch[0]; }
 	}

@@ -1,7 +1,6 @@
 // Stand-in for the UnityEngine player services the game reads: Time, Application, SceneManager,
 // Resources, AssetBundle, Input, Screen, SystemInfo, Debug, Handheld, yield instructions, WWW.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -15,9 +14,7 @@ namespace UnityEngine
 		public static float deltaTime { get; private set; }
 		public static float unscaledTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
-		public static float realtimeSinceStartup { get { return unscaledTime; } }
 		public static float fixedDeltaTime { get { return Engine.FrameTime; } set { } }
-		public static float timeSinceLevelLoad { get { return time; } }
 		public static int frameCount { get { return Engine.Frame; } }
 		public static float timeScale { get { return s_timeScale; } set { s_timeScale = value; } }
 		internal static void Advance(float dt)
@@ -27,8 +24,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork = 2 }
 	public enum SystemLanguage
 	{
 		Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian,
@@ -50,9 +46,6 @@ namespace UnityEngine
 				return p;
 			}
 		}
-		public static string temporaryCachePath { get { return Path.Combine(persistentDataPath, "..", "cache"); } }
-		public static string dataPath { get { return AppContext.BaseDirectory; } }
-		public static string streamingAssetsPath { get { return Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); } }
 		/// <summary>SYSTEM_LANGUAGE (a SystemLanguage name), else English.</summary>
 		public static SystemLanguage systemLanguage
 		{
@@ -62,16 +55,9 @@ namespace UnityEngine
 				return Enum.TryParse(Environment.GetEnvironmentVariable("SYSTEM_LANGUAGE") ?? "", true, out l) ? l : SystemLanguage.English;
 			}
 		}
-		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
 		public static bool isPlaying { get { return true; } }
-		public static bool isEditor { get { return false; } }
-		public static bool isMobilePlatform { get { return true; } }
 		public static string bundleIdentifier { get { return "local.game"; } }
-		public static string identifier { get { return bundleIdentifier; } }
-		public static string version { get { return "1.0"; } }
-		public static int targetFrameRate { get; set; }
-		public static bool runInBackground { get; set; }
 		public static string loadedLevelName { get { return Engine.SceneName; } }
 		public static void LoadLevel(string name) { Engine.LoadScene(name); }
 		public static AsyncOperation LoadLevelAsync(string name) { return Engine.LoadScene(name); }
@@ -116,32 +102,21 @@ namespace UnityEngine
 		public bool isDone { get { return m_done; } }
 		public float progress { get { return m_done ? 1f : 0.9f; } }
 		public bool allowSceneActivation { get; set; } = true;
-		public int priority { get; set; }
 	}
 
-	public enum KeyCode { None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9, A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, UpArrow = 273, DownArrow, RightArrow, LeftArrow, Menu = 319, Mouse0 = 323 }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum KeyCode { Escape = 27 }
+	public enum TouchPhase { Began, Moved, Ended = 3, Canceled }
 	public struct Touch
 	{
 		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
 		public TouchPhase phase { get; set; }
-		public int tapCount { get; set; }
 	}
 	public static class Input
 	{
 		public static bool GetKeyUp(KeyCode key) { return Engine.s_keysUp.Contains(key); }
-		public static bool GetKeyDown(KeyCode key) { return Engine.s_keysDown.Contains(key); }
-		public static bool GetKey(KeyCode key) { return Engine.s_keysDown.Contains(key); }
 		public static Touch[] touches { get { return Engine.s_touches; } }
 		public static int touchCount { get { return Engine.s_touches.Length; } }
-		public static Touch GetTouch(int i) { return Engine.s_touches[i]; }
-		public static bool GetMouseButton(int b) { return false; }
-		public static bool GetMouseButtonDown(int b) { return false; }
-		public static bool GetMouseButtonUp(int b) { return false; }
-		public static Vector3 mousePosition { get { return Vector3.zero; } }
-		public static bool multiTouchEnabled { get; set; }
 	}
 
 	public static class Screen
@@ -149,16 +124,11 @@ namespace UnityEngine
 		public static int width { get { return 720; } }
 		public static int height { get { return 1280; } }
 		public static int sleepTimeout { get; set; }
-		public static bool fullScreen { get; set; }
-		public static float dpi { get { return 320f; } }
 	}
-	public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
+	public static class SleepTimeout { public const int NeverSleep = -1; }
 	public static class SystemInfo
 	{
 		public static string deviceUniqueIdentifier { get { return Environment.GetEnvironmentVariable("PLAYER_ID") ?? "local-player"; } }
-		public static string deviceModel { get { return "stand-in"; } }
-		public static string operatingSystem { get { return "Android OS stand-in"; } }
-		public static int systemMemorySize { get { return 4096; } }
 	}
 
 	public static class Debug
@@ -167,15 +137,11 @@ namespace UnityEngine
 		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
 		public static void LogException(Exception e) { Engine.Report(e); }
-		public static void Assert(bool condition) { if (!condition) LogError("Assertion failed"); }
-		public static void DrawLine(Vector3 a, Vector3 b) { }
-		public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
-		public static bool isDebugBuild { get { return true; } }
 	}
 
-	public enum FullScreenMovieControlMode { Full, Minimal, CancelOnInput, Hidden }
-	public enum FullScreenMovieScalingMode { None, AspectFit, AspectFill, Fill }
-	public enum AndroidActivityIndicatorStyle { DontShow = -1, Large, InversedLarge, Small, InversedSmall }
+	public enum FullScreenMovieControlMode { Hidden = 3 }
+	public enum FullScreenMovieScalingMode { AspectFill = 2 }
+	public enum AndroidActivityIndicatorStyle { Small = 2 }
 	public static class Handheld
 	{
 		public static bool PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode, FullScreenMovieScalingMode scalingMode)
@@ -183,11 +149,9 @@ namespace UnityEngine
 			Console.WriteLine("[movie] " + path + " (" + controlMode + ", " + scalingMode + ")");
 			return true;
 		}
-		public static bool PlayFullScreenMovie(string path) { return PlayFullScreenMovie(path, Color.black, FullScreenMovieControlMode.Full, FullScreenMovieScalingMode.AspectFit); }
 		public static void Vibrate() { Console.WriteLine("[vibrate]"); }
 		public static void SetActivityIndicatorStyle(AndroidActivityIndicatorStyle style) { }
 		public static void StartActivityIndicator() { Console.WriteLine("[activity indicator] start"); }
-		public static void StopActivityIndicator() { Console.WriteLine("[activity indicator] stop"); }
 	}
 
 	/// <summary>Real HTTP through HttpClient: GET, or POST of bytes or a form.</summary>
@@ -198,10 +162,9 @@ namespace UnityEngine
 		byte[] m_bytes = new byte[0];
 		string m_error;
 		public string url { get; private set; }
-		public WWW(string url) : this(url, (byte[])null, null) { }
-		public WWW(string url, byte[] postData) : this(url, postData, null) { }
-		public WWW(string url, WWWForm form) : this(url, form == null ? null : form.data, form == null ? null : form.headers) { }
-		public WWW(string url, byte[] postData, Dictionary<string, string> headers)
+		public WWW(string url) : this(url, (byte[])null) { }
+		public WWW(string url, WWWForm form) : this(url, form.data) { }
+		public WWW(string url, byte[] postData)
 		{
 			this.url = url;
 			m_task = Task.Run(async () =>
@@ -214,7 +177,6 @@ namespace UnityEngine
 						req.Content = new ByteArrayContent(postData);
 						req.Content.Headers.TryAddWithoutValidation("Content-Type", "application/x-www-form-urlencoded");
 					}
-					if (headers != null) foreach (var h in headers) if (h.Key != "Content-Type") req.Headers.TryAddWithoutValidation(h.Key, h.Value);
 					HttpResponseMessage res = await s_http.SendAsync(req);
 					m_bytes = await res.Content.ReadAsByteArrayAsync();
 					if (!res.IsSuccessStatusCode) m_error = (int)res.StatusCode + " " + res.ReasonPhrase;
@@ -230,26 +192,16 @@ namespace UnityEngine
 		public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
 		public void LoadImageIntoTexture(Texture2D tex) { }
 		public void Dispose() { }
-		public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
 	}
-	public class WWWForm
-	{
-		readonly List<string> m_fields = new List<string>();
-		public Dictionary<string, string> headers { get; } = new Dictionary<string, string>();
-		public void AddField(string name, string value) { m_fields.Add(Uri.EscapeDataString(name) + "=" + Uri.EscapeDataString(value)); }
-		public void AddField(string name, int value) { AddField(name, value.ToString()); }
-		public byte[] data { get { return System.Text.Encoding.UTF8.GetBytes(string.Join("&", m_fields)); } }
-	}
+	/// <summary>CWeb names it but nothing adds a field: a form with no fields posts an empty body.</summary>
+	public class WWWForm { public byte[] data { get { return new byte[0]; } } }
 }
 
 namespace UnityEngine.SceneManagement
 {
-	public enum LoadSceneMode { Single, Additive }
 	public static class SceneManager
 	{
 		public static void LoadScene(string name) { Engine.LoadScene(name); }
-		public static void LoadScene(string name, LoadSceneMode mode) { Engine.LoadScene(name); }
 		public static AsyncOperation LoadSceneAsync(string name) { return Engine.LoadScene(name); }
-		public static AsyncOperation LoadSceneAsync(string name, LoadSceneMode mode) { return Engine.LoadScene(name); }
 	}
 }

@@ -10,7 +10,6 @@ namespace UnityEngine.SocialPlatforms
 		void Authenticate(Action<bool> callback);
 		bool authenticated { get; }
 		string id { get; }
-		string userName { get; }
 	}
 
 	public interface ISocialPlatform
@@ -25,7 +24,6 @@ namespace UnityEngine.SocialPlatforms
 	{
 		public bool authenticated { get; private set; }
 		public string id { get; private set; }
-		public string userName { get { return id; } }
 
 		public void Authenticate(Action<bool> callback)
 		{
