@@ -47,9 +47,6 @@ public class tk2dSpriteAnimator : MonoBehaviour
 	int mFrame = -1, mPlayFrame;
 
 	public tk2dSpriteAnimationClip CurrentClip { get { return mClip; } }
-	public bool Playing { get { return mPlaying; } }
-	public bool IsPlaying(string name) { return mPlaying && mClip != null && mClip.name == name; }
-	public float ClipFps { get { return mClip != null ? mClip.fps : 0f; } }
 
 	/// <summary>The sprite this animator drives.</summary>
 	public tk2dBaseSprite Sprite

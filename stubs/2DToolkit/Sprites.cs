@@ -9,13 +9,6 @@ public class tk2dSpriteCollectionData : MonoBehaviour
 	public List<string> spriteNames = new List<string>();
 	/// <summary>The size of the collection's sprites in world units (no art here: zero unless set).</summary>
 	public Vector3 spriteSize;
-
-	internal static int IdOf(List<string> names, string name)
-	{
-		int id = names.IndexOf(name);
-		if (id < 0) { names.Add(name); id = names.Count - 1; }
-		return id;
-	}
 }
 
 public class tk2dBaseSprite : MonoBehaviour
@@ -31,7 +24,13 @@ public class tk2dBaseSprite : MonoBehaviour
 	static readonly List<string> sNames = new List<string>();	// sprites of a sprite with no collection
 
 	public bool SetSprite(int newSpriteId) { spriteId = newSpriteId; return true; }
-	public bool SetSprite(string spriteName) { spriteId = tk2dSpriteCollectionData.IdOf(Collection != null ? Collection.spriteNames : sNames, spriteName); return true; }
+	public bool SetSprite(string spriteName)
+	{
+		List<string> names = Collection != null ? Collection.spriteNames : sNames;
+		if (!names.Contains(spriteName)) names.Add(spriteName);
+		spriteId = names.IndexOf(spriteName);
+		return true;
+	}
 
 	/// <summary>The sprite's bounds in its local space, scaled.</summary>
 	public Bounds GetBounds() { return new Bounds { size = Vector3.Scale(Collection != null ? Collection.spriteSize : Vector3.zero, scale) }; }

@@ -5,24 +5,21 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
+/// <summary>Taken by csSplash's check handlers; no single-permission check is called, so none is made.</summary>
 public class CheckEventArgs : EventArgs
 {
 	public string permission;
-	public CheckEventArgs(string permission) { this.permission = permission; }
 }
 
 public class ResultEventArgs : EventArgs
 {
-	public int requestCode;
-	public string[] granted;
 	public string[] denined;
-	public ResultEventArgs(int requestCode, string[] granted, string[] denined) { this.requestCode = requestCode; this.granted = granted; this.denined = denined; }
+	public ResultEventArgs(string[] denined) { this.denined = denined; }
 }
 
 public class AndroidPermission
 {
 	public Action<CheckEventArgs> OnCheckNonExplainAction;
-	public Action<CheckEventArgs> OnCheckExplainAction;
 	public Action<CheckEventArgs> OnCheckAlreadyAction;
 	public Action<ResultEventArgs> OnResultAction;
 
@@ -40,20 +37,11 @@ public class AndroidPermission
 		return permissions.Where(denied.Contains).ToArray();
 	}
 
-	/// <summary>A denied permission is asked for; one already granted is reported as such.</summary>
-	public void CheckPermission(string permission)
-	{
-		if (!Denied().Contains(permission)) { if (OnCheckAlreadyAction != null) OnCheckAlreadyAction(new CheckEventArgs(permission)); }
-		else if (OnCheckNonExplainAction != null) OnCheckNonExplainAction(new CheckEventArgs(permission));
-	}
-
 	public void RequestPermission(string permission, int requestCode) { RequestPermissions(new[] { permission }, requestCode); }
 
 	public void RequestPermissions(string[] permissions, int requestCode)
 	{
-		HashSet<string> denied = Denied();
 		Console.WriteLine("[permission request] " + string.Join(", ", permissions));
-		if (OnResultAction != null)
-			OnResultAction(new ResultEventArgs(requestCode, permissions.Where(p => !denied.Contains(p)).ToArray(), permissions.Where(denied.Contains).ToArray()));
+		if (OnResultAction != null) OnResultAction(new ResultEventArgs(DeninedPermissions(permissions)));
 	}
 }

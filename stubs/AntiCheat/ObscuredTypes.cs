@@ -1,5 +1,5 @@
 // Stand-in for CodeStage Anti-Cheat Toolkit's ObscuredTypes (ObscuredInt, ObscuredBool, ObscuredULong,
-// ObscuredUShort): each holds its value plainly, with the conversions and ++/-- the game uses.
+// ObscuredUShort): each holds its value plainly, with the conversions the game uses.
 // CodeStage.AntiCheat.Detectors is imported by the game but none of its types is used.
 namespace CodeStage.AntiCheat.ObscuredTypes
 {
@@ -10,8 +10,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 		ObscuredInt(int v) { value = v; }
 		public static implicit operator ObscuredInt(int v) { return new ObscuredInt(v); }
 		public static implicit operator int(ObscuredInt o) { return o.value; }
-		public static ObscuredInt operator ++(ObscuredInt o) { return o.value + 1; }
-		public static ObscuredInt operator --(ObscuredInt o) { return o.value - 1; }
 		public override string ToString() { return value.ToString(); }
 	}
 
@@ -32,8 +30,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 		ObscuredULong(ulong v) { value = v; }
 		public static implicit operator ObscuredULong(ulong v) { return new ObscuredULong(v); }
 		public static implicit operator ulong(ObscuredULong o) { return o.value; }
-		public static ObscuredULong operator ++(ObscuredULong o) { return o.value + 1; }
-		public static ObscuredULong operator --(ObscuredULong o) { return o.value - 1; }
 		public override string ToString() { return value.ToString(); }
 	}
 
@@ -44,8 +40,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 		ObscuredUShort(ushort v) { value = v; }
 		public static implicit operator ObscuredUShort(ushort v) { return new ObscuredUShort(v); }
 		public static implicit operator ushort(ObscuredUShort o) { return o.value; }
-		public static ObscuredUShort operator ++(ObscuredUShort o) { return (ushort)(o.value + 1); }
-		public static ObscuredUShort operator --(ObscuredUShort o) { return (ushort)(o.value - 1); }
 		public override string ToString() { return value.ToString(); }
 	}
 }

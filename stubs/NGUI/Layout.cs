@@ -17,13 +17,9 @@ public class BetterList<T> : IEnumerable<T>
 
 public class UIGrid : MonoBehaviour
 {
-	public enum Arrangement { Horizontal, Vertical }
-
-	public Arrangement arrangement = Arrangement.Horizontal;
 	public float cellWidth = 200f;
 	public float cellHeight = 200f;
 	public int maxPerLine;
-	public bool hideInactive;
 	public bool repositionNow;
 
 	void Start() { Reposition(); }
@@ -32,11 +28,7 @@ public class UIGrid : MonoBehaviour
 	public BetterList<Transform> GetChildList()
 	{
 		BetterList<Transform> list = new BetterList<Transform>();
-		for (int i = 0; i < transform.childCount; i++)
-		{
-			Transform t = transform.GetChild(i);
-			if (!hideInactive || t.gameObject.activeSelf) list.Add(t);
-		}
+		for (int i = 0; i < transform.childCount; i++) list.Add(transform.GetChild(i));
 		return list;
 	}
 
@@ -62,7 +54,7 @@ public class UIGrid : MonoBehaviour
 		return true;
 	}
 
-	/// <summary>Places the children in rows (or columns) of maxPerLine cells, cellWidth by cellHeight.</summary>
+	/// <summary>Places the children in rows of maxPerLine cells, cellWidth by cellHeight.</summary>
 	public void Reposition()
 	{
 		repositionNow = false;
@@ -74,10 +66,7 @@ public class UIGrid : MonoBehaviour
 		int x = 0, y = 0;
 		foreach (Transform t in list)
 		{
-			float z = t.localPosition.z;
-			t.localPosition = arrangement == Arrangement.Horizontal
-				? new Vector3(cellWidth * x, -cellHeight * y, z)
-				: new Vector3(cellWidth * y, -cellHeight * x, z);
+			t.localPosition = new Vector3(cellWidth * x, -cellHeight * y, t.localPosition.z);
 			if (++x >= maxPerLine && maxPerLine > 0) { x = 0; y++; }
 		}
 	}

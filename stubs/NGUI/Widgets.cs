@@ -11,11 +11,11 @@ public abstract class UIRect : MonoBehaviour
 
 public class UIWidget : UIRect
 {
-	public enum Pivot { TopLeft, Top, TopRight, Left, Center, Right, BottomLeft, Bottom, BottomRight }
+	/// <summary>Numbered as NGUI numbers its 3 x 3 grid of pivots, row by row from the top left.</summary>
+	public enum Pivot { Center = 4, Right = 5 }
 
 	public Color color = Color.white;
 	public Pivot pivot = Pivot.Center;
-	public int depth;
 	public int width = 100;
 	public int height = 100;
 	Vector4 mBorder;

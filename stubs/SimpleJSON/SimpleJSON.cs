@@ -26,14 +26,10 @@ namespace SimpleJSON
 
 		public virtual void Add(string aKey, JSONNode aItem) { }
 		public void Add(JSONNode aItem) { Add(null, aItem); }
-		public virtual JSONNode Remove(string aKey) { return null; }
-		public virtual JSONNode Remove(int aIndex) { return null; }
-		public virtual JSONNode Remove(JSONNode aNode) { return aNode; }
 		public virtual IEnumerable<JSONNode> Childs { get { yield break; } }
 
 		public virtual int AsInt { get { int v; return int.TryParse(Value, NumberStyles.Integer, CultureInfo.InvariantCulture, out v) ? v : 0; } set { Value = value.ToString(CultureInfo.InvariantCulture); } }
 		public virtual float AsFloat { get { float v; return float.TryParse(Value, NumberStyles.Float, CultureInfo.InvariantCulture, out v) ? v : 0f; } set { Value = value.ToString(CultureInfo.InvariantCulture); } }
-		public virtual double AsDouble { get { double v; return double.TryParse(Value, NumberStyles.Float, CultureInfo.InvariantCulture, out v) ? v : 0.0; } set { Value = value.ToString(CultureInfo.InvariantCulture); } }
 		public virtual uint AsUInt32 { get { uint v; return uint.TryParse(Value, NumberStyles.Integer, CultureInfo.InvariantCulture, out v) ? v : 0u; } set { Value = value.ToString(CultureInfo.InvariantCulture); } }
 		public virtual ulong AsUInt64 { get { ulong v; return ulong.TryParse(Value, NumberStyles.Integer, CultureInfo.InvariantCulture, out v) ? v : 0ul; } set { Value = value.ToString(CultureInfo.InvariantCulture); } }
 		public virtual bool AsBool
@@ -42,7 +38,6 @@ namespace SimpleJSON
 			set { Value = value ? "true" : "false"; }
 		}
 		public virtual JSONArray AsArray { get { return this as JSONArray; } }
-		public virtual JSONClass AsObject { get { return this as JSONClass; } }
 
 		public override string ToString()
 		{
@@ -194,10 +189,6 @@ namespace SimpleJSON
 		private string m_Data;
 
 		public JSONData(string aData) { m_Data = aData; }
-		public JSONData(int aData) { AsInt = aData; }
-		public JSONData(float aData) { AsFloat = aData; }
-		public JSONData(double aData) { AsDouble = aData; }
-		public JSONData(bool aData) { AsBool = aData; }
 
 		public override string Value { get { return m_Data; } set { m_Data = value; } }
 	}
@@ -219,14 +210,7 @@ namespace SimpleJSON
 		public override int Count { get { return m_List.Count; } }
 
 		public override void Add(string aKey, JSONNode aItem) { m_List.Add(aItem); }
-		public override JSONNode Remove(int aIndex)
-		{
-			if (aIndex < 0 || aIndex >= m_List.Count) return null;
-			JSONNode n = m_List[aIndex];
-			m_List.RemoveAt(aIndex);
-			return n;
-		}
-		public override JSONNode Remove(JSONNode aNode) { m_List.Remove(aNode); return aNode; }
+		public JSONNode Remove(JSONNode aNode) { m_List.Remove(aNode); return aNode; }
 		public override IEnumerable<JSONNode> Childs { get { return m_List; } }
 		public IEnumerator GetEnumerator() { return m_List.GetEnumerator(); }
 
@@ -272,24 +256,6 @@ namespace SimpleJSON
 			int i = IndexOf(aKey);
 			if (i < 0) m_Items.Add(new KeyValuePair<string, JSONNode>(aKey, aItem));
 			else m_Items[i] = new KeyValuePair<string, JSONNode>(aKey, aItem);
-		}
-		public override JSONNode Remove(string aKey)
-		{
-			int i = IndexOf(aKey);
-			return i < 0 ? null : Remove(i);
-		}
-		public override JSONNode Remove(int aIndex)
-		{
-			if (aIndex < 0 || aIndex >= m_Items.Count) return null;
-			JSONNode n = m_Items[aIndex].Value;
-			m_Items.RemoveAt(aIndex);
-			return n;
-		}
-		public override JSONNode Remove(JSONNode aNode)
-		{
-			for (int i = 0; i < m_Items.Count; i++)
-				if (ReferenceEquals(m_Items[i].Value, aNode)) return Remove(i);
-			return null;
 		}
 		public override IEnumerable<JSONNode> Childs { get { foreach (KeyValuePair<string, JSONNode> kv in m_Items) yield return kv.Value; } }
 		public IEnumerator GetEnumerator() { return m_Items.GetEnumerator(); }
@@ -340,7 +306,6 @@ namespace SimpleJSON
 		}
 		public override string Value { get { return ""; } set { Set(new JSONData(value)); } }
 		public override JSONArray AsArray { get { return Set(new JSONArray()); } }
-		public override JSONClass AsObject { get { return Set(new JSONClass()); } }
 
 		public override bool Equals(object obj) { return obj == null || ReferenceEquals(this, obj); }
 		public override int GetHashCode() { return 0; }
