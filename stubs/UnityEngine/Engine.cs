@@ -205,22 +205,27 @@ namespace UnityEngine
 		}
 
 		// ---------------------------------------------------------------- assets, scenes, instantiate
-		/// <summary>Builds objects as loaded content: outside the scene, placeholders filled.</summary>
-		static List<GameObject> BuildAssets(Action build)
+		/// <summary>Runs build with the objects it makes kept outside the scene (as assets) and listed.</summary>
+		static List<GameObject> Capture(Action<List<GameObject>> build)
 		{
 			List<GameObject> outer = s_capture;
 			List<GameObject> made = new List<GameObject>();
 			s_capture = made;
 			s_buildingAssets++;
-			try
+			try { build(made); }
+			finally { s_buildingAssets--; s_capture = outer; }
+			return made;
+		}
+		/// <summary>Builds objects as loaded content: outside the scene, placeholders filled.</summary>
+		static List<GameObject> BuildAssets(Action build)
+		{
+			return Capture(made =>
 			{
 				build();
 				foreach (GameObject go in made.ToArray()) go.m_loaded = true;
 				for (int i = 0; i < made.Count; i++)
 					foreach (Component c in made[i].m_components.ToArray()) FillPlaceholders(c);
-			}
-			finally { s_buildingAssets--; s_capture = outer; }
-			return made;
+			});
 		}
 		static void MakeLive(List<GameObject> made)
 		{
@@ -286,28 +291,18 @@ namespace UnityEngine
 			GameObject src = AsGameObject(original);
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
 			GameObject root = null;
-			List<GameObject> made = BuildClone(() => root = CloneTree(src, null, map), map);
+			List<GameObject> made = Capture(_ =>
+			{
+				root = CloneTree(src, null, map);
+				foreach (KeyValuePair<Object, Object> kv in map.ToArray())
+					if (kv.Key is Component && !(kv.Key is Transform)) CopyFields(kv.Key, kv.Value, map, true);
+			});
 			root.name = src.name + "(Clone)";
 			root.transform.position = position ?? src.transform.position;
 			root.transform.rotation = rotation ?? src.transform.rotation;
 			root.transform.localScale = src.transform.localScale;
 			MakeLive(made);
 			return original is GameObject ? root : (Object)map[original];
-		}
-		static List<GameObject> BuildClone(Action build, Dictionary<Object, Object> map)
-		{
-			List<GameObject> outer = s_capture;
-			List<GameObject> made = new List<GameObject>();
-			s_capture = made;
-			s_buildingAssets++;
-			try
-			{
-				build();
-				foreach (KeyValuePair<Object, Object> kv in map.ToArray())
-					if (kv.Key is Component && !(kv.Key is Transform)) CopyFields(kv.Key, kv.Value, map, true);
-			}
-			finally { s_buildingAssets--; s_capture = outer; }
-			return made;
 		}
 		static GameObject CloneTree(GameObject src, Transform parent, Dictionary<Object, Object> map)
 		{
