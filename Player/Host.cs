@@ -81,9 +81,7 @@ public static class Host
 	/// <summary>Sets the text of the input field on the object.</summary>
 	public static void Type(string path, string text)
 	{
-		GameObject go = Find(path);
-		Component input = go.GetComponents<Component>().First(c => c.GetType().Name == "UIInput");
-		input.GetType().GetProperty("value").SetValue(input, text);
+		Find(path).GetComponents<UIInput>().First().value = text;
 		Engine.Step();
 	}
 
@@ -103,7 +101,7 @@ public static class Host
 		Engine.Step();
 	}
 
-	/// <summary>Every active component with a text (labels, text meshes, inputs): its path and text.</summary>
+	/// <summary>Every active component with a text (labels, text meshes): its path and text.</summary>
 	public static List<KeyValuePair<string, string>> Labels()
 	{
 		List<KeyValuePair<string, string>> list = new List<KeyValuePair<string, string>>();
