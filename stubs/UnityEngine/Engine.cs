@@ -33,10 +33,10 @@ namespace UnityEngine
 		static string s_pendingScene;
 		static AsyncOperation s_pendingOp;
 		internal static string s_guiTap;
-		internal static readonly HashSet<KeyCode> s_keysUp = new HashSet<KeyCode>(), s_keysDown = new HashSet<KeyCode>();
+		internal static readonly HashSet<KeyCode> s_keysUp = new HashSet<KeyCode>();
 		internal static Touch[] s_touches = new Touch[0];
 
-		class Timer { public MonoBehaviour owner; public string method; public Action action; public float at, repeat; }
+		class Timer { public MonoBehaviour owner; public string method; public float at; }
 		enum Phase { Fixed, Update, EndOfFrame }
 
 		// ---------------------------------------------------------------- registry
@@ -169,12 +169,9 @@ namespace UnityEngine
 		}
 
 		// ---------------------------------------------------------------- destroy
-		internal static void Destroy(Object obj, bool immediate)
+		internal static void Destroy(Object obj)
 		{
 			if (Object.IsNull(obj) || obj is Transform) return;
-			if (immediate) { DestroyNow(obj); return; }
-			GameObject go = obj as GameObject;
-			if (go != null) go.m_pendingDestroy = true;
 			if (!s_destroyQueue.Contains(obj)) s_destroyQueue.Add(obj);
 		}
 		static void DestroyNow(Object obj)
@@ -185,7 +182,7 @@ namespace UnityEngine
 			{
 				Component c = (Component)obj;
 				MonoBehaviour mb = c as MonoBehaviour;
-				if (mb != null) { Sleep(mb, true); CancelInvoke(mb, null); if (mb.m_awoken) CallMessage(mb, "OnDestroy", null); }
+				if (mb != null) { Sleep(mb, true); CancelInvoke(mb); if (mb.m_awoken) CallMessage(mb, "OnDestroy", null); }
 				c.m_destroyed = true;
 				c.gameObject.m_components.Remove(c);
 				return;
@@ -200,7 +197,7 @@ namespace UnityEngine
 			foreach (Component c in go.m_components.ToArray())
 			{
 				MonoBehaviour mb = c as MonoBehaviour;
-				if (mb != null) { StopCoroutines(mb, x => true); CancelInvoke(mb, null); if (mb.m_awoken && !mb.m_destroyed) CallMessage(mb, "OnDestroy", null); }
+				if (mb != null) { StopCoroutines(mb, x => true); CancelInvoke(mb); if (mb.m_awoken && !mb.m_destroyed) CallMessage(mb, "OnDestroy", null); }
 				c.m_destroyed = true;
 			}
 			foreach (Transform t in go.transform.m_children.ToArray()) DestroyTree(t.gameObject);
@@ -208,22 +205,27 @@ namespace UnityEngine
 		}
 
 		// ---------------------------------------------------------------- assets, scenes, instantiate
-		/// <summary>Builds objects as loaded content: outside the scene, placeholders filled.</summary>
-		static List<GameObject> BuildAssets(Action build)
+		/// <summary>Runs build with the objects it makes kept outside the scene (as assets) and listed.</summary>
+		static List<GameObject> Capture(Action<List<GameObject>> build)
 		{
 			List<GameObject> outer = s_capture;
 			List<GameObject> made = new List<GameObject>();
 			s_capture = made;
 			s_buildingAssets++;
-			try
+			try { build(made); }
+			finally { s_buildingAssets--; s_capture = outer; }
+			return made;
+		}
+		/// <summary>Builds objects as loaded content: outside the scene, placeholders filled.</summary>
+		static List<GameObject> BuildAssets(Action build)
+		{
+			return Capture(made =>
 			{
 				build();
 				foreach (GameObject go in made.ToArray()) go.m_loaded = true;
 				for (int i = 0; i < made.Count; i++)
 					foreach (Component c in made[i].m_components.ToArray()) FillPlaceholders(c);
-			}
-			finally { s_buildingAssets--; s_capture = outer; }
-			return made;
+			});
 		}
 		static void MakeLive(List<GameObject> made)
 		{
@@ -289,28 +291,18 @@ namespace UnityEngine
 			GameObject src = AsGameObject(original);
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
 			GameObject root = null;
-			List<GameObject> made = BuildClone(() => root = CloneTree(src, null, map), map);
+			List<GameObject> made = Capture(_ =>
+			{
+				root = CloneTree(src, null, map);
+				foreach (KeyValuePair<Object, Object> kv in map.ToArray())
+					if (kv.Key is Component && !(kv.Key is Transform)) CopyFields(kv.Key, kv.Value, map, true);
+			});
 			root.name = src.name + "(Clone)";
 			root.transform.position = position ?? src.transform.position;
 			root.transform.rotation = rotation ?? src.transform.rotation;
 			root.transform.localScale = src.transform.localScale;
 			MakeLive(made);
 			return original is GameObject ? root : (Object)map[original];
-		}
-		static List<GameObject> BuildClone(Action build, Dictionary<Object, Object> map)
-		{
-			List<GameObject> outer = s_capture;
-			List<GameObject> made = new List<GameObject>();
-			s_capture = made;
-			s_buildingAssets++;
-			try
-			{
-				build();
-				foreach (KeyValuePair<Object, Object> kv in map.ToArray())
-					if (kv.Key is Component && !(kv.Key is Transform)) CopyFields(kv.Key, kv.Value, map, true);
-			}
-			finally { s_buildingAssets--; s_capture = outer; }
-			return made;
 		}
 		static GameObject CloneTree(GameObject src, Transform parent, Dictionary<Object, Object> map)
 		{
@@ -512,27 +504,18 @@ namespace UnityEngine
 			foreach (Coroutine c in s_coroutines.ToArray())
 				if (ReferenceEquals(c.m_owner, owner) && which(c)) { c.m_done = true; s_coroutines.Remove(c); }
 		}
-		internal static void AddInvoke(MonoBehaviour owner, string method, float delay, float repeat)
+		internal static void AddInvoke(MonoBehaviour owner, string method, float delay)
 		{
-			s_timers.Add(new Timer { owner = owner, method = method, at = Time.time + delay, repeat = repeat });
+			s_timers.Add(new Timer { owner = owner, method = method, at = Time.time + delay });
 		}
-		internal static void After(float delay, Action action) { s_timers.Add(new Timer { action = action, at = Time.time + delay, repeat = -1 }); }
-		internal static void CancelInvoke(MonoBehaviour owner, string method)
-		{
-			s_timers.RemoveAll(t => ReferenceEquals(t.owner, owner) && (method == null || t.method == method));
-		}
-		internal static bool IsInvoking(MonoBehaviour owner, string method)
-		{
-			return s_timers.Any(t => ReferenceEquals(t.owner, owner) && (method == null || t.method == method));
-		}
+		static void CancelInvoke(MonoBehaviour owner) { s_timers.RemoveAll(t => ReferenceEquals(t.owner, owner)); }
 		static void RunTimers()
 		{
 			foreach (Timer t in s_timers.OrderBy(x => x.at).ToArray())
 			{
 				if (Time.time < t.at - 1e-5f || !s_timers.Contains(t)) continue;
-				if (t.repeat > 0) t.at += t.repeat; else s_timers.Remove(t);
-				if (t.action != null) { try { t.action(); } catch (Exception e) { Report(e); } }
-				else if (!t.owner.m_destroyed) CallMessage(t.owner, t.method, null);
+				s_timers.Remove(t);
+				if (!t.owner.m_destroyed) CallMessage(t.owner, t.method, null);
 			}
 		}
 
@@ -584,11 +567,11 @@ namespace UnityEngine
 			foreach (Object o in s_destroyQueue.ToArray()) DestroyNow(o);
 			s_destroyQueue.Clear();
 			if (s_pendingScene != null && (s_pendingOp == null || s_pendingOp.allowSceneActivation)) SwitchScene();
-			s_keysUp.Clear(); s_keysDown.Clear();
+			s_keysUp.Clear();
 		}
 
 		// ---------------------------------------------------------------- host input
-		public static void PressKey(KeyCode key) { s_keysDown.Add(key); s_keysUp.Add(key); }
+		public static void PressKey(KeyCode key) { s_keysUp.Add(key); }
 		public static void TapGUI(string label) { s_guiTap = label; }
 		public static void SetTouches(Touch[] touches) { s_touches = touches ?? new Touch[0]; }
 	}
