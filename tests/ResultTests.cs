@@ -19,6 +19,7 @@ public class ResultTests
 		Host.Call("CGameMode.onClick_Original");
 		Host.Wait(3f);
 		Assert.Equal("game", Application.loadedLevelName);
+		Assert.Null(Host.Find("UI Root/GameMode(Clone)"));	// main's UI is gone with its scene
 		CPlayerData p = CGameData.Instance.m_1P;
 		p.m_nScore = score;
 		p.m_nAmber1 = amber1; p.m_nAmber2 = amber2; p.m_nAmber3 = amber3; p.m_nAmber4 = amber4;
@@ -52,6 +53,12 @@ public class ResultTests
 			Host.Call("C1P_ResultPop.onClick_Again");
 			Host.Wait(1f);
 			Assert.True(Host.Find("UI Root/GameMode(Clone)").activeInHierarchy);
+			// Back: the best-score popup closes first, then GameMode's help, then GameMode goes back to the main menu;
+			// a second play starts.
+			for (int i = 0; i < 3; i++) { Host.Key(KeyCode.Escape); Host.Wait(1f); }
+			Assert.True(Host.Find("UI Root/MainMenu(Clone)").activeInHierarchy);
+			PlayToGameOver(100, 0, 0, 0, 0);
+			Assert.Equal("100", Host.Label(Result + "Score_Main"));
 			// The server ranks the player with the score it was sent.
 			BP2NetTelvirix.Instance.SendRequestAllRankList();
 			Host.Wait(1f);

@@ -234,8 +234,11 @@ public class SettingsTests
 
 	public void CloudSaveOnTheFirstDevice()
 	{
-		int id = OtherDevice.Register("first-device", "pilot", "KR");
-		MainScene.SavedPlayer(u => { u.uid_Server = id; u.gold = 4321; u.jewel = 55; });
+		MainScene.NewPlayer();
+		for (int i = 0; i < 2; i++) { Host.Key(KeyCode.Escape); Host.Wait(1.5f); }	// the day's attendance alert and popup
+		BP2NetUser.Instance.gold = 4321;
+		BP2NetUser.Instance.jewel = 55;
+		Environment.SetEnvironmentVariable("CLOUD_FIRST_NICKNAME", BP2NetUser.Instance.nickName);
 		OpenSettings();
 		Host.Call("CGameSetting.OnClickBtnSaveGame");
 		Host.Wait(1f);
@@ -254,17 +257,21 @@ public class SettingsTests
 
 	public void CloudLoadOnASecondDevice()
 	{
-		int id = OtherDevice.Register("second-device", "rookie", "KR");
-		MainScene.SavedPlayer(u => { u.uid_Server = id; u.nickName = "rookie"; });
+		// A new player on this device registers the device's own id as its nickname.
+		MainScene.NewPlayer();
+		string first = Environment.GetEnvironmentVariable("CLOUD_FIRST_NICKNAME");
+		Assert.Equal(SystemInfo.deviceUniqueIdentifier, BP2NetUser.Instance.nickName);
+		Assert.NotEqual(first, BP2NetUser.Instance.nickName);
+		for (int i = 0; i < 2; i++) { Host.Key(KeyCode.Escape); Host.Wait(1.5f); }
 		OpenSettings();
 		Host.Call("CGameSetting.OnClickBtnLoadGame");
 		Host.Wait(1f);
 		Host.Tap("UI Root/Alert(Clone)/Window/BtnOk");
 		Host.Wait(1.5f);
 		Assert.Equal("Your data was loaded.", Host.Label("UI Root/Alert(Clone)/Window/Text"));
-		Assert.Equal("pilot", BP2NetUser.Instance.nickName);
+		Assert.Equal(first, BP2NetUser.Instance.nickName);
 		Assert.Equal(4321, BP2NetUser.Instance.gold);
 		Assert.Equal(55, BP2NetUser.Instance.jewel);
-		Assert.Equal("pilot", (string)MainScene.Save()["nickName"]);
+		Assert.Equal(first, (string)MainScene.Save()["nickName"]);
 	}
 }

@@ -36,7 +36,9 @@ namespace UnityEngine
 		public static void DontDestroyOnLoad(Object obj)
 		{
 			GameObject go = Engine.AsGameObject(obj);
-			if (!IsNull(go)) go.transform.root.gameObject.m_dontDestroy = true;
+			if (IsNull(go)) return;
+			if (go.transform.parent == null) go.m_dontDestroy = true;
+			else Debug.LogWarning("DontDestroyOnLoad only works for root GameObjects or components on root GameObjects.");
 		}
 		public static Object Instantiate(Object original) { return Engine.Instantiate(original, null, null); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Instantiate(original, null, null); }

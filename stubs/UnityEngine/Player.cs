@@ -128,7 +128,18 @@ namespace UnityEngine
 	public static class SleepTimeout { public const int NeverSleep = -1; }
 	public static class SystemInfo
 	{
-		public static string deviceUniqueIdentifier { get { return Environment.GetEnvironmentVariable("PLAYER_ID") ?? "local-player"; } }
+		/// <summary>DEVICE_ID, else an id made once and kept in the data folder (one data folder is one device).</summary>
+		public static string deviceUniqueIdentifier
+		{
+			get
+			{
+				string id = Environment.GetEnvironmentVariable("DEVICE_ID");
+				if (!string.IsNullOrEmpty(id)) return id;
+				string file = Path.Combine(Application.persistentDataPath, "device-id");
+				if (!File.Exists(file)) File.WriteAllText(file, Guid.NewGuid().ToString("N"));
+				return File.ReadAllText(file);
+			}
+		}
 	}
 
 	public static class Debug
