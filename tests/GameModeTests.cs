@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Game mode select, boost items and the loading scene (issue 10), from the main menu's challenge button.</summary>
+/// <summary>Game mode select, boost items and the loading scene, from the main menu's challenge button.</summary>
 public class GameModeTests
 {
 	const string Mode = "UI Root/GameMode(Clone)/";

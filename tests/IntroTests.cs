@@ -3,7 +3,8 @@ using SimpleJSON;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The Intro scene's jobs as a new player goes through them (issues 3 and 4).</summary>
+/// <summary>The Intro scene's jobs as a new player goes through them: the boot, the agreements,
+/// the user id and nation, the way into main, the back key and the hidden menu.</summary>
 public class IntroTests
 {
 	const string Nations = "UI Root/PopSetNickname(Clone)/Window/Scroll View/Grid";

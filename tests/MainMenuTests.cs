@@ -91,7 +91,7 @@ public static class MainScene
 	}
 }
 
-/// <summary>The main scene's jobs (issue 5): the hub, help and welcome reward, attendance, gift box.</summary>
+/// <summary>The main scene's jobs: the hub, help and welcome reward, attendance, gift box.</summary>
 public class MainMenuTests
 {
 	const string Menu = "UI Root/MainMenu(Clone)/";
@@ -183,7 +183,7 @@ public class MainMenuTests
 			Assert.Equal(1000 + 500, BP2NetUser.Instance.gold);
 			Assert.Equal(1500, MainScene.Save()["gold"].AsInt);
 			Assert.True(MainScene.Shown("PopAttendance"));
-			Assert.Equal("Today's reward was added.", Host.Label("UI Root/Alert(Clone)/Window/Text"));
+			Assert.Equal("Today's reward was added: Gold x500.", Host.Label("UI Root/Alert(Clone)/Window/Text"));
 
 			Host.Key(KeyCode.Escape);
 			Host.Wait(1.5f);

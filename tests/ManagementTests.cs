@@ -2,7 +2,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The management screen's jobs (issue 6), from the main menu.</summary>
+/// <summary>The management screen's jobs, from the main menu: character and pet upgrades, the mini-pet merge,
+/// spirits, the bag and slots, the guide.</summary>
 public class ManagementTests
 {
 	const string Screen = "UI Root/Management(Clone)/";

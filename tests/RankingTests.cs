@@ -32,7 +32,7 @@ public static class OtherDevice
 	}
 }
 
-/// <summary>The ranking screen's job (issue 9): world and nation lists from the stand-in server.</summary>
+/// <summary>The ranking screen's job: world and nation lists from the stand-in server.</summary>
 public class RankingTests
 {
 	const string Ranking = "UI Root/RankingList(Clone)/";

@@ -3,15 +3,14 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Game over and the result (issue 14): the new best score, the level up, the best-score share.</summary>
+/// <summary>Game over and the result: the new best score, the level up, the best-score share.</summary>
 public class ResultTests
 {
 	const string Result = "UI Root/1P_Result_pop(Clone)/";
 	const string Best = "UI Root/BestScore_pop(Clone)/Window/Anchor_Center/";
 
 	/// <summary>A single play from the main menu's challenge button and GameMode's Original, through the loading
-	/// scene into the game; the play's values set in CGameData (the pets' shots do not score on the stage's
-	/// enemies yet), then the fighter's last life lost. Back in main.</summary>
+	/// scene into the game; the play's values set in CGameData, then the fighter's last life lost. Back in main.</summary>
 	static void PlayToGameOver(ulong score, int amber1, int amber2, int amber3, int amber4)
 	{
 		Host.Call("CMainMenu.OnClickBtnChallengeMode");

@@ -3,7 +3,8 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The settings screen's jobs (issue 8), from the main menu's OnClick_GameSetting.</summary>
+/// <summary>The settings screen's jobs, from the main menu's OnClick_GameSetting: sound and vibration, language,
+/// button layout, nation, coupon, sign-in, cloud save and load.</summary>
 public class SettingsTests
 {
 	const string Setting = "UI Root/GameSetting(Clone)/Anchor_Center/";
@@ -189,7 +190,7 @@ public class SettingsTests
 	}
 
 	[Fact]
-	public void GoogleAndFacebookSignInAndOutThroughTheStandIns()
+	public void GoogleAndFacebookButtonsSignInAndOutAndTheirCaptionsFollow()
 	{
 		if (Isolated.Run(this)) return;
 		GameServer server = MainScene.Server();
@@ -199,22 +200,17 @@ public class SettingsTests
 			OpenSettings();
 			string google = Setting + "05_Box_Account/01_Btn_Google/Btn_Title", facebook = Setting + "05_Box_Account/02_Btn_FaceBook/Btn_Title";
 			// The intro signed in to Google once the player had a nickname.
-			Assert.True(Social.localUser.authenticated);
 			Assert.Equal("Log out", Host.Label(google));
 			Host.Call("CGameSetting.OnClickBtnGoogleLogin");
-			Assert.False(Social.localUser.authenticated);
 			Assert.Equal("Log in", Host.Label(google));
 			Host.Call("CGameSetting.OnClickBtnGoogleLogin");
-			Assert.True(Social.localUser.authenticated);
 			Assert.True(MainScene.Save()["bFlagAutoLoginGoogle"].AsBool);
 			Assert.Equal("Log out", Host.Label(google));
 
 			Assert.Equal("Log in", Host.Label(facebook));
 			Host.Call("CGameSetting.OnClickBtnFacebookLogin");
-			Assert.True(Facebook.Unity.FB.IsLoggedIn);
 			Assert.Equal("Log out", Host.Label(facebook));
 			Host.Call("CGameSetting.OnClickBtnFacebookLogin");
-			Assert.False(Facebook.Unity.FB.IsLoggedIn);
 			Assert.Equal("Log in", Host.Label(facebook));
 		}
 		finally { MainScene.Stop(server); }

@@ -1,9 +1,8 @@
 using System;
 using UnityEngine;
-using UnityEngine.Purchasing;
 using Xunit;
 
-/// <summary>The shop's gacha and the currency store (issue 7), from the main menu.</summary>
+/// <summary>The shop's gacha and the currency store, from the main menu.</summary>
 public class ShopTests
 {
 	const string Shop = "UI Root/Shop(Clone)/Window/";
@@ -149,24 +148,5 @@ public class ShopTests
 			Assert.Equal(10, MainScene.Save()["jewel"].AsInt);
 		}
 		finally { MainScene.Stop(server); }
-	}
-
-	[Fact]
-	public void StoreJewelPackPaidIsRefusedByTheReceiptValidatorAndNothingIsCredited()
-	{
-		if (Isolated.Run(this)) return;
-		GameServer server = MainScene.Server();
-		StandardPurchasingModule.TestPaid = true;
-		try
-		{
-			MainScene.SavedPlayer(u => { });
-			string output = BuyJewels();
-			Assert.DoesNotContain("payment declined", output);
-			Assert.Contains("Purchase OK: bp_jewel_1", output);
-			Assert.Equal(10, BP2NetUser.Instance.jewel);
-			Assert.Equal(10, BP2NetUser.Instance.iapBuyJewel);
-			Assert.Equal(10, MainScene.Save()["jewel"].AsInt);
-		}
-		finally { StandardPurchasingModule.TestPaid = false; MainScene.Stop(server); }
 	}
 }

@@ -198,18 +198,15 @@ public class BP2NetUser
 	public void saveVolume() { SaveGameData(); }
 	public void saveVibrate() { SaveGameData(); }
 	public void saveLanguage() { LanguagePostfix = Language.ToUpper(); SaveGameData(); }
+	/// <summary>The language was read with the rest of the save by Init.</summary>
 	public void loadLanguage()
 	{
-		JSONNode n = ReadSave();
-		if (n != null && !string.IsNullOrEmpty(n["Language"])) Language = n["Language"];
 		if (!string.IsNullOrEmpty(Language)) LanguagePostfix = Language.ToUpper();
 	}
 
-	/// <summary>The saved country, else the device's region.</summary>
+	/// <summary>The saved country (read with the rest of the save by Init), else the device's region.</summary>
 	public void loadCountry()
 	{
-		JSONNode n = ReadSave();
-		if (n != null && !string.IsNullOrEmpty(n["strCountryCode"])) strCountryCode = n["strCountryCode"];
 		if (string.IsNullOrEmpty(strCountryCode))
 		{
 			string region = RegionInfo.CurrentRegion.TwoLetterISORegionName;
@@ -258,12 +255,6 @@ public class BP2NetUser
 	// ads: no ad network here, so they are printed
 	public void LoadAD() { Debug.Log("[ad] load interstitial"); }
 	public void ShowAD() { Debug.Log("[ad] show interstitial"); }
-
-	JSONNode ReadSave()
-	{
-		string line = CFileManager.readStringFromFile(SAVE_FILE);
-		return string.IsNullOrEmpty(line) ? null : JSON.Parse(CAES256.dec(line));
-	}
 
 	void Reset()
 	{
