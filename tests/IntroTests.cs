@@ -3,7 +3,8 @@ using SimpleJSON;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The Intro scene's jobs as a new player goes through them (issues 3 and 4).</summary>
+/// <summary>The Intro scene's jobs as a new player goes through them: the boot, the agreements, the device's
+/// language, the back key, the user id and nation, the touch into main, the hidden menu.</summary>
 public class IntroTests
 {
 	const string Nations = "UI Root/PopSetNickname(Clone)/Window/Scroll View/Grid";
@@ -83,6 +84,40 @@ public class IntroTests
 		Assert.True(BP2NetUser.Instance.bFlagDisplayAgreement && BP2NetUser.Instance.bFlagDisplayPrivate);
 		Assert.Null(Host.Find("UI Root/PopAgreement(Clone)"));
 		Assert.Null(Host.Find("UI Root/PopPrivate(Clone)"));
+	}
+
+	[Fact]
+	public void TheDeviceLanguageIsTakenOnTheFirstStartAndTheSavedOneKeptOnTheNext()
+	{
+		try
+		{
+			Environment.SetEnvironmentVariable("SYSTEM_LANGUAGE", "Japanese");
+			Isolated.Run(this, nameof(FirstStartOnAJapaneseDevice));
+			Environment.SetEnvironmentVariable("SYSTEM_LANGUAGE", "Korean");
+			Isolated.Run(this, nameof(NextStartOnAKoreanDevice));
+		}
+		finally { Environment.SetEnvironmentVariable("SYSTEM_LANGUAGE", null); }
+	}
+
+	public void FirstStartOnAJapaneseDevice()
+	{
+		Host.Start("Intro");
+		Host.Frames(1);
+		Assert.Equal("ja", (string)MainScene.Save()["Language"]);
+		Assert.Equal("JA", BP2NetUser.Instance.LanguagePostfix);
+		Assert.Equal("日本語", Localization.language);
+		Environment.SetEnvironmentVariable("INTRO_LANGUAGE_DATA", Isolated.DataPath);
+	}
+
+	/// <summary>The same save on a device now set to Korean: the saved language stays.</summary>
+	public void NextStartOnAKoreanDevice()
+	{
+		Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", Environment.GetEnvironmentVariable("INTRO_LANGUAGE_DATA"));
+		Host.Start("Intro");
+		Host.Frames(1);
+		Assert.Equal("ja", (string)MainScene.Save()["Language"]);
+		Assert.Equal("JA", BP2NetUser.Instance.LanguagePostfix);
+		Assert.Equal("日本語", Localization.language);
 	}
 
 	[Fact]

@@ -164,6 +164,9 @@ namespace SolteZo
 			{
 				json[Action.data] = JSON.Parse(jsonstringdata);
 			}
+			if (soltezo == null)
+				soltezo = new AndroidJavaClass("com.soltezo.SolteZo");
+			soltezo.CallStatic("request", json.ToString());
 		}
 
 		/// <summary>

@@ -169,9 +169,6 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Only named as a field's type: no Java here.</summary>
-	public class AndroidJavaClass { }
-
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
 	[AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menu) { } }
