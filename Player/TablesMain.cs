@@ -42,12 +42,13 @@ public static partial class Tables
 			return go;
 		};
 
-		// Tabs and buttons call CManagement's handlers; a page's upgrade button is tapped by its path.
+		// Tabs and buttons call CManagement's handlers; a page and its upgrade button are tapped by their paths.
 		Engine.Prefabs["UI/Main/Management"] = () =>
 		{
 			GameObject go = new GameObject("Management");
 			CManagement screen = go.AddComponent<CManagement>();
 			screen.Page = Child(go, "Page");
+			screen.Page.AddComponent<UIButton>();
 			screen.Page.SetActive(false);
 			screen.CharList = Child(go, "CharList");
 			Child(screen.CharList, "Grid").AddComponent<CMainGridResizeCell>();

@@ -16,6 +16,19 @@ public class ManagementTests
 		return server;
 	}
 
+	/// <summary>From the main menu, a single play: the fighter once its opening is over.</summary>
+	static CFighter Play()
+	{
+		Host.Call("CMainMenu.OnClickBtnChallengeMode");
+		Host.Wait(1f);
+		Host.Call("CGameMode.onClick_Original");
+		Host.Wait(2f);
+		Assert.Equal("game", Application.loadedLevelName);
+		CGameSystem.Instance.m_Fighter1P.m_bCheat = true;
+		Host.Wait(3f);
+		return CGameSystem.Instance.m_Fighter1P;
+	}
+
 	static void Buy(string popupButton)
 	{
 		Host.Tap(popupButton);
@@ -157,7 +170,7 @@ public class ManagementTests
 	}
 
 	[Fact]
-	public void BagExpandsForTheNextBagsJewelsAndASlotOpensForItsPrice()
+	public void BagExpandsForTheNextBagsJewelsAndTheSlotOfferedIsTheSlotBought()
 	{
 		if (Isolated.Run(this)) return;
 		GameServer server = Open("mPet", u => { u.jewel = 100; u.gold = 6000; });
@@ -172,15 +185,102 @@ public class ManagementTests
 			Assert.Equal(85, MainScene.Save()["jewel"].AsInt);
 			Assert.Equal("0/30", Host.Label(Screen + "mPetList/Count"));
 
+			// Whichever locked slot is tapped, the next locked one is offered at its price, and bought.
 			Assert.True(Host.Find(Screen + "mPetList/MiniPetBG/Btn_MiniPet_Slot2/Lock").activeSelf);
-			Host.Tap(Screen + "mPetList/MiniPetBG/Btn_MiniPet_Slot2");
+			Host.Tap(Screen + "mPetList/MiniPetBG/Btn_MiniPet_Slot3");
 			Host.Wait(1.5f);
 			Assert.Equal("5,000", Host.Label("UI Root/Buy_mPetSlot(Clone)/Window/Btn_Buy/Price"));
 			Host.Tap("UI Root/Buy_mPetSlot(Clone)/Window/Btn_Buy");
 			Host.Wait(1.5f);
 			Assert.Equal(1000, BP2NetUser.Instance.gold);
 			Assert.True(MainScene.Save()["minipetslotunlock"][1].AsBool);
+			Assert.False(MainScene.Save()["minipetslotunlock"][2].AsBool);
 			Assert.False(Host.Find(Screen + "mPetList/MiniPetBG/Btn_MiniPet_Slot2/Lock").activeSelf);
+			Host.Tap("UI Root/Alert(Clone)/Window/BtnOkIcon");
+			Host.Wait(1.5f);
+			Host.Tap(Screen + "mPetList/MiniPetBG/Btn_MiniPet_Slot4");
+			Host.Wait(1.5f);
+			Assert.Equal("30", Host.Label("UI Root/Buy_mPetSlot(Clone)/Window/Btn_Buy/Price"));
+			Host.Tap("UI Root/Buy_mPetSlot(Clone)/Window/Btn_Buy");
+			Host.Wait(1.5f);
+			Assert.Equal(55, BP2NetUser.Instance.jewel);
+			Assert.Equal(new[] { true, true, true, false }, BP2NetUser.Instance.minipetslotunlock);
+		}
+		finally { MainScene.Stop(server); }
+	}
+
+	[Fact]
+	public void ChosenCharacterPetAndMiniPetFlyAndTheMainMenuShowsThem()
+	{
+		if (Isolated.Run(this)) return;
+		GameServer server = Open("Char", u =>
+		{
+			u.bFlagTutoGameMode = true;
+			u.characterInventory.Add(new BP2NetUser.Character { type = 1, inventoryIdx = 1, level = 2 });
+			u.petInventory.Add(new BP2NetUser.Pet { type = 1, inventoryIdx = 1, level = 1, shotLevel = 1, laserLevel = 1 });
+			u.miniPetInventory.Add(new BP2NetUser.MiniPet { idx = 5, type = 0, level = 1 });
+		});
+		try
+		{
+			Assert.True(Host.Find(Screen + "CharList/Grid/0/Checkmark").activeSelf);
+			Host.Tap(Screen + "CharList/Grid/1");
+			Assert.Equal(1, MainScene.Save()["currentCharacter"].AsInt);
+			Assert.False(Host.Find(Screen + "CharList/Grid/0/Checkmark").activeSelf);
+			Assert.True(Host.Find(Screen + "CharList/Grid/1/Checkmark").activeSelf);
+			Host.Call("CManagement.OnClick_PetTab");
+			Host.Tap(Screen + "PetList/Grid/1");
+			Assert.Equal(1, MainScene.Save()["currentPet"].AsInt);
+			Assert.Equal("L_burusi_1", Host.Find(Screen + "Fighter").GetComponent<UISprite>().spriteName);
+			Host.Call("CManagement.OnClick_mPetTab");
+			Host.Tap(Screen + "mPetList/Grid/5");
+			Assert.Equal(5, MainScene.Save()["currentMiniPet"][0].AsInt);
+			Assert.Equal("Robin", Host.Label(Screen + "mPetList/MiniPetBG/Btn_MiniPet_Slot1/Name"));
+			Host.Call("CManagement.OnClick_Back");
+			Host.Wait(1f);
+			Assert.Equal("Miki", Host.Label("UI Root/MainMenu(Clone)/CharName"));
+			Assert.Equal("Burusi", Host.Label("UI Root/MainMenu(Clone)/PetName"));
+			Assert.Equal("Robin", Host.Label("UI Root/MainMenu(Clone)/MiniPetBG/Btn_MiniPet_Slot1/Name"));
+
+			CFighter fighter = Play();
+			CPlayerData p1 = CGameData.Instance.m_1P;
+			Assert.Equal(1, p1.m_nCharacterIndex);
+			Assert.Equal(1, (int)p1.m_CurrentPet.m_nPetIndex);
+			Assert.IsType<CMiki>(fighter.m_Character);
+			Assert.IsType<CBurusi>(fighter.m_Pet);
+			Assert.IsType<CRobin>(fighter.m_MiniPetList.Single());
+		}
+		finally { MainScene.Stop(server); }
+	}
+
+	[Fact]
+	public void AMiniPetGoesIntoTheFirstOpenEmptySlotOnceAndATakenOutOneStaysHome()
+	{
+		if (Isolated.Run(this)) return;
+		GameServer server = Open("mPet", u =>
+		{
+			u.bFlagTutoGameMode = true;
+			u.minipetslotunlock[1] = u.minipetslotunlock[2] = true;
+			u.miniPetInventory.Add(new BP2NetUser.MiniPet { idx = 5, type = 0, level = 1 });
+			u.miniPetInventory.Add(new BP2NetUser.MiniPet { idx = 6, type = 3, level = 1 });
+			u.currentMiniPet[0] = 5;
+		});
+		try
+		{
+			string slots = Screen + "mPetList/MiniPetBG/Btn_MiniPet_Slot";
+			Host.Tap(Screen + "mPetList/Grid/6");
+			Host.Tap(Screen + "mPetList/Grid/6");
+			Assert.Equal(new[] { 5, 6, int.MaxValue, int.MaxValue }, BP2NetUser.Instance.currentMiniPet);
+			Host.Tap(slots + "1");
+			Assert.Equal(int.MaxValue, MainScene.Save()["currentMiniPet"][0].AsInt);
+			Assert.False(Host.Find(slots + "1/Name").activeSelf);
+			Assert.False(MainScene.Shown("Info_mPet_Slot"));
+			Host.Tap(slots + "1");
+			Host.Wait(1f);
+			Assert.True(MainScene.Shown("Info_mPet_Slot"));
+			Host.Key(KeyCode.Escape);
+			Host.Call("CManagement.OnClick_Back");
+			Host.Wait(1f);
+			Assert.IsType<CKio>(Play().m_MiniPetList.Single());
 		}
 		finally { MainScene.Stop(server); }
 	}

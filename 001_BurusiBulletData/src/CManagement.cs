@@ -99,13 +99,14 @@ public class CManagement : CBaseScreen
 		ClearGrid(CharList);
 	}
 
-	/// <summary>A page per owned character: portrait, name, level, and the next level's price.</summary>
+	/// <summary>A page per owned character: portrait, name, level, and the next level's price; a tap on
+	/// the page makes it the current character.</summary>
 	public void InitChar()
 	{
 		foreach (BP2NetUser.Character ch in BP2NetUser.Instance.characterInventory)
 		{
 			JSONNode row = BP2Net.Instance.tblCharacter["Characters"][ch.type];
-			Transform btn = AddPage(CharList, ch.type, row, ch.level, ch.level < 10, OnClick_UpgradeChar);
+			Transform btn = AddPage(CharList, ch.type, row, ch.level, ch.level < 10, OnClick_UpgradeChar, ch.type == BP2NetUser.Instance.currentCharacter, OnClick_Char);
 			btn.Find("Icon").GetComponent<UISprite>().spriteName = m_Upgrade["Characters"][ch.type]["typeBuy"].AsInt == (int)CBuyManager.BUYTYPE.JEWEL ? "icon_jewel" : "icon_gold";
 			btn.Find("Price").GetComponent<UILabel>().text = string.Format("{0:#,###0}", CharPrice(ch));
 		}
@@ -114,6 +115,13 @@ public class CManagement : CBaseScreen
 	int CharPrice(BP2NetUser.Character ch)
 	{
 		return ch.level < 10 ? BP2Net.Instance.GetIntFromSplitString(m_Upgrade["Characters"][ch.type]["price"], ch.level - 1) : 0;
+	}
+
+	void OnClick_Char()
+	{
+		BP2NetUser.Instance.currentCharacter = int.Parse(UIButton.current.name);
+		BP2NetUser.Instance.SaveGameData();
+		Redraw();
 	}
 
 	void OnClick_UpgradeChar()
@@ -140,13 +148,20 @@ public class CManagement : CBaseScreen
 	}
 
 	/// <summary>A page per owned pet: its level is the mean of shot and laser, each of which costs
-	/// the table's gold for its next level, up to 10.</summary>
+	/// the table's gold for its next level, up to 10. A tap on the page makes it the current pet.</summary>
 	public void InitPet()
 	{
 		foreach (BP2NetUser.Pet pet in BP2NetUser.Instance.petInventory)
 		{
-			AddPage(PetList, pet.type, BP2Net.Instance.tblPet["Pets"][pet.type], (pet.shotLevel + pet.laserLevel) / 2, pet.shotLevel < 10 || pet.laserLevel < 10, OnClick_UpgradePet);
+			AddPage(PetList, pet.type, BP2Net.Instance.tblPet["Pets"][pet.type], (pet.shotLevel + pet.laserLevel) / 2, pet.shotLevel < 10 || pet.laserLevel < 10, OnClick_UpgradePet, pet.type == BP2NetUser.Instance.currentPet, OnClick_Pet);
 		}
+	}
+
+	void OnClick_Pet()
+	{
+		BP2NetUser.Instance.currentPet = int.Parse(UIButton.current.name);
+		BP2NetUser.Instance.SaveGameData();
+		Redraw();
 	}
 
 	int PetPrice(int type, int level)
@@ -231,7 +246,8 @@ public class CManagement : CBaseScreen
 		ClearGrid(mPetList);
 	}
 
-	/// <summary>One button per mini-pet in the bag, and the bag's count over its size.</summary>
+	/// <summary>One button per mini-pet in the bag, and the bag's count over its size. A tap on one puts
+	/// it into the first open, empty slot, unless it is in a slot already.</summary>
 	public void InitmPet()
 	{
 		foreach (BP2NetUser.MiniPet mp in BP2NetUser.Instance.miniPetInventory)
@@ -243,9 +259,24 @@ public class CManagement : CBaseScreen
 			go.transform.Find("Img_Pet").GetComponent<UISprite>().spriteName = "H_" + mp.ename;
 			go.transform.Find("Name").GetComponent<UILabel>().text = mp.name;
 			go.transform.Find("Level").GetComponent<UILabel>().text = mp.level.ToString();
+			go.GetComponent<UIButton>().AddOnClick(OnClick_mPet);
 		}
 		Grid(mPetList).Reposition();
 		mPetList.transform.Find("Count").GetComponent<UILabel>().text = BP2NetUser.Instance.miniPetInventory.Count + "/" + BP2NetUser.Instance.cntMaxInvenMPet;
+	}
+
+	void OnClick_mPet()
+	{
+		int idx = int.Parse(UIButton.current.name);
+		List<int> slots = BP2NetUser.Instance.currentMiniPet;
+		for (int i = 0; i < slots.Count && !slots.Contains(idx); i++)
+			if (BP2NetUser.Instance.minipetslotunlock[i] && slots[i] == int.MaxValue) slots[i] = idx;
+		BP2Net.Instance.ChangeMiniPetSlot(OnChangeMiniPetSlot);
+	}
+
+	void OnChangeMiniPetSlot(int retCode)
+	{
+		RefreshScroll_mPet();
 	}
 
 	public void RefreshScroll_mPet()
@@ -263,17 +294,23 @@ public class CManagement : CBaseScreen
 		}
 	}
 
-	/// <summary>A locked slot offers to open it; an open one tells what slots are for.</summary>
+	/// <summary>A locked slot offers the next locked one, which is the one a purchase opens; a filled
+	/// slot gives its mini-pet back; an open, empty one tells what slots are for.</summary>
 	void OnClick_mPetSlot()
 	{
 		int idx = UIButton.current.name[UIButton.current.name.Length - 1] - '1';
-		if (BP2NetUser.Instance.minipetslotunlock[idx])
+		if (!BP2NetUser.Instance.minipetslotunlock[idx])
 		{
-			new CInfo_mPet_Slot().Show();
+			new CBuy_mPetSlot().Show(this, System.Array.IndexOf(BP2NetUser.Instance.minipetslotunlock, false));
+		}
+		else if (BP2NetUser.Instance.currentMiniPet[idx] != int.MaxValue)
+		{
+			BP2NetUser.Instance.currentMiniPet[idx] = int.MaxValue;
+			BP2Net.Instance.ChangeMiniPetSlot(OnChangeMiniPetSlot);
 		}
 		else
 		{
-			new CBuy_mPetSlot().Show(this, idx);
+			new CInfo_mPet_Slot().Show();
 		}
 	}
 
@@ -292,6 +329,11 @@ public class CManagement : CBaseScreen
 	void OnHidePopup(CPopupManager.CPopupBase pop)
 	{
 		pop.OnHide -= OnHidePopup;
+		Redraw();
+	}
+
+	void Redraw()
+	{
 		if (CharTab.GetComponent<UIToggle>().value) { Clear_CharList(); InitChar(); }
 		else if (PetTab.GetComponent<UIToggle>().value) { Clear_PetList(); InitPet(); }
 		else RefreshScroll_mPet();
@@ -311,8 +353,9 @@ public class CManagement : CBaseScreen
 		}
 	}
 
-	/// <summary>A page named by the type: portrait, name and level from the row, and its upgrade button.</summary>
-	Transform AddPage(GameObject list, int type, JSONNode row, int level, bool canUpgrade, EventDelegate.Callback onUpgrade)
+	/// <summary>A page named by the type: portrait, name and level from the row, its upgrade button,
+	/// the check of the current one and the tap that chooses it.</summary>
+	Transform AddPage(GameObject list, int type, JSONNode row, int level, bool canUpgrade, EventDelegate.Callback onUpgrade, bool isCurrent, EventDelegate.Callback onChoose)
 	{
 		GameObject page = (GameObject)Instantiate(Page);
 		page.name = type.ToString();
@@ -322,6 +365,8 @@ public class CManagement : CBaseScreen
 		page.transform.Find("Image").GetComponent<UISprite>().spriteName = "L_" + row["ename"];
 		page.transform.Find("Name").GetComponent<UILabel>().text = BP2Net.Instance.GetLangText(row["idxTxtName"].AsInt);
 		page.transform.Find("Level").GetComponent<UILabel>().text = level.ToString();
+		page.transform.Find("Checkmark").gameObject.SetActive(isCurrent);
+		page.GetComponent<UIButton>().AddOnClick(onChoose);
 		Transform btn = page.transform.Find("Btn_Upgrade");
 		btn.gameObject.SetActive(canUpgrade);
 		btn.GetComponent<UIButton>().AddOnClick(onUpgrade);
