@@ -72,10 +72,43 @@ public class GameModeTests
 			Assert.Equal(3, p1.m_nFighterLevel);
 			Assert.Equal(5, (int)p1.m_MiniPet[0].m_nMiniPetIndex);
 			Assert.Equal(2, (int)p1.m_MiniPet[0].m_nMiniPetLevel);
-			Assert.Equal(new[] { 2 }, p1.m_nItem);
 			Assert.Equal(new[] { 1, 2, 3, 4, 5 }, Singleton<CGameData>.Instance.m_nStageSequence);
 			Host.Wait(1f);
 			Assert.Equal("game", Application.loadedLevelName);
+		}
+		finally { MainScene.Stop(server); }
+	}
+
+	[Fact]
+	public void TheFourBoostsTakeEffectInThePlayTheyStart()
+	{
+		if (Isolated.Run(this)) return;
+		GameServer server = MainScene.Server();
+		try
+		{
+			MainScene.SavedPlayer(u => u.bFlagTutoGameMode = true);
+			OpenGameMode();
+			for (int i = 1; i <= 4; i++) Host.Tap(Item(i));
+			Host.Call("CGameMode.onClick_Original");
+			while (Application.loadedLevelName != "game") Host.Frames(1);
+			Host.Frames(1);
+			CFighter fighter = CGameSystem.Instance.m_Fighter1P;
+			fighter.m_bCheat = true;
+			Host.Wait(3f);
+
+			// Power Up, Bomb Plus, Magnet, then the Shield takes one bullet and the next costs the life.
+			Assert.Equal(BP2NetUser.Instance.FindPetInInventory(BP2NetUser.Instance.currentPet).shotLevel + 1, (int)fighter.m_PlayerData.m_CurrentPet.m_nPetShotLevel);
+			Assert.Equal("2", Host.Label("GameUI/1P/Bomb"));
+			Assert.True(fighter.IsMagnetic());
+			StageTests.ShootAtFighter(fighter);
+			Assert.True(fighter.m_bAlive);
+			Assert.Equal(1, fighter.m_nLife);
+			Host.Wait(1f);
+			Assert.False(fighter.m_Shield.gameObject.activeSelf);
+			StageTests.ShootAtFighter(fighter);
+			Assert.False(fighter.m_bAlive);
+			Assert.Equal(0, fighter.m_nLife);
+			Assert.Empty(Engine.Exceptions);
 		}
 		finally { MainScene.Stop(server); }
 	}

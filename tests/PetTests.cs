@@ -135,4 +135,30 @@ public class PetTests
 		Assert.True(enemy.m_nHealth < 1000000);
 		Assert.Empty(Engine.Exceptions);
 	}
+
+	[Fact]
+	public void HirowsSkillRaisesTheFightersDamageByItsPercentOnceItRuns()
+	{
+		if (Isolated.Run(this)) return;
+		Host.Start("TestGameMenu");
+		Host.Tap("hirow_1");
+		Host.Tap("Start");
+		Host.Wait(1);
+		CFighter fighter = CGameSystem.Instance.m_Fighter1P;
+		fighter.m_bCheat = true;
+		CEnemyBase enemy = CEnemyBase.enemyList.First(e => e is enemy_zako);
+		enemy.m_nHealth = 1000000;
+
+		// Still appearing, the skill has not started: the hit takes 100. Once in play it takes 7 percent
+		// more (hirow_1's ability at pet level 0).
+		Assert.False(fighter.m_PlayerUIData.m_bSkill);
+		CUtil.SendDamage(enemy.m_Collider, 100, CFighter.PLAYER_TYPE.USER);
+		Assert.Equal(1000000 - 100, enemy.m_nHealth);
+		Host.Wait(2);
+		Assert.True(fighter.m_PlayerUIData.m_bSkill);
+		int nHealth = enemy.m_nHealth;
+		CUtil.SendDamage(enemy.m_Collider, 100, CFighter.PLAYER_TYPE.USER);
+		Assert.Equal(nHealth - 107, enemy.m_nHealth);
+		Assert.Empty(Engine.Exceptions);
+	}
 }

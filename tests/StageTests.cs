@@ -14,7 +14,7 @@ public class StageTests
 	}
 
 	/// <summary>An enemy bullet shot down at the fighter from just above it.</summary>
-	static CBullet ShootAtFighter(CFighter fighter)
+	internal static CBullet ShootAtFighter(CFighter fighter)
 	{
 		fighter.m_bCheat = false;
 		CBullet bullet = (CBullet)CBulletManager.Instance.Pop(false);

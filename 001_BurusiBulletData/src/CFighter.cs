@@ -283,7 +283,8 @@ public class CFighter : MonoBehaviour
 		}
 	}
 
-	/// <summary>A hit: stealth lets it pass, the shield skill takes it, otherwise the fighter dies.</summary>
+	/// <summary>A hit: stealth lets it pass, the shield skill or the shield item (which fades away) takes it,
+	/// otherwise the fighter dies.</summary>
 	private void Damaged()
 	{
 		if (m_bCheat || m_Character.m_bStealth)
@@ -292,6 +293,12 @@ public class CFighter : MonoBehaviour
 		if (m_MaiSkillEffect.gameObject.activeSelf)
 		{
 			m_MaiSkillEffect.SetLevel();
+			return;
+		}
+
+		if (m_Shield.gameObject.activeSelf)
+		{
+			m_Shield.Fade();
 			return;
 		}
 

@@ -53,11 +53,15 @@ public static class CUtil
 	}
 
 	/// <summary>
-	/// The enemy the collider belongs to takes the damage: a damage relay part passes it on to its
-	/// body, otherwise the enemy itself (or the enemy it is part of) takes it.
+	/// The enemy the collider belongs to takes the damage, raised by the percent of the fighter's
+	/// pet skill while it runs: a damage relay part passes it on to its body, otherwise the enemy
+	/// itself (or the enemy it is part of) takes it.
 	/// </summary>
 	public static void SendDamage(Collider2D other, int nDamage, CFighter.PLAYER_TYPE playerType)
 	{
+		CGameUIPlayerData playerUIData = CGameSystem.Instance.m_Fighter1P.m_PlayerUIData;
+		if (playerUIData.m_bSkill)
+			nDamage += (int)(nDamage * playerUIData.m_nDamagePer * 0.01f);
 		enemy_damaged part = other.GetComponentInParent<enemy_damaged>();
 		if (part != null)
 		{
