@@ -227,9 +227,10 @@ public class CFighter : MonoBehaviour
 		m_Pet.Bomb();
 	}
 
+	/// <summary>The character's magnet skill, or the Magnet boost item (Item.json's type 3) for the whole play.</summary>
 	public bool IsMagnetic()
 	{
-		return m_Character != null && m_Character.m_bMagnetic;
+		return m_Character != null && (m_Character.m_bMagnetic || System.Array.IndexOf(m_PlayerData.m_nItem, 3) >= 0);
 	}
 
 	/// <summary>The hit sound of the fighter's bullets, at most ten times a second.</summary>

@@ -85,14 +85,14 @@ public class CGameSystem : MonoBehaviour
 		m_LeviManager.CreatePool(100);
 
 		// The boost items chosen in GameMode, by Item.json's type: 1 a shot power item taken at the
-		// start, 2 one more bomb, 3 the amber magnet for the play, 4 the shield, which takes one hit.
+		// start, 2 one more bomb, 4 the shield, which takes one hit (3, the amber magnet, is read by
+		// CFighter.IsMagnetic for the whole play).
 		CPlayerData p1 = CGameData.Instance.m_1P;
 		if (p1.m_nItem.Contains(1) && p1.m_CurrentPet.m_nPetShotLevel < 9)
 			p1.m_CurrentPet.m_nPetShotLevel += 1;
 		if (p1.m_nItem.Contains(2))
 			p1.m_nBombCount++;
 		m_Fighter1P.Init(p1, CGameUI.Instance.m_1P, CFighter.PLAYER_TYPE.USER);
-		m_Fighter1P.m_Character.m_bMagnetic = p1.m_nItem.Contains(3);
 		m_Fighter1P.m_Shield.gameObject.SetActive(p1.m_nItem.Contains(4));
 		CGameUI.Instance.Init();
 		CGameUI.Instance.ShowButton(false);
