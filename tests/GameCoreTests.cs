@@ -74,14 +74,14 @@ public class GameCoreTests
 	}
 
 	[Fact]
-	public void QuitSetsExitStateAndReturnsToMain()
+	public void QuitSetsExitStateAndReturnsToTheTestMenu()
 	{
 		if (Isolated.Run(this)) return;
 		TestMenu.Play("kyou_1");
 		Host.Tap("GameUI/Pause");
 		Host.Tap("GameUI/PopupPause/Quit");
 		Assert.Equal(CCarrier.STATE.UI_EXIT_SINGLE_PLAY, CCarrier.Instance.State());
-		Assert.Equal("main", Application.loadedLevelName);
+		Assert.Equal("TestGameMenu", Application.loadedLevelName);
 		Assert.Equal(1f, Time.timeScale);
 	}
 }

@@ -3,7 +3,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Game mode select, boost items and the loading scene (issue 10), from the main menu's challenge button.</summary>
+/// <summary>Game mode select, boost items and the loading scene (issue 10), from the main menu's challenge button;
+/// the last stage cleared opens the next difficulty.</summary>
 public class GameModeTests
 {
 	const string Mode = "UI Root/GameMode(Clone)/";
@@ -148,6 +149,60 @@ public class GameModeTests
 			Assert.Equal(5, BP2NetUser.Instance.larva);
 			Host.Wait(0.55f);
 			Assert.Equal("loading", Application.loadedLevelName);
+		}
+		finally { MainScene.Stop(server); }
+	}
+
+	/// <summary>Plays the mode, goes on to stage 5 (the rounds before it as their bosses' clears start them), kills its
+	/// boss, then the fighter's last life lost; from main's result (and the levels it gives) on to GameMode. The mode's
+	/// button is pressed on the GameMode shown last: the first main scene's UI Root stays on (CBuyManager, made under
+	/// it, keeps it with DontDestroyOnLoad), so Host.Call would reach its GameMode.</summary>
+	static void ClearTheLastStage(Action<CGameMode> mode)
+	{
+		mode(CGameMode.current);
+		Host.Wait(3f);
+		Assert.Equal("game", Application.loadedLevelName);
+		CGameSystem.Instance.m_Fighter1P.m_bCheat = true;
+		CGround ground = CGameSystem.Instance.m_Ground;
+		for (int i = 0; i < 4; i++) ground.Next(false);
+		ground.m_GroundData[ground.m_nMainLayer].m_fRealPos = 1740f;
+		Host.Wait(2f);
+		Assert.Equal("st05_boss_f(Clone)", ground.m_Boss.name);
+		CUtil.SendDamage(ground.m_Boss.m_Collider, ground.m_Boss.m_nHealth, CFighter.PLAYER_TYPE.USER);
+		Host.Frames(2);
+		Host.Call("CFighter.Die");
+		Host.Wait(8f);
+		Host.Call("C1P_ResultPop.onClick_Again");
+		Host.Wait(1f);
+		while (MainScene.Shown("Level_Up"))
+		{
+			Host.Call("CLevelUp.onClick_Confirm");
+			Host.Wait(1f);
+		}
+	}
+
+	static bool Locked(string mode) { return CGameMode.current.transform.Find("02_Single/Mode_" + mode + "/Lock").gameObject.activeSelf; }
+
+	[Fact]
+	public void TheLastStageClearedInOriginalOpensManiacAndInManiacGodForGood()
+	{
+		if (Isolated.Run(this)) return;
+		GameServer server = MainScene.Server();
+		try
+		{
+			MainScene.SavedPlayer(u => u.bFlagTutoGameMode = true);
+			OpenGameMode();
+			ClearTheLastStage(m => m.onClick_Original());
+			Assert.False(Locked("Maniac"));
+			Assert.True(Locked("God"));
+
+			// The next start reads it from the save; Maniac's last stage opens God.
+			MainScene.SavedPlayer(u => { });
+			OpenGameMode();
+			Assert.False(Locked("Maniac"));
+			ClearTheLastStage(m => m.onClick_Maniac());
+			Assert.False(Locked("God"));
+			Assert.True(MainScene.Save()["bFlagOpenGod"].AsBool);
 		}
 		finally { MainScene.Stop(server); }
 	}

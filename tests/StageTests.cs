@@ -104,8 +104,25 @@ public class StageTests
 		ShootAtFighter(fighter);
 		Host.Wait(3);
 		Assert.True(CGameSystem.Instance.IsGameOver);
-		Host.Wait(4);
-		Assert.Equal("main", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void ATestMenuPlayEndsBackInTheTestMenuAndLeavesTheSavedPlayerAlone()
+	{
+		if (Isolated.Run(this)) return;
+		SolteZo.CAES256.Init("YOUR_CRYPTION_KEY");
+		new BP2NetUser { currentBestScore = 300, gold = 500 }.SaveGameData();
+		string save = SolteZo.CFileManager.readStringFromFile("savegame.dat");
+		string log = SettingsTests.Printed(() =>
+		{
+			TestMenu.Play(null);
+			CGameData.Instance.m_1P.m_nScore = 1000;
+			Host.Call("CFighter.Die");
+			Host.Wait(8);
+		});
+		Assert.Equal("TestGameMenu", Application.loadedLevelName);
+		Assert.Equal(save, SolteZo.CFileManager.readStringFromFile("savegame.dat"));
+		Assert.DoesNotContain("BP_UPDATESCORE", log);
 	}
 
 	[Fact]

@@ -4,8 +4,9 @@ using System.Collections;
 /// <summary>
 /// The play scene's system object (the __GameSystem prefab): it holds the scene's managers, camera,
 /// fighter and ground, plays the sounds, starts the play once the in-game UI is loaded, resumes
-/// after a pause, and leaves for "main" when the play is quit or over. In the menu scenes an
-/// instance with IsUI set only shows the fighter and holds the menu music.
+/// after a pause, and leaves for "main" (a test menu's play for "TestGameMenu") when the play is
+/// quit or over. In the menu scenes an instance with IsUI set only shows the fighter and holds the
+/// menu music.
 /// </summary>
 public class CGameSystem : MonoBehaviour
 {
@@ -175,13 +176,14 @@ public class CGameSystem : MonoBehaviour
 		Exit();
 	}
 
-	/// <summary>Leaves the play for the main scene, which reads the carrier's state.</summary>
+	/// <summary>Leaves the play for the main scene, which reads the carrier's state; a play started from
+	/// the test menu goes back there.</summary>
 	public void Exit()
 	{
 		StopAllCoroutines();
 		StopAudioLaser();
 		m_AudioSourceBGM.Stop();
 		Time.timeScale = 1f;
-		Application.LoadLevel("main");
+		Application.LoadLevel(CGameData.Instance.m_bDevelopmentMode ? "TestGameMenu" : "main");
 	}
 }

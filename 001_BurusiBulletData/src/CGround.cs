@@ -4,7 +4,8 @@ using System.Collections.Generic;
 /// <summary>
 /// The stage being played: its layers scroll by their event tables, the enemies of its attach
 /// table appear as the main layer's scroll reaches them, the end of the scroll (event 30) starts
-/// the boss's table, and the boss's death shows the stage clear and moves to the next round.
+/// the boss's table, and the boss's death shows the stage clear and moves to the next round (the
+/// last stage's boss opens the next difficulty).
 /// Events read: 16 sets layer p0's scroll speed to p2 (half a scroll position a second a step),
 /// 24 brings in enemy p0 as the boss, 30 ends the scroll; the others draw the map and are skipped.
 /// The main layer is the one whose table ends the scroll. Scroll positions are 8 pixels, pixels
@@ -157,6 +158,13 @@ public class CGround : MonoBehaviour
 			CGameUI.Instance.m_BossHP.gameObject.SetActive(false);
 			m_StageClear.SetActive(true);
 			m_fClearTime = m_fStageClearTime;
+			// The last stage cleared in Original opens Maniac, in Maniac God; a test menu's play has no player.
+			if (Singleton<CGameData>.Instance.m_nStage == CGameData.STAGE_COUNT && !Singleton<CGameData>.Instance.m_bDevelopmentMode)
+			{
+				BP2NetUser.Instance.bFlagOpenManiac |= CGameSystem.Instance.m_nStageLevel == 0;
+				BP2NetUser.Instance.bFlagOpenGod |= CGameSystem.Instance.m_nStageLevel == 1;
+				BP2NetUser.Instance.SaveGameData();
+			}
 		}
 	}
 
