@@ -1,7 +1,6 @@
 // Stand-in for Unity IAP (UnityEngine.Purchasing) and its receipt check (UnityEngine.Purchasing.Security).
 // The billing stand-in: it initialises with the products the game registers, and every purchase answers
-// unpaid (OnPurchaseFailed) unless a test sets StandardPurchasingModule.TestPaid; a paid purchase reaches
-// ProcessPurchase with a receipt. The receipt validator has no store key (the Tangle data is empty) and
+// unpaid (OnPurchaseFailed). The receipt validator has no store key (the Tangle data is empty) and
 // always refuses, so the purchase check stays in force.
 using System;
 using System.Collections.Generic;
@@ -49,7 +48,7 @@ namespace UnityEngine.Purchasing
 	{
 		public ProductDefinition definition { get; private set; }
 		public ProductMetadata metadata { get; private set; }
-		public string receipt { get; internal set; }
+		public string receipt { get; private set; }
 		internal Product(ProductDefinition d) { definition = d; metadata = new ProductMetadata(""); }
 	}
 
@@ -62,13 +61,10 @@ namespace UnityEngine.Purchasing
 	public class PurchaseEventArgs
 	{
 		public Product purchasedProduct { get; private set; }
-		internal PurchaseEventArgs(Product p) { purchasedProduct = p; }
 	}
 
 	public class StandardPurchasingModule
 	{
-		/// <summary>Tests only: when set, purchases are answered as paid.</summary>
-		public static bool TestPaid;
 		static readonly StandardPurchasingModule sInstance = new StandardPurchasingModule();
 		public static StandardPurchasingModule Instance() { return sInstance; }
 	}
@@ -96,7 +92,6 @@ namespace UnityEngine.Purchasing
 	class Store : IStoreController, IExtensionProvider
 	{
 		readonly IStoreListener mListener;
-		static int sTransaction;
 		public ProductCollection products { get; private set; }
 		public Store(IStoreListener listener, Product[] all) { mListener = listener; products = new ProductCollection(all); }
 
@@ -105,9 +100,8 @@ namespace UnityEngine.Purchasing
 
 		public void InitiatePurchase(Product product)
 		{
-			if (!StandardPurchasingModule.TestPaid) { Console.WriteLine("[billing] " + product.definition.id + ": payment declined"); mListener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined); return; }
-			product.receipt = "{\"Store\":\"TestStore\",\"TransactionID\":\"" + (++sTransaction) + "\",\"Payload\":\"" + product.definition.id + "\"}";
-			mListener.ProcessPurchase(new PurchaseEventArgs(product));
+			Console.WriteLine("[billing] " + product.definition.id + ": payment declined");
+			mListener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
 		}
 	}
 }
