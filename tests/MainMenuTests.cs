@@ -142,6 +142,30 @@ public class MainMenuTests
 	}
 
 	[Fact]
+	public void TheQuitAlertReadsInEnglishAlsoOnAJapaneseDevice()
+	{
+		GameServer server = MainScene.Server();
+		try
+		{
+			Isolated.Run(this, nameof(QuitAlertOfANewPlayer));
+			Environment.SetEnvironmentVariable("SYSTEM_LANGUAGE", "Japanese");
+			Isolated.Run(this, nameof(QuitAlertOfANewPlayer));
+		}
+		finally { Environment.SetEnvironmentVariable("SYSTEM_LANGUAGE", null); MainScene.Stop(server); }
+	}
+
+	public void QuitAlertOfANewPlayer()
+	{
+		MainScene.NewPlayer();
+		Assert.Equal(Environment.GetEnvironmentVariable("SYSTEM_LANGUAGE") == "Japanese" ? "日本語" : "English", Localization.language);
+		for (int i = 0; i < 5; i++) { Host.Key(KeyCode.Escape); Host.Wait(1.5f); }	// the attendance alert and popup, the help, its reward, then main's back
+		Assert.Equal("Notice", Host.Label("UI Root/Alert(Clone)/Window/BG/TitleBG/Title"));
+		Assert.Equal("Do you want to quit the game?", Host.Label("UI Root/Alert(Clone)/Window/Text"));
+		Assert.Equal("Quit", Host.Label("UI Root/Alert(Clone)/Window/BtnOk/Title"));
+		Assert.Equal("Cancel", Host.Label("UI Root/Alert(Clone)/Window/BtnCancel/Title"));
+	}
+
+	[Fact]
 	public void FirstVisitShowsTheHelpAndItsTapGivesTheWelcomeReward()
 	{
 		if (Isolated.Run(this)) return;

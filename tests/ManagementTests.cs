@@ -71,7 +71,7 @@ public class ManagementTests
 			Host.Tap("UI Root/Upgrade_Char(Clone)/Window/03_Btn_Upgrade");
 			Host.Wait(1.5f);
 			Assert.True(MainScene.Shown("Alert"));
-			Assert.Equal("BN_LBL_JEWEL", Host.Label("UI Root/Alert(Clone)/Window/Text"));
+			Assert.Equal("You don't have enough Jewels. Go to the shop for more Jewels?", Host.Label("UI Root/Alert(Clone)/Window/Text"));
 			Assert.Equal(2, BP2NetUser.Instance.jewel);
 			Assert.Equal(1, BP2NetUser.Instance.FindCharacterInInventory(5).level);
 			// Its BUY opens the store on jewels.
@@ -165,7 +165,7 @@ public class ManagementTests
 			Assert.Equal(new[] { 4, 3, 2, 1 }, BP2NetUser.Instance.currentPetInfo().spiritSlot);
 			Assert.Equal("[4,3,2,1]", MainScene.Save()["petInventory"][0]["spiritSlot"].ToString().Replace("\"", "").Replace(" ", ""));
 			Host.Wait(1.5f);
-			Assert.Equal("SS_LBL_ANYMORE_SPIRIT", Host.Label("UI Root/Alert(Clone)/Window/Text"));
+			Assert.Equal("No more spirits can be set.", Host.Label("UI Root/Alert(Clone)/Window/Text"));
 		}
 		finally { MainScene.Stop(server); }
 	}

@@ -115,7 +115,7 @@ public class ShopTests
 			Host.Wait(1f);
 			Assert.Equal(3100, BP2NetUser.Instance.gold);
 			Assert.Equal(0, BP2NetUser.Instance.jewel);
-			Assert.Equal("PAY_COMPLETE", Host.Label("UI Root/Alert(Clone)/Window/Text"));
+			Assert.Equal("Your purchase is complete.", Host.Label("UI Root/Alert(Clone)/Window/Text"));
 			Assert.Equal(3100, MainScene.Save()["gold"].AsInt);
 			Assert.Equal(0, MainScene.Save()["jewel"].AsInt);
 		}

@@ -1,6 +1,6 @@
 // Stand-in for NGUI's Localization, NGUITools and RealTime. Localization reads the CSV text asset
-// "Localization" (first row: KEY, then one column per language) when there is one; a key with no
-// text answers the key itself, as NGUI does.
+// "Localization" (first row: KEY, then one column per language) when there is one; a language with no
+// column reads the first one, and a key with no text answers the key itself, as NGUI does.
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
@@ -55,6 +55,7 @@ public static class Localization
 		Load();
 		string[] row;
 		int col = System.Array.IndexOf(sLanguages, language);
+		if (col < 0) col = 0;
 		if (key != null && sTable.TryGetValue(key, out row) && col >= 0 && col < row.Length && row[col].Length > 0)
 			return row[col].Replace("\\n", "\n");
 		return key;
