@@ -56,7 +56,7 @@ public static class Localization
 		string[] row;
 		int col = System.Array.IndexOf(sLanguages, language);
 		if (col < 0) col = 0;
-		if (key != null && sTable.TryGetValue(key, out row) && col >= 0 && col < row.Length && row[col].Length > 0)
+		if (key != null && sTable.TryGetValue(key, out row) && col < row.Length && row[col].Length > 0)
 			return row[col].Replace("\\n", "\n");
 		return key;
 	}
