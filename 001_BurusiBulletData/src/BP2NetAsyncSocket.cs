@@ -60,7 +60,7 @@ public class BP2NetAsyncSocket
 
             // When the chunk does not fit, the whole chunk is dropped with no error or partial
             // write. The stream then skips those bytes.
-            if ((Count + bytesToPut) > _buffer.Length)
+            if ((Count + bytesToPut) >= _buffer.Length)
             {
                 return;
             }
@@ -867,6 +867,7 @@ public class BP2NetAsyncSocket
                 this.ServerIP = ServerIP;
                 this.port = port;
                 m_Socket = new System.Net.Sockets.Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
+                m_Socket.Bind(new IPEndPoint(IPAddress.Any, 0));
 
                 this.ReceiveFrom();
             }
