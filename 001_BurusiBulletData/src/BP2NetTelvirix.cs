@@ -266,7 +266,7 @@ public class BP2NetTelvirix : MonoBehaviour , IStoreListener{
 		else
 		{
 			// not today
-			TimeSpan compare = dtCurrent - dtLastAttendance;
+			TimeSpan compare = dtCurrent.Date - dtLastAttendance.Date;
 			TimeSpan oneday = new TimeSpan( 1, 0, 0, 0 );
 			if( compare > oneday )
 				BP2NetUser.Instance.countAttendance = 1;
@@ -320,6 +320,8 @@ public class BP2NetTelvirix : MonoBehaviour , IStoreListener{
 		CConnectingIndicator.Instance.Show();
 
 		Social.localUser.Authenticate( ( bool success ) => {
+			if (!success)
+				CConnectingIndicator.Instance.Hide();
 			if (success)
 			{
 				JSONClass jSend = new JSONClass();
@@ -367,6 +369,8 @@ public class BP2NetTelvirix : MonoBehaviour , IStoreListener{
 		CConnectingIndicator.Instance.Show();
 		
 		Social.localUser.Authenticate( ( bool success ) => {
+			if (!success)
+				CConnectingIndicator.Instance.Hide();
 			if (success)
 			{
 				JSONClass jSend = new JSONClass();
@@ -555,7 +559,7 @@ public class BP2NetTelvirix : MonoBehaviour , IStoreListener{
 			jArrayMail = jReceive[ "maillist" ].AsArray;
 			
 			if( bFlagOpenMailList == true ){
-				CGiftCase csMail = new CGiftCase();
+				csMail = new CGiftCase();
 				csMail.Show();
 			}
 			
