@@ -1012,6 +1012,7 @@ public class CBuyManager : MonoBehaviour
                 pet.shotLevel = 1;
                 pet.spiritSlot = null;
                 pet.type = resultData["itemIdx"].AsInt;
+                BP2NetUser.Instance.petInventory.Add(pet);
             }
             else if (resultData["itemType"].AsInt == (int)BP2Define.ItemType.MPET)
             {
@@ -1020,6 +1021,7 @@ public class CBuyManager : MonoBehaviour
                 mpet.level = 1;
                 mpet.type = resultData["itemIdx"].AsInt;
                 mpet.point = BP2Net.Instance.GetIntFromSplitString((string)BP2Net.Instance.tblMiniPet["MiniPets"][mpet.type]["exp"], mpet.level - 1);
+                BP2NetUser.Instance.miniPetInventory.Add(mpet);
             }
             else if (resultData["itemType"].AsInt == (int)BP2Define.ItemType.SPIRIT)
             {
