@@ -71,7 +71,7 @@ public class CDamagedEffect : MonoBehaviour
 		}
 	}
 	
-	void OnEnalbe()
+	void OnEnable()
 	{
 		m_nCount = 0;
 		m_Alpha.a = m_fAlphaVlue;
