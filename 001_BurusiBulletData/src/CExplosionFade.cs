@@ -53,7 +53,7 @@ public class CExplosionFade : MonoBehaviour
             m_alphaColorFadeIn.a = 0.0f;
 
             // 각각의 설정에 퍼센트 값으로 적용해준다. 실제로는 스파이트 들의 프레임 수를 구하고 펴센트에 따라 스프라이트의 프레임을 구한다
-            m_nEndSpriteFadeIn = (int)(m_Animator.CurrentClip.frames.Length * FadeIn.Percentage / 100.0f);
+            m_nEndSpriteFadeIn = Mathf.Max(1, (int)(m_Animator.CurrentClip.frames.Length * FadeIn.Percentage / 100.0f));
             m_alphaValueFadIn  = 1.0f / m_nEndSpriteFadeIn; // 100 프로 일때 Ex:) 프레임 수가 10 개라면 0.1 단위로 증가한다 
             // 이팩트 애니메이션을 재생하는 스프라이트에 색을 적용한다.
             m_Animator.Sprite.color = m_alphaColorFadeIn;
