@@ -317,6 +317,7 @@ public class CGameMode : CBaseScreen
 				itemList.Add( item);
 			}
 		} else {
+			BP2NetUser.Instance.currentItem.Clear();
 			for (int i = 0 ; i < 4; ++i )
 			{
 				BoostItem item = itemList[i];
