@@ -41,8 +41,8 @@ public class CGameOut : CPopupManager.CPopupBase
     }
 
     /// <summary>
-    /// Each Show adds another click handler to the same button. After several shows, one press runs
-    /// every handler added so far.
+    /// Each Show sets the click handler for the chosen mode and removes the other mode's handler,
+    /// so one press runs only the current mode's action.
     /// </summary>
     public void Show(TAB t)
     {
@@ -53,14 +53,16 @@ public class CGameOut : CPopupManager.CPopupBase
             Title.GetComponent<UISprite>().spriteName = "btn_gameout_02";
             Title.GetComponent<UISprite>().MakePixelPerfect();
             Desc.GetComponent<UILabel>().text = Localization.Get("GO_LBL_DELETE_ACCOUNT");
-            Btn_LogOut.GetComponent<UIButton>().onClick.Add(new EventDelegate(Game_LogOut));
+            EventDelegate.Remove(Btn_LogOut.GetComponent<UIButton>().onClick, Kakao_LogOut);
+            EventDelegate.Add(Btn_LogOut.GetComponent<UIButton>().onClick, Game_LogOut);
         }
         else
         {
             Title.GetComponent<UISprite>().spriteName = "btn_logout_01";
             Title.GetComponent<UISprite>().MakePixelPerfect();
             Desc.GetComponent<UILabel>().text = Localization.Get("GO_LBL_LOGOUT");
-            Btn_LogOut.GetComponent<UIButton>().onClick.Add(new EventDelegate(Kakao_LogOut));
+            EventDelegate.Remove(Btn_LogOut.GetComponent<UIButton>().onClick, Game_LogOut);
+            EventDelegate.Add(Btn_LogOut.GetComponent<UIButton>().onClick, Kakao_LogOut);
         }
 
         base.Show();

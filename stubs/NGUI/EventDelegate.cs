@@ -58,4 +58,11 @@ public class EventDelegate
 		list.Add(del);
 		return del;
 	}
+
+	public static bool Remove(List<EventDelegate> list, Callback callback)
+	{
+		for (int i = 0; i < list.Count; i++)
+			if (list[i] != null && list[i].Same(callback)) { list.RemoveAt(i); return true; }
+		return false;
+	}
 }
