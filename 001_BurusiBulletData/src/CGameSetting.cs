@@ -387,8 +387,8 @@ public class CGameSetting : CBaseScreen{
 	}
 
 	/// <summary>
-	/// This toggles Google sign-in. The callback ignores success, so the auto-login flag is saved
-	/// and the "signed in" caption is shown even when authentication fails.
+	/// This toggles Google sign-in. The auto-login flag is saved and the "signed in" caption is
+	/// shown only when authentication succeeds.
 	/// </summary>
 	public void OnClickBtnGoogleLogin()
 	{
@@ -397,6 +397,7 @@ public class CGameSetting : CBaseScreen{
 		if (Social.localUser.authenticated == false) {
 			// 인증 요청 부분.
 			Social.localUser.Authenticate((bool success) => {
+				if (!success) return;
 
 				BP2NetUser.Instance.bFlagAutoLoginGoogle = true;
 				BP2NetUser.Instance.SaveGameData();
