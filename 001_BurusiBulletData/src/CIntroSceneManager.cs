@@ -105,9 +105,9 @@ public class CIntroSceneManager : CBaseSceneManager
 			
 			if (paused == true)
 			{
-                // The base handler is called with true on resume, before the flag is cleared.
-                onApplicationPause(paused);
+                // The flag is cleared first, so the base handler is called with false on resume.
             	paused = false;
+                onApplicationPause(paused);
 			}
 		}
 	}
@@ -243,7 +243,7 @@ public class CIntroSceneManager : CBaseSceneManager
 				//zh는 TW면 번체, CN이면 간체
 				else if (string.Equals("zh-Hant", language_code) ||
 				         string.Equals("zh-HK", language_code) || string.Equals("zh_HK", language_code) ||
-				         string.Equals("zh_TW", language_code) ||
+				         string.Equals("zh-TW", language_code) || string.Equals("zh_TW", language_code) ||
 				         (string.Equals("zh", language_code) && string.Equals("TW", country_code)))
 				{
 					// zhbun (right) zhban (typo)
