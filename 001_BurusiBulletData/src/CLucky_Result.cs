@@ -682,8 +682,8 @@ public class CLucky_Result : CPopupManager.CPopupBase
 			Title.text		= Localization.Get("LR_TITLE_GOLDKEY");
 			etc.SetActive(true);
 			num				= result["afAmount"].AsInt - result["beAmount"].AsInt;
-			// Only this branch leaves etc_Num.text unset, so the label keeps whatever it held
-			// before.
+			// The count label shows the gained amount, as in the other amount branches.
+			etc_Num.text	= num.ToString ();
 			etc_mLb.text	= string.Format(Localization.Get("LR_LBL_GET_IT_NEW"), Localization.Get("LR_LBL_GOLDKEY"), "[57E9E1]" + num.ToString() + "[-]");
 			etc_Desc.text = etc_mLb.text;
 			etc_Img.spriteName = "gift_key_gold";
