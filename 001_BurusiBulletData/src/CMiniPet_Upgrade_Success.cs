@@ -99,7 +99,13 @@ public class CMiniPet_Upgrade_Success : CPopupManager.CPopupBase
         for (int i = 0; i < lvupExpArray.Length; i++)
         {
             lvupExpArray[i] = int.Parse(lvupExpStringArray[i]);
+        }
+        for (int i = 0; i < damageArray.Length; i++)
+        {
             damageArray[i] = int.Parse(damageStringArray[i]);
+        }
+        for (int i = 0; i < speedArray.Length; i++)
+        {
             speedArray[i] = int.Parse(speedStringArray[i]);
         }
 
