@@ -223,9 +223,9 @@ public class CMount_Item : CBaseScreen
 				BP2Net.Instance.StartPlay(missionIdx, OnStartPlay);
 			}
 			else if(m_Mode == MODE.SINGLE_START) {
-				// Single play is sent as a non-positive id: difficulty 2 gives -2, and difficulty
-				// 0 gives 0.
-				BP2Net.Instance.StartPlay(CCarrier.Instance.mapDifficulty * -1, OnStartPlay);
+				// Single play is sent as a negative id: difficulty 0 gives -1, and difficulty
+				// 2 gives -3.
+				BP2Net.Instance.StartPlay((CCarrier.Instance.mapDifficulty + 1) * -1, OnStartPlay);
 			}		
 		}		
 	}
@@ -286,7 +286,7 @@ public class CMount_Item : CBaseScreen
 			BP2Net.Instance.StartPlay(missionIdx, OnStartPlay);
 		}
 		else {
-			// Unlike OnChangeItemSlot, this adds 1 first: difficulty 0 gives -1, 2 gives -3.
+			// As in OnChangeItemSlot, this adds 1 first: difficulty 0 gives -1, 2 gives -3.
 			BP2Net.Instance.StartPlay((CCarrier.Instance.mapDifficulty + 1) * -1, OnStartPlay);
 		}
 	}
