@@ -20,10 +20,9 @@ public class CParticleOrder : MonoBehaviour {
 		Renderer[] Renderers = transform.GetComponentsInChildren<Renderer>();
 		for(int i=0;i < Renderers.Length;i++)
 		{
-			// Renderer i gets order 11+i and layer i+6. The 22-entry name list allows at most 16
-			// renderers.
+			// Renderer i gets order 11+i and the player layer.
 			Renderers[i].sortingOrder = i+1+10;
-			Renderers[i].sortingLayerName = LayerNames[i+1+5];
+			Renderers[i].sortingLayerName = LayerNames[5];
 		}
 	}
 }
