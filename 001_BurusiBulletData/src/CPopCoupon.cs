@@ -86,10 +86,10 @@ public class CPopCoupon : CPopupManager.CPopupBase {
 			m_goWindow.transform.Find("LblDesc02").GetComponent<UILabel>().text = Localization.Get("LBL_COUPON_SUCCESE_DESC");
 			
 			// getItemName never returns null, but the list may be empty when a set idx is not
-			// found, and then list[0] throws.
+			// found, so its count is checked before list[0] is read.
 			ArrayList list = getItemName(node["itemType"].AsInt, node["itemIdx"].AsInt, node["amount"].AsInt);
 
-			if( list != null )
+			if( list != null && list.Count > 0 )
 			{
 				Dictionary<string, object> dic1 = (Dictionary<string, object>)list[0];
 				string strTotalReward = string.Empty;
