@@ -71,6 +71,16 @@ public class CPopupManager : MonoBehaviour
         return this.popupStack.Count;
     }
 
+    private void RemoveFromStack(CPopupBase target)
+    {
+        if (!popupStack.Contains(target))
+            return;
+        List<CPopupBase> items = new List<CPopupBase>(popupStack);
+        items.Remove(target);
+        items.Reverse();
+        popupStack = new Stack<CPopupBase>(items);
+    }
+
     /// <summary>
     /// Closes the top popup only when it has a close button (backToClose); returns false when the
     /// stack is empty or the top ignores back, so the caller can handle back itself.
@@ -79,7 +89,7 @@ public class CPopupManager : MonoBehaviour
     {
         if (this.popupStack.Count > 0)
         {
-            // Peek, not Pop: onHide pops the stack itself once the hide animation ends.
+            // Peek, not Pop: onHide takes the popup off the stack itself once the hide animation ends.
             popup = popupStack.Peek();
             if (popup.backToClose == true)
             {
@@ -101,10 +111,7 @@ public class CPopupManager : MonoBehaviour
         CPopupBase p = null;
         while(popupStack.Count > 0)
         {
-            // Gives back the root panel depth here; onHide gives it back again, along with one
-            // depth per child panel.
-            Instance.decreaseDepth();
-
+            // onHide gives back the root panel depth, along with one depth per child panel.
             p = Instance.popupStack.Pop();
             p.forceHide = true;
             p.Hide();
@@ -682,7 +689,7 @@ public class CPopupManager : MonoBehaviour
 		public event Action<CPopupBase> OnHide;
 
 		/// <summary>
-		/// Must run once per popup: it releases this popup's depths, pops the stack top and
+		/// Must run once per popup: it releases this popup's depths, takes itself off the stack and
 		/// destroys the root.
 		/// </summary>
 		protected virtual void onHide ()
@@ -703,8 +710,8 @@ public class CPopupManager : MonoBehaviour
 			CPopupManager.Instance.decreaseDepth ();
 
 			if (CPopupManager.Instance.popupStack.Count > 0) {
-				// Pops whatever is on top, assuming the popup being hidden is the top one.
-				CPopupManager.Instance.popupStack.Pop ();
+				// Removes the popup being hidden, wherever it sits in the stack.
+				CPopupManager.Instance.RemoveFromStack (this);
 			}
 
 			if (OnHide != null)
