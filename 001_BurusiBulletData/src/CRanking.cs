@@ -162,12 +162,12 @@ public class CRanking : CBaseScreen
 		}
 
 		GameObject obj;
-		// Destroy is deferred to the end of the frame, so the old rows are still children while
-		// the new ones are added, and the grid layout pass runs after they are gone.
-		for (int i = 0; i < m_Grid.transform.childCount; i++) 
+		// The old rows are destroyed immediately, from the last child down, so none of them are
+		// still children when the new ones are added and the grid lays them out.
+		for (int i = m_Grid.transform.childCount - 1; i >= 0; i--) 
 		{
 			obj = m_Grid.transform.GetChild (i).gameObject;
-			Destroy (obj);
+			DestroyImmediate (obj);
 		}
 
 		JSONArray ranklist = BP2NetTelvirix.Instance.jRankAll ["ranklist"].AsArray;
@@ -200,10 +200,10 @@ public class CRanking : CBaseScreen
 		}
 		
 		GameObject obj;
-		for (int i = 0; i < m_Grid.transform.childCount; i++) 
+		for (int i = m_Grid.transform.childCount - 1; i >= 0; i--) 
 		{
 			obj = m_Grid.transform.GetChild (i).gameObject;
-			Destroy (obj);
+			DestroyImmediate (obj);
 		}
 		
 		JSONArray ranklist = BP2NetTelvirix.Instance.jRankNation ["ranklist"].AsArray;

@@ -174,6 +174,12 @@ namespace UnityEngine
 			if (Object.IsNull(obj) || obj is Transform) return;
 			if (!s_destroyQueue.Contains(obj)) s_destroyQueue.Add(obj);
 		}
+		internal static void DestroyImmediate(Object obj)
+		{
+			if (Object.IsNull(obj) || obj is Transform) return;
+			s_destroyQueue.Remove(obj);
+			DestroyNow(obj);
+		}
 		static void DestroyNow(Object obj)
 		{
 			if (obj.m_destroyed) return;

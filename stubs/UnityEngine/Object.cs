@@ -33,6 +33,7 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj) { Engine.Destroy(obj); }
 		public static void DestroyObject(Object obj) { Destroy(obj); }
+		public static void DestroyImmediate(Object obj) { Engine.DestroyImmediate(obj); }
 		public static void DontDestroyOnLoad(Object obj)
 		{
 			GameObject go = Engine.AsGameObject(obj);
