@@ -348,8 +348,8 @@ public class CRokiShotLevelData_9 : CRokiShotLevelData {
 				new RokiBulletData.CRokiFireEffectData(RokiBulletData.ROKI_SHOT_FIRE_EFFECT.S, 0.64F, -0.1F, 6.0F)
 			},
 			new RokiBulletData.CRokiBulletData[] {
-				new RokiBulletData.CRokiBulletData(CRokiShotLevelData.RokiShot_M_00100_Dmg_Lv_9, RokiBulletData.ROKI_SHOT.S, RokiBulletData.ROKI_SHOT_COLLISION_EFFECT.S, CRokiShotLevelData.RokiShot_S_Spd_Lv_9, CRokiShotLevelData.RokiShot_S_Add_Def, -0.64F, -0.1F, -6.0F),
-				new RokiBulletData.CRokiBulletData(CRokiShotLevelData.RokiShot_M_00100_Dmg_Lv_9, RokiBulletData.ROKI_SHOT.S, RokiBulletData.ROKI_SHOT_COLLISION_EFFECT.S, CRokiShotLevelData.RokiShot_S_Spd_Lv_9, CRokiShotLevelData.RokiShot_S_Add_Def, 0.64F, -0.1F, 6.0F)
+				new RokiBulletData.CRokiBulletData(CRokiShotLevelData.RokiShot_S_10001_Dmg_Lv_9, RokiBulletData.ROKI_SHOT.S, RokiBulletData.ROKI_SHOT_COLLISION_EFFECT.S, CRokiShotLevelData.RokiShot_S_Spd_Lv_9, CRokiShotLevelData.RokiShot_S_Add_Def, -0.64F, -0.1F, -6.0F),
+				new RokiBulletData.CRokiBulletData(CRokiShotLevelData.RokiShot_S_10001_Dmg_Lv_9, RokiBulletData.ROKI_SHOT.S, RokiBulletData.ROKI_SHOT_COLLISION_EFFECT.S, CRokiShotLevelData.RokiShot_S_Spd_Lv_9, CRokiShotLevelData.RokiShot_S_Add_Def, 0.64F, -0.1F, 6.0F)
 			});
 	}
 }
