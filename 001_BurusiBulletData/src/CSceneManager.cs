@@ -261,6 +261,10 @@ public class CSceneManager : CBaseSceneManager
 			m_nextScreenName = "MainMenu";
 			CCarrier.Instance.SetState(CCarrier.STATE.START);
 		}
+		else if (CCarrier.Instance.State() == CCarrier.STATE.UI_RESULT_SPECIAL_MATCH || CCarrier.Instance.State() == CCarrier.STATE.UI_EXIT_SPECIAL_MATCH)
+		{
+			m_nextScreenName = "Mission_Match";
+		}
 		else
 		{
 			m_nextScreenName = "MainMenu";
