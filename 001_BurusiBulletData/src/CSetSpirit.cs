@@ -259,6 +259,7 @@ public class CSetSpirit : CPopupManager.CPopupBase {
         else
         {
             //실패하면 모두 장착 해제
+            CConnectingIndicator.Instance.Hide();
             CPopupManager.Instance.ShowAlert("정수 장착", Localization.Get("SS_LBL_ALL_UNSELECT"));
             for (int i = 0; i < BP2NetUser.Instance.currentPetInfo().spiritSlot.Length; i++)
             {
