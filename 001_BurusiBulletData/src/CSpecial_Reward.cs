@@ -380,11 +380,11 @@ public class CSpecial_Reward : CPopupManager.CPopupBase
 
 		// 이벤트 종료시간 까지 남은 시간 체크
 		// 개최중인 스페셜 매치 정보 가 있으면
-		if(matchInfo["idx"].AsInt == BP2Net.Instance.specialMatchInfo["latestListIdx"].AsInt) {
+		if(matchInfo["idx"].AsInt == BP2Net.Instance.specialMatchInfo["list"][BP2Net.Instance.specialMatchInfo["latestListIdx"].AsInt]["idx"].AsInt) {
 			if(BP2Net.Instance.specialMatchInfo["openState"].AsInt == 0) {
-				m_Time = TimeSpan.FromSeconds(BP2Net.Instance.specialMatchInfo["list"][BP2Net.Instance.specialMatchInfo["latestListIdx"].AsInt]["restTimeSecond"].AsInt);
+				m_Time = TimeSpan.FromSeconds(matchInfo["restTimeSecond"].AsInt);
 			} else if(BP2Net.Instance.specialMatchInfo["openState"].AsInt == 1) {
-				m_Time = TimeSpan.FromSeconds(BP2Net.Instance.specialMatchInfo["list"][BP2Net.Instance.specialMatchInfo["latestListIdx"].AsInt]["restEndTimeSecond"].AsInt);
+				m_Time = TimeSpan.FromSeconds(matchInfo["restEndTimeSecond"].AsInt);
 			} else {
 				return;
 			}
