@@ -8,10 +8,10 @@ public class CTouchMove : MonoBehaviour
 {
 
 	/// <summary>
-	/// Read when the component is created; a later screen size change is not picked up.
+	/// Read at Start; a later screen size change is not picked up.
 	/// </summary>
-	int screenWidth = Screen.width;
-	int screenHeight = Screen.height;
+	int screenWidth;
+	int screenHeight;
 
 	Vector3 destPos = Vector2.zero;
 
@@ -27,6 +27,8 @@ public class CTouchMove : MonoBehaviour
 	
 		m_Transform = transform;
 		m_bTouchReset = true;
+		screenWidth = Screen.width;
+		screenHeight = Screen.height;
 	}
 	
 	// Update is called once per frame
