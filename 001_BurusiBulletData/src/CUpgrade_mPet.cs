@@ -53,6 +53,7 @@ public class CUpgrade_mPet : CPopupManager.CPopupBase {
 
 		public int inventoryIdx;
 		public int petlistIdx;
+		public int cost;
 
 		public Pet() {
 		}
@@ -266,6 +267,7 @@ public class CUpgrade_mPet : CPopupManager.CPopupBase {
 						temp.goPet.transform.Find ("Level").gameObject.GetComponent<UILabel> ().text = PetList [idx].level.ToString ();
 
 						temp.petlistIdx = idx;
+						temp.cost = lGold [levelTarget - 1];
 
 						goGrid2.AddChild (temp.goPet.transform);
 						temp.goPet.transform.localScale = Vector3.one;
@@ -298,7 +300,7 @@ public class CUpgrade_mPet : CPopupManager.CPopupBase {
 						// level. For example, with lExp = {100, 200, 300}, level 1 and 80 points,
 						// adding 150 gives 230. That is at least 200, so the pet reaches level 2
 						// with 30 points. 30 is below 300, so it stops there.
-						for (int i = lExp [levelTarget]; pointTarget >= i && levelTarget < lExp.Length; i = lExp [levelTarget]) {
+						for (int i = lExp [levelTarget]; pointTarget >= i && levelTarget < lExp.Length; i = lExp [Math.Min (levelTarget, lExp.Length - 1)]) {
 							pointTarget -= i;
 							levelTarget++;
 						}
@@ -312,9 +314,11 @@ public class CUpgrade_mPet : CPopupManager.CPopupBase {
 						PetList [idx].sprite.alpha = 1;
 						PetList[idx].CheckMark2.SetActive(false);
 						int slotItemIndex = -1;
+						int refund = 0;
 						foreach (Pet slot in SlotList) {
 							if (slot.petlistIdx == idx) {
 								slotItemIndex = SlotList.IndexOf (slot);
+								refund = slot.cost;
 								goGrid2.RemoveChild (slot.goPet.transform);
 								SlotList.Remove (slot);
 								UnityEngine.Object.Destroy (slot.goPet);
@@ -354,13 +358,12 @@ public class CUpgrade_mPet : CPopupManager.CPopupBase {
 								pointTarget = lExp [levelTarget];
 							}
 						} while(resultExp != 0);
-						// The refund is read at the level reached after undoing. The charge was
-						// added at the level before the material's exp was absorbed, so the two
-						// are equal only when removing the material lands back on that level.
-						upgradeCost -= lGold [levelTarget - 1];
+						// The refund is the charge stored on the material's slot, which was
+						// added at the level before the material's exp was absorbed.
+						upgradeCost -= refund;
 					}
 					nextLv.GetComponent<UILabel> ().text = string.Format("{0:#,###0}", levelTarget);
-					Progress.GetComponent<UISlider> ().value = pointTarget / (float)lExp [levelTarget];
+					Progress.GetComponent<UISlider> ().value = pointTarget / (float)lExp [Math.Min (levelTarget, lExp.Length - 1)];
 
 					if (Progress.GetComponent<UISlider> ().value <= 0) {
 						AddPoint = 0;
@@ -522,9 +525,11 @@ public class CUpgrade_mPet : CPopupManager.CPopupBase {
 		int resultExp = xpTarget + ptTarget;
 		
 		int slotItemIndex = -1;
+		int refund = 0;
 		foreach (Pet slot in SlotList) {
 			if (slot.petlistIdx == idx0) {
 				slotItemIndex = SlotList.IndexOf (slot);
+				refund = slot.cost;
 				goGrid2.RemoveChild (slot.goPet.transform);
 				SlotList.Remove (slot);
 				UnityEngine.Object.Destroy (slot.goPet);
@@ -554,10 +559,10 @@ public class CUpgrade_mPet : CPopupManager.CPopupBase {
 				pointTarget = lExp [levelTarget];
 			}
 		} while(resultExp != 0);
-		upgradeCost -= lGold [levelTarget - 1];
+		upgradeCost -= refund;
 		
 		nextLv.GetComponent<UILabel> ().text = string.Format("{0:#,###0}", levelTarget);
-		Progress.GetComponent<UISlider> ().value = (float)pointTarget / (float)lExp [levelTarget];
+		Progress.GetComponent<UISlider> ().value = (float)pointTarget / (float)lExp [Math.Min (levelTarget, lExp.Length - 1)];
 		Per.GetComponent<UILabel> ().text = ((int)(Progress.GetComponent<UISlider> ().value * 100)).ToString () + "%";
 		if (Progress.GetComponent<UISlider> ().value == 0) {
 			Progress.transform.Find ("Foreground").gameObject.SetActive (false);
