@@ -219,7 +219,7 @@ public class csSplash : MonoBehaviour {
 		Debug.Log ("OnRequestResult");
 		
 		// Denying any permission in needPermissions shows the reject popup, whose button quits.
-		// Denying only the other permissions changes nothing and never starts the splash.
+		// Denying only the other permissions does not block, and the splash starts.
 		if( 0 < args.denined.Length )
 		{
 			Debug.Log ("args.denined.Length > 0");
@@ -240,6 +240,10 @@ public class csSplash : MonoBehaviour {
 			if( forceQuit )
 			{
 				bReadyPermissionReject = true;
+			}
+			else
+			{
+				breadyPermissionOk = true;
 			}
 		}
 		else
