@@ -76,6 +76,7 @@ namespace SolteZo
 	
 	private ulong totaldownloadsize;
 	private int retry;
+	private IEnumerator downloadRoutine;
 
 	/// <summary>
 	/// Returns null both before Init builds the dictionary and for an unknown key.
@@ -224,6 +225,9 @@ namespace SolteZo
 			}
 			return;
 		}
+
+		downloadRoutine = Download();
+		CSolteZo.Instance.StartCoroutine( downloadRoutine );
 	}
 		
 	private IEnumerator GenerateCached()
@@ -587,7 +591,7 @@ namespace SolteZo
 		{
 			CSolteZo.DebugLog( "onUnzipResult : "+element.filename+".assetBundle ver."+element.version+" failed" );
 			cbAssetBundleManager( STATE.LOAD_ASSET_BUNDLE_FAIL );
-			CSolteZo.Instance.StopCoroutine( Download() );
+			CSolteZo.Instance.StopCoroutine( downloadRoutine );
 		}
 		element.Clear();
 		element = null;
@@ -641,7 +645,7 @@ namespace SolteZo
 		string[] info = package_name.Split( pathSeparator );
 		AssetBundleRef abRef = getBundle( info[0] );
 
-		if( abRef != null && abRef.assetBundle != null )
+		if( abRef != null )
 		{
 			if( abRef.assetBundle != null )
 			{
