@@ -210,6 +210,23 @@ namespace SolteZo
 				m_prevScreen = null;
 			}
 			
+			string key = null;
+			if( m_dic != null )
+			{
+				foreach( KeyValuePair<string, CBaseScreen> kv in m_dic )
+				{
+					if( kv.Value == screen )
+					{
+						key = kv.Key;
+						break;
+					}
+				}
+				if( key != null )
+				{
+					m_dic.Remove( key );
+				}
+			}
+			
 			Destroy( (screen).gameObject );
 			
 			screen = null;
