@@ -32,6 +32,9 @@ namespace SolteZo {
 		/// 메모리에 불러오기. 파일로 된 SM 정보를 불러와서 지금 다시 로딩까지
 		/// </summary>
 		public virtual void Resume() {
+			if (m_data != null) {
+				return;
+			}
 			m_data = JSON.Parse (CAES256.dec (CFileManager.readStringFromFile (temporaryFileName)));
 			CFileManager.removeFile (temporaryFileName);
 		}
