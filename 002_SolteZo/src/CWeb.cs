@@ -34,6 +34,7 @@ namespace SolteZo
 		}
 
 		private bool threadWebRun;
+		private Coroutine webCoroutine;
 		public bool requestTimeOut;
 		private Queue<SolteZo.CWeb.WebElement> queue;
 
@@ -52,9 +53,12 @@ namespace SolteZo
                 {
                     queue = new Queue<WebElement>();
                 }
-                // Suspend() passes a new enumerator to StopCoroutine, which does not stop this
-                // one; the running loop ends by seeing threadWebRun set to false.
-                CSolteZo.Instance.StartCoroutine(WebThread());
+                // A loop still running since the last Suspend() goes on, so one loop alone reads
+                // the queue; only a finished one is started again.
+                if(webCoroutine == null)
+                {
+                    webCoroutine = CSolteZo.Instance.StartCoroutine(WebThread());
+                }
                 CSolteZo.DebugLog("Resumed");
 			}
 		}
@@ -64,7 +68,6 @@ namespace SolteZo
 			if(threadWebRun)
 			{
 				threadWebRun = false;
-				CSolteZo.Instance.StopCoroutine(WebThread());
 				CSolteZo.DebugLog("Suspended");
 			}
 		}
@@ -72,8 +75,7 @@ namespace SolteZo
 		private IEnumerator WebThread()
 		{
 			CSolteZo.DebugLog("CWeb::WebThread() Started");
-			// Set again here, so a second Resume during a short suspend can leave two loops
-			// running.
+			// Set again here as well.
 			threadWebRun = true;
 			WebElement element = null;
 			System.DateTime requestTime = System.DateTime.Now;
@@ -188,6 +190,7 @@ namespace SolteZo
 				}
 				yield return null;
 			}
+			webCoroutine = null;
 			CSolteZo.DebugLog("CWeb::WebThread() Finished");
 		}
 
