@@ -64,6 +64,7 @@ public class BP2NetTelvirix : MonoBehaviour , IStoreListener{
 	{
 		if( !Social.localUser.authenticated ){
 			Social.localUser.Authenticate((bool success) => {
+				if (!success) return;
 				BP2NetUser.Instance.bFlagAutoLoginGoogle = true;
 				BP2NetUser.Instance.SaveGameData();
 			});

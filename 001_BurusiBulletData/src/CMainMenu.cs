@@ -1183,11 +1183,14 @@ public class CMainMenu : CBaseScreen
 		if (Social.localUser.authenticated == false)
 		{
 			// The slide panel is toggled after the authentication callback whether or not sign-in
-			// succeeded. The auto-login flag is also saved in every case.
+			// succeeded. The auto-login flag is saved only when it succeeded.
 			Social.localUser.Authenticate((bool success) =>
 			                              {
-				BP2NetUser.Instance.bFlagAutoLoginGoogle = true;
-				BP2NetUser.Instance.SaveGameData();
+				if (success)
+				{
+					BP2NetUser.Instance.bFlagAutoLoginGoogle = true;
+					BP2NetUser.Instance.SaveGameData();
+				}
 				Slide.SetActive(!Slide.activeSelf);
 				return;
 			});
