@@ -120,11 +120,11 @@ public class CMiniPet_Upgrade_Success : CPopupManager.CPopupBase
         Upgrade.text = string.Format(strTemp_Upgrade, speedArray[levelBefore - 1], speedArray[miniPet.level - 1]);
 
         //레벨업 퍼센테이지 계산 후, 세팅
-        int percent = (int)(miniPet.point * 100f / lvupExpArray[miniPet.level]);
+        int percent = (int)(miniPet.point * 100f / lvupExpArray[System.Math.Min(miniPet.level, lvupExpArray.Length - 1)]);
         Per_Num.GetComponent<UILabel>().text = percent.ToString();
 
         // Same ratio as the label, kept as a fraction from 0 to 1 for the bar.
-        Progress.GetComponent<UIProgressBar>().value = (float)miniPet.point / (float)lvupExpArray[miniPet.level];
+        Progress.GetComponent<UIProgressBar>().value = (float)miniPet.point / (float)lvupExpArray[System.Math.Min(miniPet.level, lvupExpArray.Length - 1)];
 
         Show();
     }
