@@ -152,6 +152,34 @@ public class ManagementTests
 	}
 
 	[Fact]
+	public void AMergeThatReachesTheTopLevelStopsThereAndShowsTheSuccess()
+	{
+		if (Isolated.Run(this)) return;
+		GameServer server = Open("mPet", u =>
+		{
+			u.gold = 5000;
+			u.miniPetInventory.Add(new BP2NetUser.MiniPet { idx = 1, type = 0, level = 8, point = 8000 });
+			u.miniPetInventory.Add(new BP2NetUser.MiniPet { idx = 2, type = 0, level = 1, point = 100 });
+		});
+		try
+		{
+			Host.Call("CManagement.OnClick_mPetUpgrade");
+			Host.Wait(1.5f);
+			Transform grid = MainScene.Grid("UI Root/Upgrade_mPet(Clone)/Window/Scroll/Grid");
+			MainScene.TapRow(grid, 0);
+			MainScene.TapRow(grid, 1);
+			Assert.Equal("1,600", Host.Label("UI Root/Upgrade_mPet(Clone)/Window/AnchorTop/Btn_Upgrade/Box/Price"));
+			Host.Tap("UI Root/Upgrade_mPet(Clone)/Window/AnchorTop/Btn_Upgrade");
+			Host.Wait(4f);
+			BP2NetUser.MiniPet top = BP2NetUser.Instance.miniPetInventory.Single();
+			Assert.Equal(9, top.level);
+			Assert.Equal(3400, BP2NetUser.Instance.gold);
+			Assert.True(MainScene.Shown("MiniPet_Upgrade_Success"));
+		}
+		finally { MainScene.Stop(server); }
+	}
+
+	[Fact]
 	public void SpiritsMountUpToFourOnTheCurrentPetAndAreSaved()
 	{
 		if (Isolated.Run(this)) return;
