@@ -81,6 +81,29 @@ public class GameModeTests
 	}
 
 	[Fact]
+	public void ABoostPickedAndLeftBehindIsNotSpentByTheNextStart()
+	{
+		if (Isolated.Run(this)) return;
+		GameServer server = MainScene.Server();
+		try
+		{
+			MainScene.SavedPlayer(u => { u.bFlagTutoGameMode = true; });
+			OpenGameMode();
+			Host.Tap(Item(2));
+			Assert.Equal(new[] { 2 }, BP2NetUser.Instance.currentItem.ToArray());
+			Host.Call("CGameMode.OnClickBackToMain");
+			Host.Wait(1f);
+			OpenGameMode();
+			Assert.Equal("1", Host.Label(Item(2) + "/NameBG/LblName"));
+			Host.Call("CGameMode.onClick_Original");
+			Host.Wait(0.55f);
+			Assert.Equal("loading", Application.loadedLevelName);
+			Assert.Equal(1, MainScene.Save()["itemInventory"][1]["amount"].AsInt);
+		}
+		finally { MainScene.Stop(server); }
+	}
+
+	[Fact]
 	public void TheFourBoostsTakeEffectInThePlayTheyStart()
 	{
 		if (Isolated.Run(this)) return;
