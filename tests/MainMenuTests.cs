@@ -227,6 +227,24 @@ public class MainMenuTests
 	}
 
 	[Fact]
+	public void ACheckInEarlyYesterdayKeepsTheStreakGoingToday()
+	{
+		if (Isolated.Run(this)) return;
+		GameServer server = MainScene.Server();
+		try
+		{
+			MainScene.SavedPlayer(u =>
+			{
+				u.countAttendance = 3;
+				u.timeAttendance = DateTime.UtcNow.Date.AddDays(-1);
+			});
+			Host.Wait(1.5f);
+			Assert.Equal(4, BP2NetUser.Instance.countAttendance);
+		}
+		finally { MainScene.Stop(server); }
+	}
+
+	[Fact]
 	public void GiftBoxListsTheServersMailsAndReceivingOneCreditsItAndRemovesIt()
 	{
 		if (Isolated.Run(this)) return;
