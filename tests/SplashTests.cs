@@ -20,6 +20,24 @@ public class SplashTests
 	}
 
 	[Fact]
+	public void DeniedVibrationAloneStillShowsTheLogosAndLoadsIntro()
+	{
+		if (Isolated.Run(this)) return;
+		Environment.SetEnvironmentVariable("DENIED_PERMISSIONS", "android.permission.VIBRATE");
+		try
+		{
+			Host.Start("Splash");
+			Host.Wait(0.5f);
+			Host.Call("csSplash.OnClickBtnInfoPermission");
+			Host.Wait(1);
+			Assert.False(Host.Find("Splash/goPopRejectPermission").activeSelf);
+			Host.Wait(8);
+			Assert.Equal("Intro", Application.loadedLevelName);
+		}
+		finally { Environment.SetEnvironmentVariable("DENIED_PERMISSIONS", null); }
+	}
+
+	[Fact]
 	public void DeniedStoragePermissionShowsRejectPopupThenQuits()
 	{
 		if (Isolated.Run(this)) return;
