@@ -4,154 +4,144 @@ using SolteZo;
 namespace RokiBulletData
 {
     /// <summary>
-    /// One laser beam: a control object parents the fire effect, the collision effect and up to 32
-    /// beam blocks. The blocks are created lazily through CreateBlock.
+    /// Holds one pet shot or laser kind plus its own object pools, each holding ten instances
+    /// loaded by prefab path from the asset bundle.
     /// </summary>
-    public class CRokiLaser
+    public class CRokiBulletData
     {
-        public int m_nLaserBlockSize;
+        public int m_BulletType;
+        public int m_CollisionType;
+
+        public float m_fSpeed;
+        public float m_fVelocity;
         public float m_fPositionX;
         public float m_fPositionY;
-        public int m_LaserType;
-        public CRokiLaserFireEffectData m_FireEffectData;
-        public CRokiLaserCollisionEffectData m_CollisionEffectData;
-        public CRokiLaserObject[] m_LaserBlock;
-        public CRokiLaserControlObject m_LaserControlObject;
+        public float m_fAngle;
         public int m_nDamage;
 
-        public CRokiLaser(int nDamage, float fPositionX, float fPositionY, int nLaserBlockSize, ROKI_LASER laserType, CRokiLaserFireEffectData fireEffectData, CRokiLaserCollisionEffectData collisionEffectData)
-		{
+        public CObjectPool m_BulletPool;
+        public CObjectPool m_CollisionPool;
+
+        private int m_nBulletType;
+        public GameObject m_This;
+
+        public CRokiBulletData(int nDamage, ROKI_SHOT bulletType,
+        ROKI_SHOT_COLLISION_EFFECT collisionType,
+        float fSpeed, float fVelocity, float fPositionX, float fPositionY, float fAngle)
+        {
+            // Selects which path table CreateBulletPool and CreateCollisionPool read; 0 picks the
+            // shot tables.
+            m_nBulletType = 0;
+
+            // Used as an index into a three-entry path table, so the enum value must stay within
+            // 0..2.
+            m_BulletType = (int)bulletType;
+            m_CollisionType = (int)collisionType;
+            m_fSpeed = fSpeed;
+            m_fVelocity = fVelocity;
             m_fPositionX = fPositionX;
             m_fPositionY = fPositionY;
+            m_fAngle = fAngle;
             m_nDamage = nDamage;
-            // The block count is always 32. The nLaserBlockSize argument is not used.
-            m_nLaserBlockSize = 32;
-            m_LaserType = (int)laserType;
-            m_FireEffectData = fireEffectData;
-            m_CollisionEffectData = collisionEffectData;
 
-            GameObject controlObject = new GameObject("_RokiLaserControlObject");
-            m_LaserControlObject = controlObject.AddComponent<CRokiLaserControlObject>();
-            m_LaserControlObject.Init();
-            m_LaserControlObject.m_Transform.position = new Vector3(m_fPositionX, m_fPositionY, 0);
-            m_FireEffectData.m_FireEffect.transform.parent = m_LaserControlObject.transform;
-            m_FireEffectData.m_FireEffect.transform.position = m_LaserControlObject.m_Transform.position;
-            m_CollisionEffectData.m_CollisionEffect.transform.parent = m_LaserControlObject.transform;
-            m_CollisionEffectData.m_CollisionEffect.transform.position = m_LaserControlObject.m_Transform.position;
+            CreateBulletPool();
+            CreateCollisionPool();
+        }
 
-            m_LaserControlObject.m_LaserData = this;
+        public CRokiBulletData(int nDamage, ROKI_LASER bulletType,
+        ROKI_LASER_COLLISION_EFFECT collisionType,
+        float fSpeed, float fVelocity, float fPositionX, float fPositionY, float fAngle)
+        {
+            // 2 makes both pools read the laser path tables instead of the shot tables.
+            m_nBulletType = 2;
 
-            m_LaserBlock = new CRokiLaserObject[m_nLaserBlockSize];
+            m_BulletType = (int)bulletType;
+            m_CollisionType = (int)collisionType;
+            m_fSpeed = fSpeed;
+            m_fVelocity = fVelocity;
+            m_fPositionX = fPositionX;
+            m_fPositionY = fPositionY;
+            m_fAngle = fAngle;
+            m_nDamage = nDamage;
 
-            // The control object starts inactive and is activated when the laser fires.
-            m_LaserControlObject.m_This.SetActive(false);
+            CreateBulletPool();
+            CreateCollisionPool();
         }
 
         /// <summary>
-        /// nIndex must be from 0 to 31. Each call instantiates a new prefab, and the new block
-        /// starts inactive under the control object, using the laser's damage.
+        /// The enum value picks the entry, e.g. index 1 in g_roki_shot gives
+        /// "PetAttack:roki_shot_m".
         /// </summary>
-        public void CreateBlock(int nIndex)
+        public void CreateBulletPool()
         {
-            m_LaserBlock[nIndex] = ((GameObject)GameObject.Instantiate(CSolteZo.Instance.assetBundleManager.LoadObject<GameObject>(CBulletPrefabsPath.g_roki_laser[m_LaserType]))).GetComponent<CRokiLaserObject>();
-            m_LaserBlock[nIndex].m_LaserCtrl = m_LaserControlObject;
-            m_LaserBlock[nIndex].Init(nIndex, m_fPositionX, m_fPositionY);
-            m_LaserBlock[nIndex].m_Transform.parent = m_LaserControlObject.m_Transform;
-            m_LaserBlock[nIndex].m_nDamage = m_nDamage;
-            m_LaserBlock[nIndex].m_This.SetActive(false);
-        }
-    }
+            m_BulletPool = new CObjectPool();
 
-    public class CRokiLaserFireEffectData
-    {
-        public int m_FireEffectType;
-        public GameObject m_FireEffect;
+            // A value outside 0..2 leaves the prefab unset, and the name lookup below then fails.
+            switch (m_nBulletType)
+            {
+            case 0:
+                m_BulletPool.m_ObjectPrefab = CSolteZo.Instance.assetBundleManager.LoadObject<CRokiBulletObject>(CBulletPrefabsPath.g_roki_shot[m_BulletType]);
+                break;
+            case 1:
+                m_BulletPool.m_ObjectPrefab = CSolteZo.Instance.assetBundleManager.LoadObject<CRokiBulletObject>(CBulletPrefabsPath.g_roki_shot[m_BulletType]);
+                break;
+            case 2:
+                m_BulletPool.m_ObjectPrefab = CSolteZo.Instance.assetBundleManager.LoadObject<CRokiBulletObject>(CBulletPrefabsPath.g_roki_laser[m_BulletType]);
+                break;
+            }
 
-        public CRokiLaserFireEffectData(ROKI_LASER_FIRE_EFFECT fireEffectType)
-        {
-            m_FireEffectType = (int)fireEffectType;
-            m_FireEffect = (GameObject)GameObject.Instantiate(CSolteZo.Instance.assetBundleManager.LoadObject<GameObject>(CBulletPrefabsPath.g_roki_laser_fire_effect[m_FireEffectType]));
-        }
-    }
-
-    public class CRokiLaserCollisionEffectData
-    {
-        public int m_CollisionEffectType;
-        public GameObject m_CollisionEffect;
-
-        public CRokiLaserCollisionEffectData(ROKI_LASER_COLLISION_EFFECT collisionEffectType)
-        {
-            m_CollisionEffectType = (int)collisionEffectType;
-            m_CollisionEffect = (GameObject)GameObject.Instantiate(CSolteZo.Instance.assetBundleManager.LoadObject<GameObject>(CBulletPrefabsPath.g_roki_laser_collision_effect[m_CollisionEffectType]));
-        }
-    }
-
-    public class CRokiBullet
-    {
-        public float m_fDelay;
-        public CRokiFireEffectData[] m_FireEffectData;
-        public CRokiBulletData[] m_BulletData;
-
-        public CRokiBullet(float fDelay, CRokiFireEffectData[] fireEffectData, CRokiBulletData[] bulletData)
-        {
-            m_fDelay = fDelay;
-            m_FireEffectData = fireEffectData;
-            m_BulletData = bulletData;
+            // The new GameObject becomes the parent of the pooled instances, and m_This now points
+            // at it.
+            m_This = new GameObject(m_BulletPool.m_ObjectPrefab.name);
+            m_BulletPool.CreatePool(m_This.transform, 10, false);
         }
 
         /// <summary>
-        /// This destroys the fire effects and releases both pools of every bullet. The bullet
-        /// should not fire afterwards.
+        /// Must run after CreateBulletPool, because it overwrites m_This with the parent of the
+        /// effect pool.
         /// </summary>
-        public void Release()
+        public void CreateCollisionPool()
         {
-            for (int i = 0; i < m_FireEffectData.Length; ++i)
+            m_CollisionPool = new CObjectPool();
+
+            switch (m_nBulletType)
             {
-                GameObject.Destroy(m_FireEffectData[i].m_FireEffect);
+            case 0:
+                m_CollisionPool.m_ObjectPrefab = CSolteZo.Instance.assetBundleManager.LoadObject<CRokiCollisionEffectObject>(CBulletPrefabsPath.g_roki_shot_collision_effect[m_CollisionType]);
+                break;
+            case 1:
+                m_CollisionPool.m_ObjectPrefab = CSolteZo.Instance.assetBundleManager.LoadObject<CRokiCollisionEffectObject>(CBulletPrefabsPath.g_roki_shot_collision_effect[m_CollisionType]);
+                break;
+            case 2:
+                m_CollisionPool.m_ObjectPrefab = CSolteZo.Instance.assetBundleManager.LoadObject<CRokiCollisionEffectObject>(CBulletPrefabsPath.g_roki_laser_collision_effect[m_CollisionType]);
+                break;
             }
 
-            for (int i = 0; i < m_BulletData.Length; ++i)
-            {
-                m_BulletData[i].m_CollisionPool.Release();
-                m_BulletData[i].m_BulletPool.Release();
-            }
+            m_This = new GameObject(m_CollisionPool.m_ObjectPrefab.name);
+            m_CollisionPool.CreatePool(m_This.transform, 10, false);
         }
     }
 
     /// <summary>
-    /// Fire flash for one bullet, spawned inactive. The two constructors differ only in which
-    /// prefab table the type indexes.
+    /// Each table is ordered small, medium, large so that the S/M/L enum values can index it
+    /// directly.
     /// </summary>
-    public class CRokiFireEffectData
+    public class CBulletPrefabsPath
     {
-        public int m_FireEffectType;
-        public float m_fPositionX;
-        public float m_fPositionY;
-        public float m_fAngle;
-        public GameObject m_FireEffect;
+        public static string[] g_roki_shot_fire_effect = new string[]{ "PetAttack:roki_shot_fire_effect_s", "PetAttack:roki_shot_fire_effect_m",
+            "PetAttack:roki_shot_fire_effect_l"};
 
-        /// <summary>
-        /// This overload indexes the laser fire effect table, even though it is used for bullet
-        /// fire data.
-        /// </summary>
-        public CRokiFireEffectData(ROKI_LASER_FIRE_EFFECT fireEffectType, float fPositionX, float fPositionY, float fAngle)
-        {
-            m_FireEffectType = (int)fireEffectType;
-            m_fPositionX = fPositionX;
-            m_fPositionY = fPositionY;
-            m_fAngle = fAngle;
-            m_FireEffect = (GameObject)GameObject.Instantiate(CSolteZo.Instance.assetBundleManager.LoadObject<GameObject>(CBulletPrefabsPath.g_roki_laser_fire_effect[m_FireEffectType]));
-            m_FireEffect.SetActive(false);
-        }
+        public static string[] g_roki_shot_collision_effect = new string[]{ "PetAttack:roki_shot_collision_effect_s", "PetAttack:roki_shot_collision_effect_m",
+            "PetAttack:roki_shot_collision_effect_l"};
 
-        public CRokiFireEffectData(ROKI_SHOT_FIRE_EFFECT fireEffectType, float fPositionX, float fPositionY, float fAngle)
-        {
-            m_FireEffectType = (int)fireEffectType;
-            m_fPositionX = fPositionX;
-            m_fPositionY = fPositionY;
-            m_fAngle = fAngle;
-            m_FireEffect = (GameObject)GameObject.Instantiate(CSolteZo.Instance.assetBundleManager.LoadObject<GameObject>(CBulletPrefabsPath.g_roki_shot_fire_effect[m_FireEffectType]));
-            m_FireEffect.SetActive(false);
-        }
-    }
+        public static string[] g_roki_shot = new string[]{ "PetAttack:roki_shot_s", "PetAttack:roki_shot_m", "PetAttack:roki_shot_l"};
+
+        public static string[] g_roki_laser_fire_effect = new string[]{ "PetAttack:roki_laser_fire_effect_s", "PetAttack:roki_laser_fire_effect_m",
+            "PetAttack:roki_laser_fire_effect_l"};
+
+        public static string[] g_roki_laser = new string[]{ "PetAttack:roki_laser_s", "PetAttack:roki_laser_m", "PetAttack:roki_laser_l"};
+
+        public static string[] g_roki_laser_collision_effect = new string[]{ "PetAttack:roki_laser_collision_effect_s", "PetAttack:roki_laser_collision_effect_m",
+            "PetAttack:roki_laser_collision_effect_l"};
+    };
 }
