@@ -321,8 +321,6 @@ public class BP2NetTelvirix : MonoBehaviour , IStoreListener{
 		CConnectingIndicator.Instance.Show();
 
 		Social.localUser.Authenticate( ( bool success ) => {
-			if (!success)
-				CConnectingIndicator.Instance.Hide();
 			if (success)
 			{
 				JSONClass jSend = new JSONClass();
@@ -339,6 +337,10 @@ public class BP2NetTelvirix : MonoBehaviour , IStoreListener{
 				strPacketSend = jSend.ToString();
 				
 				StartCoroutine( "SendPacket" );
+			}
+			else
+			{
+				CConnectingIndicator.Instance.Hide();
 			}
 		});
 	}
@@ -370,8 +372,6 @@ public class BP2NetTelvirix : MonoBehaviour , IStoreListener{
 		CConnectingIndicator.Instance.Show();
 		
 		Social.localUser.Authenticate( ( bool success ) => {
-			if (!success)
-				CConnectingIndicator.Instance.Hide();
 			if (success)
 			{
 				JSONClass jSend = new JSONClass();
@@ -382,6 +382,10 @@ public class BP2NetTelvirix : MonoBehaviour , IStoreListener{
 				strPacketSend = jSend.ToString();
 
 				StartCoroutine( "SendPacket" );
+			}
+			else
+			{
+				CConnectingIndicator.Instance.Hide();
 			}
 		});
 	}
