@@ -239,6 +239,34 @@ public class ManagementTests
 	}
 
 	[Fact]
+	public void ABagSoldForGoldTakesGoldAndTheTopBagsCloseKeepsTheBag()
+	{
+		if (Isolated.Run(this)) return;
+		GameServer server = Open("mPet", u => { u.jewel = 100; u.gold = 6000; });
+		try
+		{
+			BP2Net.Instance.tblMarket["Bags"][0]["typeBuy"].AsInt = (int)CBuyManager.BUYTYPE.GOLD;
+			Host.Call("CManagement.OnClick_mPetExtension");
+			Host.Wait(1.5f);
+			Host.Tap("UI Root/PopMpetBoxUpgrade(Clone)/Window/BtnOK");
+			Host.Wait(1.5f);
+			Assert.Equal(30, BP2NetUser.Instance.cntMaxInvenMPet);
+			Assert.Equal(5985, BP2NetUser.Instance.gold);
+			Assert.Equal(100, MainScene.Save()["jewel"].AsInt);
+
+			BP2NetUser.Instance.cntMaxInvenMPet = 70;
+			Host.Call("CManagement.OnClick_mPetExtension");
+			Host.Wait(1.5f);
+			Assert.Equal("Close", Host.Label("UI Root/PopMpetBoxUpgrade(Clone)/Window/BtnOK/Title"));
+			Host.Tap("UI Root/PopMpetBoxUpgrade(Clone)/Window/BtnOK");
+			Host.Wait(1.5f);
+			Assert.False(MainScene.Shown("PopMpetBoxUpgrade"));
+			Assert.Equal(70, BP2NetUser.Instance.cntMaxInvenMPet);
+		}
+		finally { MainScene.Stop(server); }
+	}
+
+	[Fact]
 	public void ChosenCharacterPetAndMiniPetFlyAndTheMainMenuShowsThem()
 	{
 		if (Isolated.Run(this)) return;

@@ -53,10 +53,15 @@ public class CBuy_Extension : CPopupManager.CPopupBase
 	{
 		int		cost = BP2Net.Instance.tblMarket["Bags"][m_idxBags]["price"].AsInt;
 		int		buyType = BP2Net.Instance.tblMarket["Bags"][m_idxBags]["typeBuy"].AsInt;
-		if(CBuyManager.Instance.checkEnoughAsset((CBuyManager.BUYTYPE)buyType, cost))
+		if(m_idxBags == BP2Net.Instance.tblMarket["Bags"].Count)
+		{
+			Hide();
+		}
+		else if(CBuyManager.Instance.checkEnoughAsset((CBuyManager.BUYTYPE)buyType, cost))
 		{
 			BP2NetUser.Instance.cntMaxInvenMPet = BP2Net.Instance.tblMarket["Bags"][m_idxBags]["max"].AsInt;
-			BP2NetUser.Instance.jewel -= cost;
+			if(buyType == (int)CBuyManager.BUYTYPE.GOLD)	BP2NetUser.Instance.gold -= cost;
+			else											BP2NetUser.Instance.jewel -= cost;
 
 			//save
 			BP2NetUser.Instance.SaveGameData();
