@@ -604,6 +604,8 @@ public class CLucky_Pannel : CPopupManager.CPopupBase
         }
         else if (ucItemtype == 5 || ucItemtype == 12) //pet
         { // 추첨된 펫이 유저가가지고있는 펫이면
+            org_ch = new JSONArray();
+            org_ch.Add(BP2Net.Instance.tblPet["Pets"][ucRowidx]);
             BP2NetUser.Pet pet = BP2NetUser.Instance.FindPetInInventory(ucRowidx);
 
             if (pet != null)
