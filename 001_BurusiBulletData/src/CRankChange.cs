@@ -50,9 +50,7 @@ public class CRankChange : CPopupManager.CPopupBase
 
         Btn_Confirm = m_goWindow.transform.Find("Btn_Confirm").gameObject.GetComponent<UIButton>();
         Btn_Confirm.onClick.Add(new EventDelegate(this.onClick_Confirm));
-        // The confirm button starts disabled; only Hide or back closes this popup while it stays
-        // that way.
-        Btn_Confirm.enabled = false;
+        Btn_Confirm.enabled = true;
 
         otherRank.root.transform.Find("BG_on").gameObject.SetActive(false);
         otherRank.root.transform.Find("UserNick").GetComponent<UILabel>().text = string.Empty;
