@@ -58,11 +58,11 @@ public class BP2NetAsyncSocket
         {
             int bytesToPut = (Int32)size;
 
-            // When the chunk does not fit, the whole chunk is dropped with no error or partial
-            // write. The stream then skips those bytes.
+            // When the chunk does not fit, nothing is written and the receive callback reports a
+            // SocketException (no buffer space) through OnError, so no bytes are skipped unseen.
             if ((Count + bytesToPut) >= _buffer.Length)
             {
-                return;
+                throw new SocketException((int)SocketError.NoBufferSpaceAvailable);
             }
 
             // Splits the copy across the wrap. For example, end 1,023,990 and 20 bytes put 10
